@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using DG.Tweening;
-using UnityEngine.UI.Extensions;
 
 [System.Serializable]
 public class AchievementData

@@ -19,6 +19,7 @@ public class Artifact
         Rare,
         Epic,
         Legendary,
+        MUTATED,
     }
 
     /// <summary>
@@ -34,6 +35,7 @@ public class Artifact
         MAP,
         TAROT,
         GEM,
+        OTHER,
     }
 
     /// <summary>

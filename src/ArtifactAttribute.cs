@@ -411,6 +411,7 @@ public class ArtifactAttribute
         TRIO_CRAFT = 5,
         STAND_ALONE = 6,
         DEPTH = 7,
+        NONE = 8,
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine.UI;
 using TMPro;
 using DG.Tweening;
-using UnityEngine.Playables;
 
 /*
 Naming Notes: 
@@ -575,9 +574,9 @@ public partial class ArtifactDataController : MonoBehaviour {
 	public static void OnAddCurrentBonus_ButcherDivine(Artifact artifact, int quality, ArtifactSaveInfo saveInfo) {
 		bool isOnly1Berserker = true;
 		foreach (Artifact equippedArt in PlayerDataController.PDM.getEquippedArtifacts()) {
-			// Any weapon artifact that is not of type Berserker cancels the bonus. With no weapon
+			// Any weapon artifact that is not an axe cancels the bonus. With no weapon
 			// equipped at all, the bonus still applies.
-			if (equippedArt.SlotType == ArtifactData.SlotEnum.Weapon && equippedArt.Type != ArtifactData.TypeEnum.Berserker) {
+			if (equippedArt.SlotType == Artifact.ArtifactSlotType.WEAPON && equippedArt.Type != Artifact.ArtifactType.AXE) {
 				isOnly1Berserker = false;
 			}
 		}
@@ -592,7 +591,7 @@ public partial class ArtifactDataController : MonoBehaviour {
 	public static void OnAddCurrentBonus_Butcher(Artifact artifact, int quality, ArtifactSaveInfo saveInfo) {
 		bool isOnly1Berserker = true;
 		foreach (Artifact equippedArt in PlayerDataController.PDM.getEquippedArtifacts()) {
-			if (equippedArt.SlotType == ArtifactData.SlotEnum.Weapon && equippedArt.Type != ArtifactData.TypeEnum.Berserker) {
+			if (equippedArt.SlotType == Artifact.ArtifactSlotType.WEAPON && equippedArt.Type != Artifact.ArtifactType.AXE) {
 				isOnly1Berserker = false;
 			}
 		}

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public partial class ArtifactDataController : MonoBehaviour
 {
-    public static ArtifactDataController ADM;
-
     public Dictionary<string, string> baseArtifactSearchStringMap = new Dictionary<string, string>();
 
 

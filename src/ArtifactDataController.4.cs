@@ -677,7 +677,7 @@ public partial class ArtifactDataController : MonoBehaviour
     //ON ADD CURRENT BONUS
     public static void OnAddCurrentBonus_DemoicCloak(Artifact artifact, int quality, ArtifactSaveInfo saveInfo)
     {
-        // Only castable skills are affected. Occultist skills gain levels, Berzerker and Priest
+        // Only castable skills are affected. Occultist skills gain levels, Druid and Priest
         // skills lose them, and other classes are left unchanged.
         foreach (Skill skill in SkillDataController.SDM.skillData.Skills.Where(x => x.isCastable == true))
         {
@@ -685,7 +685,7 @@ public partial class ArtifactDataController : MonoBehaviour
             {
                 skill.additionalLevel += DEMONIC_CLOAK_OCCULT_SKILL;
             }
-            else if(skill.classType == Talent.ClassType.Berzerker || skill.classType == Talent.ClassType.Priest)
+            else if(skill.classType == Talent.ClassType.Druid || skill.classType == Talent.ClassType.Priest)
             {
                 skill.additionalLevel -= DEMONIC_CLOAK_OTHER_SKILL;
             }

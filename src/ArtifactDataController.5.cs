@@ -477,7 +477,7 @@ public partial class ArtifactDataController : MonoBehaviour {
     //wicked wind:
     public static void OnAttack_WickedWing(List<Character> characters, Artifact artifact, Character attacker, Character target, int damage, BattleManager battleManager, DamageData damageData) {
         // Only Normal damage restores mana. Skill damage and other damage types are ignored.
-        if (damageData.Type != DamageData.DamageType.Normal) {
+        if (damageData.Type != DamageData.DamageType.AutoPhysical) {
             return;
         }
         // Restores a share of the healer's maximum mana. For example, 500 max mana with a

@@ -477,14 +477,14 @@ public partial class ArtifactDataController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The bonus needs every BASIC-slot equipped artifact to be a sword. If there are no BASIC
+	/// The bonus needs every WEAPON-slot equipped artifact to be a sword. If there are no WEAPON
 	/// artifacts, the check still passes.
 	/// </summary>
 	public static void OnAddCurrentBonus_DancingFencer(Artifact artifact, int quality, ArtifactSaveInfo saveInfo){
 		bool hasSetBonus = true;
 		foreach (Artifact equipArtifact in PlayerDataController.PDM.getEquippedArtifacts())
 		{
-			if (equipArtifact.SlotType == Artifact.ArtifactSlotType.BASIC && equipArtifact.Type != Artifact.ArtifactType.SWORD)
+			if (equipArtifact.SlotType == Artifact.ArtifactSlotType.WEAPON && equipArtifact.Type != Artifact.ArtifactType.SWORD)
 			{
 				hasSetBonus = false;
 			}
@@ -526,7 +526,7 @@ public partial class ArtifactDataController : MonoBehaviour {
 		bool hasSetBonus = true;
 		foreach (Artifact equipArtifact in PlayerDataController.PDM.getEquippedArtifacts())
 		{
-			if (equipArtifact.SlotType == Artifact.ArtifactSlotType.BASIC && equipArtifact.Type != Artifact.ArtifactType.SWORD)
+			if (equipArtifact.SlotType == Artifact.ArtifactSlotType.WEAPON && equipArtifact.Type != Artifact.ArtifactType.SWORD)
 			{
 				hasSetBonus = false;
 			}

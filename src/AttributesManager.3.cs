@@ -1,11 +1,7 @@
-using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using TMPro;
 using System.Linq;
 using static ArtifactAttribute;
-using static BlessingTemple;
 
 
 public partial class AttributesManager : MonoBehaviour
@@ -153,7 +149,7 @@ public partial class AttributesManager : MonoBehaviour
     /// </summary>
     public static bool OnTrioCraftGetIsValid_RUNE_TO_JEWEL(ArtifactAttribute baseAttribute, Artifact artifact, ArtifactSaveInfo artifactSaveInfo)
     {
-        if (artifact.getRarity(artifactSaveInfo) != RarityDataController.ArtifactRarity.MUTATED)
+        if (artifact.getRarity(artifactSaveInfo) != Artifact.RarityType.MUTATED)
             return false;
 
         bool hasRune = false;
@@ -180,7 +176,7 @@ public partial class AttributesManager : MonoBehaviour
     /// </summary>
     public static bool OnTrioCraftGetIsValid_JEWEL_TO_RUNE(ArtifactAttribute baseAttribute, Artifact artifact, ArtifactSaveInfo artifactSaveInfo)
     {
-        if (artifact.getRarity(artifactSaveInfo) != RarityDataController.ArtifactRarity.MUTATED)
+        if (artifact.getRarity(artifactSaveInfo) != Artifact.RarityType.MUTATED)
             return false;
 
         bool hasJewel = false;
@@ -400,7 +396,7 @@ public partial class AttributesManager : MonoBehaviour
         string endText = string.Empty;
         if (addColor)
         {
-            if (baseAttribute.associatedElement != StackableMaterial.MaterialElement.NONE)
+            if (baseAttribute.associatedElement != DamageData.DamageElement.None)
             {
                 colorText += string.Format("<color=#{0}>", OtherGameDataController.GDM.getDamageTextColorByElementType(baseAttribute.associatedElement));
             }
@@ -473,7 +469,7 @@ public partial class AttributesManager : MonoBehaviour
         // TextMeshPro colours the text that follows.
         if (addColor)
         {
-            if (baseAttribute.associatedElement != StackableMaterial.MaterialElement.NONE)
+            if (baseAttribute.associatedElement != DamageData.DamageElement.None)
             {
                 endText += string.Format("</color>");
             }
@@ -626,6 +622,53 @@ public partial class AttributesManager : MonoBehaviour
         }
 
         return null;
+    }
+
+    /// <summary>
+    /// The artifact's base attributes: the attributes its data carries (relatedEffect), then, with
+    /// includeRolledAttributes, one per rolled attribute (ROLL or ROLL_BASE) of the save info, or of
+    /// the artifact's freshly rolled attributes when there is no save info, each keeping its added
+    /// type, refId, tier and quality. onlyUpgradeable leaves out the attributes that are not
+    /// isUpgradeAble. Every entry is a copy.
+    /// </summary>
+    public List<ArtifactAttribute> getArtifactBaseAttributes(Artifact artifact, ArtifactSaveInfo saveInfo, bool onlyUpgradeable, bool includeRolledAttributes)
+    {
+        List<ArtifactAttribute> baseAttributes = new List<ArtifactAttribute>();
+
+        if (artifact.relatedEffect != null && artifact.relatedEffect.attributes != null)
+        {
+            foreach (ArtifactAttribute attribute in artifact.relatedEffect.attributes)
+            {
+                baseAttributes.Add(PlayerDataController.DeepClone(attribute));
+            }
+        }
+
+        if (includeRolledAttributes)
+        {
+            List<ArtifactSaveAttribute> rolledAttributes = saveInfo != null ? saveInfo.SaveAttributes : artifact.tempRolledSavedAttributes;
+            foreach (ArtifactSaveAttribute saveAttribute in rolledAttributes)
+            {
+                if (saveAttribute.addedType != AddedType.ROLL && saveAttribute.addedType != AddedType.ROLL_BASE)
+                {
+                    continue;
+                }
+
+                ArtifactAttribute attribute = getBaseAttributByType(saveAttribute.attributeType);
+                attribute.addedType = saveAttribute.addedType;
+                attribute.refId = saveAttribute.refId;
+                attribute.tier = saveAttribute.tier;
+                attribute.quality = saveAttribute.quality;
+                attribute.isNegative = saveAttribute.isNegative;
+                baseAttributes.Add(attribute);
+            }
+        }
+
+        if (onlyUpgradeable)
+        {
+            baseAttributes = baseAttributes.Where(attribute => attribute.isUpgradeAble).ToList();
+        }
+
+        return baseAttributes;
     }
     #endregion
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -16,7 +15,7 @@ public partial class AttributesManager : MonoBehaviour
         foreach (var type in artifact.MutationPoolType)
         {
             List<int> mutations = new List<int>();
-            if(type==Artifact.ArtifactCharacterType.SHIELD)
+            if(type==Artifact.ArtifactCharacterType.TANK_OFFENSIVE)
                 mutations = new List<int> {1,4,5,6,103,104,105,106,107};
             else if(type == Artifact.ArtifactCharacterType.TANK_DEFENSIVE)
                 mutations = new List<int> {2,3,7,8,108,109,110,111,112};

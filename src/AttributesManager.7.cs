@@ -1,7 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-using UnityEngine.UI;
-using TMPro;
 
 public partial class AttributesManager : MonoBehaviour {
     /// <summary>

@@ -1,14 +1,6 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
 using static OtherGameDataController;
 using static ArtifactAttribute;
-using UnityEngine.EventSystems;
-using TMPro;
-using DG.Tweening;
-using RenownSystemDataSource;
-using UnityEngine.SocialPlatforms.Impl;
-using UnityEngine.TextCore;
 
 
 public partial class AttributesManager : MonoBehaviour

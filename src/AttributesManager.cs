@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public partial class AttributesManager : MonoBehaviour

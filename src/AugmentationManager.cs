@@ -1,4 +1,3 @@
-using DamageNumberEditor;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,7 +5,6 @@ using static OtherGameDataController;
 using static TalentDataController;
 using static ArtifactAttribute;
 using DG.Tweening;
-using static ap.ActionPlanner;
 
 
 

@@ -517,10 +517,10 @@ public class BattleManager : MonoBehaviour
         _displayMaximumHealth = (PlayerPrefs.GetInt(OtherGameDataController.DISPLAY_MAX_HEALTH) == 1);
         AudioManager.ADUM.playBGMByKey("BGM_BATTLE");
 
-        if(LevelDataController.LDM.CurrentLevel != null && LevelDataController.LDM.CurrentLevel.EnvBackGround != Level.EnvAudio.None)
+        if(LevelDataController.LDM.CurrentLevel != null && LevelDataController.LDM.CurrentLevel.EnvBackGround != Level.EnvBkg.DEFAULT)
         {
             LevelDataController.LDM.CurrentLevel.EnvironmentSetupHandler(LevelDataController.LDM.CurrentLevel, this);
-        }else if(LevelDataController.LDM.CurrentDungeon != null && LevelDataController.LDM.CurrentDungeon.EnvBackGround != Level.EnvAudio.None)
+        }else if(LevelDataController.LDM.CurrentDungeon != null && LevelDataController.LDM.CurrentDungeon.EnvBackGround != Dungeon.EnvBkg.DEFAULT)
         {
             LevelDataController.LDM.CurrentDungeon.EnvironmentSetupHandler(LevelDataController.LDM.CurrentDungeon, this);
         }
@@ -754,7 +754,7 @@ public class BattleManager : MonoBehaviour
 
         foreach (EnemyContainer enemyContainer in allEnemiesContainers)
         {
-            if (enemyContainer.BossObj != null && enemyContainer.BossObj.Type == Boss.BossType.Main)
+            if (enemyContainer.BossObj != null && enemyContainer.BossObj.Type == Boss.BossType.Boss)
             {
                 selectBoss(enemyContainer.position);
                 break;
@@ -1037,7 +1037,7 @@ public class BattleManager : MonoBehaviour
             }
         }
         // The old target's effect tooltips are cleared only when switching to a main boss.
-        if (currentEnemyContainer != null && currentEnemyContainer.BossCharacterObj != null && container.BossObj.Type == Boss.BossType.Main)
+        if (currentEnemyContainer != null && currentEnemyContainer.BossCharacterObj != null && container.BossObj.Type == Boss.BossType.Boss)
         {
             currentEnemyContainer.BossCharacterObj.removeAllEffectTooltip();
         }
@@ -2013,7 +2013,7 @@ public class BattleManager : MonoBehaviour
 
 
 
-    public void skillCastFinished(Skill skill, Character castedCharacter, float castTimeSpent, bool isBoss = false, EnemyContainer bossContainer = null)
+    public void skillCastFinished(Skill skill, Character castedCharacter, float castTimeSpent = 0, bool isBoss = false, EnemyContainer bossContainer = null)
     {
 
         //set end tutorial of healer fist ,cast heal tutor
@@ -3146,7 +3146,7 @@ public class BattleManager : MonoBehaviour
                     // order ends up selected.
                     foreach (EnemyContainer _enemyContainer in allEnemiesContainers)
                     {
-                        if (_enemyContainer.BossObj != null && _enemyContainer.BossObj.Type == Boss.BossType.Main)
+                        if (_enemyContainer.BossObj != null && _enemyContainer.BossObj.Type == Boss.BossType.Boss)
                         {
                             selectBoss(_enemyContainer.position);
                         }
@@ -4265,7 +4265,7 @@ public class BattleManager : MonoBehaviour
         foreach (EnemyContainer enemyContainer in allEnemiesContainers)
         {
             // Only main bosses count toward victory; minions left alive do not block it.
-            if (enemyContainer.BossObj != null && enemyContainer.BossCharacterObj != null && enemyContainer.BossObj.Type == Boss.BossType.Main)
+            if (enemyContainer.BossObj != null && enemyContainer.BossCharacterObj != null && enemyContainer.BossObj.Type == Boss.BossType.Boss)
             {
                 if (!enemyContainer.BossCharacterObj.isDead)
                 {

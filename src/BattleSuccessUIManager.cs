@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.FantasyInventory.Scripts.Interface.Elements;
 using DG.Tweening;
-using JetBrains.Annotations;
-using StateMachine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -995,7 +993,7 @@ public class BattleSuccessUIManager : MonoBehaviour
 
             foreach(QuestSaveInfo questSaveInfo in PlayerDataController.PDM.currentPlayerData.QuestSaveInfos) {
                 var quest = QuestDataManager.getQuestByKey(questSaveInfo.key);
-                if(questSaveInfo.completionStatus == QuestSaveInfo.CompletionStatus.ONGOING && quest != null)
+                if(questSaveInfo.completionStatus == Quest.CompletionStatus.IN_PROGRESS && quest != null)
                 {
                     var mats = quest.OnAcquireMaterial(quest, LevelDataController.LDM.CurrentLevel, null, LevelDataController.LDM.currentSelectedDifficulty, isDungeon);
                     foreach(var mat in mats)
@@ -1009,7 +1007,7 @@ public class BattleSuccessUIManager : MonoBehaviour
         {
             foreach(QuestSaveInfo questSaveInfo in PlayerDataController.PDM.currentPlayerData.QuestSaveInfos) {
                 var quest = QuestDataManager.getQuestByKey(questSaveInfo.key);
-                if(questSaveInfo.completionStatus == QuestSaveInfo.CompletionStatus.ONGOING && quest != null) 
+                if(questSaveInfo.completionStatus == Quest.CompletionStatus.IN_PROGRESS && quest != null) 
                 {
                     var mats = quest.OnAcquireMaterial(quest, null, LevelDataController.LDM.CurrentDungeon, LevelDataController.LDM.currentSelectedDifficulty, isDungeon);
                     foreach(var mat in mats)

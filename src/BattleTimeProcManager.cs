@@ -70,7 +70,7 @@ public class BattleTimeProcManager : MonoBehaviour
                     // Non-battle-proc talents still count down here but never fire.
                     if (talentItem.procCooldownRemaining <= 0 && talentItem.isBattleProc)
                     {
-                        talentItem.BattleTimeProcHandler(this.BattleManager.currentCharacters, talentItem, BattleManager: this.BattleManager);
+                        talentItem.BattleTimeProcHandler(this.BattleManager.currentCharacters, talentItem, null, battleManager: this.BattleManager);
                     }
                 }
 
@@ -83,7 +83,7 @@ public class BattleTimeProcManager : MonoBehaviour
                 {
                     // Unlike runewords, no reset happens here after the handler runs, so the
                     // handler decides the next cooldown.
-                    artifactItem.BattleTimeProcHandler(this.BattleManager.currentCharacters, artifact: artifactItem, BattleManager: this.BattleManager);
+                    artifactItem.BattleTimeProcHandler(this.BattleManager.currentCharacters, null, null, artifact: artifactItem, battleManager: this.BattleManager);
                 }
             }
 

@@ -96,7 +96,7 @@ public class BattleTutorialManager : MonoBehaviour
         bool isLesserHealUnlocked = PlayerDataController.PDM.isSkillUnlocked("LESSER_HEAL");
         if(!isLesserHealUnlocked){
             PlayerDataController.PDM.unlockSkill("LESSER_HEAL");
-            BattleManager.SkillListUIManager.addSkillstoUI(SkillDataController.SDM.getSkillByKey("LESSER_HEAL"),0, isNew:true);
+            BattleManager.SkillListUIManager.addSkillstoUI(SkillDataController.SDM.getSkillByKey("LESSER_HEAL"),0, alreadyRendered: true);
             PlayerDataController.PDM.setSkillBindingKey(0, "LESSER_HEAL");
         }
 

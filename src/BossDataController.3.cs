@@ -1,6 +1,4 @@
-using DarkTonic.MasterAudio;
 using DG.Tweening;
-using MoreMountains.NiceVibrations;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -226,7 +226,7 @@ public partial class BossDataController : MonoBehaviour
     {
         // Only physical damage to the crystal has an effect: it refunds mana and heals the other
         // bosses.
-        if (damageData.Type == DamageData.DataType.Physical)
+        if (damageData.Type == DamageData.DamageType.AutoPhysical)
         {
             int maxumMana = OtherGameDataController.getCurrentHealerMaxMana();
 

@@ -4,36 +4,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class BossDataController : MonoBehaviour
+public partial class BossDataController : MonoBehaviour
 {
-	public Sprite PuppetMasterIcon;
-	public Sprite DecayingSkinIcon;
-    public Sprite AncientSealIcon;
-    public Sprite SealGuardianIcon;
-    public Sprite FocusedIcon;
-
-    public GameObject GeneralEnpowerPrefab_PURPLE;
-
-    /// <summary>
-    /// Static handlers reach the instance-held icons, prefab and effect builders through this, so
-    /// it must be assigned before any Lom handler runs.
-    /// </summary>
-    public static BossDataController BDM;
-    /// <summary>
-    /// Mump, Zix and Beezt compare these against health on a 0–100 percent scale.
-    /// </summary>
-    public static float MUMP_CALLING_THRESHOLD;
-    public static float ZIX_REVERSE_EFFECT;
-    public static float BEEZT_DISRUPTION_EFFECT;
-    /// <summary>
-    /// Rusherrox and Lom compare these against health as a 0–1 fraction, so 30% must be stored as
-    /// 0.3, not 30.
-    /// </summary>
-    public static float RusherroxEnrageThreshold;
-    public static float LomCassThreshold;
-    public static float LomGrunzarThreshold;
-    public static float LomGorlThreshold;
-
     //Ancient Seal!
     public EffectData getAncientSealEffect()
     {

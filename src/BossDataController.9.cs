@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using static Character;
-using static CharacterJobData;
 using static EnemyContainer;
-using static LevelTileController;
-using static PassiveDataController;
 using static Skill;
 using static UtilsManager;
 
@@ -417,8 +414,10 @@ public partial class BossDataController : MonoBehaviour
                 dmgData.Amount = Mathf.RoundToInt(character.getPlayerSpellPowerValue() * skill.BaseEffectMulti);
                 dmgData.element = DamageData.DamageElement.Lightning;
                 dmgData.DamageSource = character;
-                // ignoreBarrierBlock means barriers and blocks do not stop this strike.
-                target2.damage(dmgData, ignoreBarrierBlock: true);
+                // Barriers (invulnerability) and blocks do not stop this strike.
+                dmgData.goesThroughInvuln = true;
+                dmgData.isBlockable = false;
+                target2.damage(dmgData);
                 SpriteManager.SPM.SpawnVFXInterface(target2, SpriteManager.SPM.VFX_COMMON_ENEMY_IMPACT_LIGHTNING_YELLOW, 1.5f);
             }
         }

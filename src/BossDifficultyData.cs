@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Sysato;
-using ItemData;
 
 /// <summary>
 /// Serializable so Unity can store these fields per difficulty. The events are not serialized, so

@@ -1,7 +1,6 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static WindowGraph;
 
 /// <summary>
 /// Shows progress toward the idle chaos crystal reward, refreshed every frame.

@@ -5,7 +5,6 @@ using System;
 using UnityEngine.UI;
 using System.Linq;
 using Guirao.UltimateTextDamage;
-using UnityEngine.Rendering;
 using DG.Tweening;
 
 
@@ -23,6 +22,25 @@ public class Character : MonoBehaviour
     public AudioSource AudioSource;
 
     public int partyPosition = 1;
+
+    /// <summary>
+    /// Skill and effect keys the talents look up; each is the Key its skill or effect is built with.
+    /// </summary>
+    public static class characterKeyConst
+    {
+        public const string REJUVENATE_KEY = "REJUVENATE";
+        public const string RENEW_KEY = "RENEW";
+        public const string RESTORATION_KEY = "RESTORATION";
+        public const string RESTORATION_TOTEM_KEY = "RESTORATION_TOTEM";
+        public const string BLOSSOM_KEY = "BLOSSOM";
+        public const string NATURE_GIFT_KEY = "NATURE_GIFT";
+        public const string SPIRIT_RITUAL_KEY = "SPIRIT_RITUAL";
+        public const string IRON_VINES_KEY = "IRON_VINES";
+        public const string SPIRIT_ORBS_EFF_KEY = "SPIRIT_ORB";
+        public const string VITALIZED_EFF_KEY = "VITALIZED";
+        public const string VITALIZED_DECAY = "VITALIZED_DECAY";
+        public const string FROZEN_SPHERE = "FROZEN_SPHERE";
+    }
 
     #region HEALTH
 
@@ -1416,7 +1434,7 @@ public class Character : MonoBehaviour
             BossObj.Difficulties[(int)LevelDataController.LDM.getCurrentDifficulty()].HealthChangeHandler(this, this.BattleManager);
         }
 
-        if (!isEnemy && characterType == OtherGameDataController.CharacterType.Knight && BattleManager.BattleTutorialManager.shouldShowSelectTutorial)
+        if (!isEnemy && characterType == OtherGameDataController.CharacterType.Tank && BattleManager.BattleTutorialManager.shouldShowSelectTutorial)
         {
             BattleManager.BattleTutorialManager.showTakeDamageTutorial();
         }
@@ -1853,7 +1871,7 @@ public class Character : MonoBehaviour
         var damageSourceMulti = damageData.DamageSource.damageMulti;
         // PARTNERSHIP zeroes all damage a party Knight deals and turns off the minimum-one floor,
         // so the Knight's hits land as 0.
-        if(PlayerDataController.PDM.isArtifactEquipped("PARTNERSHIP") && damageData.DamageSource.characterType == OtherGameDataController.CharacterType.Knight && !damageData.DamageSource.isEnemy)
+        if(PlayerDataController.PDM.isArtifactEquipped("PARTNERSHIP") && damageData.DamageSource.characterType == OtherGameDataController.CharacterType.Tank && !damageData.DamageSource.isEnemy)
         {
             damageSourceMulti = 0;
             damageData.minimumOne = false;
@@ -2424,7 +2442,7 @@ public class Character : MonoBehaviour
         currentHealth -= damageData.Amount;
         if (!isEnemy)
         {
-            if (damageData.Type == DamageData.DamageType.AutoAttack)
+            if (damageData.Type == DamageData.DamageType.AutoPhysical)
             {
                 characterModel.GetComponent<CharacterManager>().Shake(0.09f);
             }
@@ -2471,7 +2489,7 @@ public class Character : MonoBehaviour
         }
         // Retaliation runs even when this hit killed the character. It uses the final landed
         // amount; MOON_MIRROR returns 28% of it as Nemesis.
-        if(damageData.Type == DamageData.DamageType.AutoAttack)
+        if(damageData.Type == DamageData.DamageType.AutoPhysical)
         {
             if (effectExist("MOON_MIRROR"))
             {
@@ -2963,21 +2981,21 @@ public class Character : MonoBehaviour
             return Mathf.RoundToInt(baseDamage * basePhsyicalDmgMulti);
         } else if (element == DamageData.DamageElement.Fire)
         {
-            if (characterType == OtherGameDataController.CharacterType.Knight && !isEnemy && PlayerDataController.PDM.isArtifactEquipped("THE_LOST_TREASURE"))
+            if (characterType == OtherGameDataController.CharacterType.Tank && !isEnemy && PlayerDataController.PDM.isArtifactEquipped("THE_LOST_TREASURE"))
             {
                 return Mathf.RoundToInt(this.BattleManager.DPS2.getBaseDmgByElement(DamageData.DamageElement.Fire) * ArtifactDataController.LostTreasureRangerConversion / 100f + this.BattleManager.Healer.getBaseDmgByElement(DamageData.DamageElement.Fire) * ArtifactDataController.LostTreasureHealerConversion / 100f );
             }
             return Mathf.RoundToInt(baseFireDamage * baseFireDmgMulti);
         } else if (element == DamageData.DamageElement.Ice)
         {
-            if (characterType == OtherGameDataController.CharacterType.Knight && !isEnemy && PlayerDataController.PDM.isArtifactEquipped("THE_LOST_TREASURE"))
+            if (characterType == OtherGameDataController.CharacterType.Tank && !isEnemy && PlayerDataController.PDM.isArtifactEquipped("THE_LOST_TREASURE"))
             {
                 return Mathf.RoundToInt(this.BattleManager.DPS2.getBaseDmgByElement(DamageData.DamageElement.Ice) * ArtifactDataController.LostTreasureRangerConversion / 100f + this.BattleManager.Healer.getBaseDmgByElement(DamageData.DamageElement.Ice) * ArtifactDataController.LostTreasureHealerConversion / 100f);
             }
             return Mathf.RoundToInt(baseIceDamage * baseIceDmgMulti);
         } else if (element == DamageData.DamageElement.Lightning)
         {
-            if (characterType == OtherGameDataController.CharacterType.Knight && !isEnemy && PlayerDataController.PDM.isArtifactEquipped("THE_LOST_TREASURE"))
+            if (characterType == OtherGameDataController.CharacterType.Tank && !isEnemy && PlayerDataController.PDM.isArtifactEquipped("THE_LOST_TREASURE"))
             {
                 return Mathf.RoundToInt(this.BattleManager.DPS2.getBaseDmgByElement(DamageData.DamageElement.Lightning) * ArtifactDataController.LostTreasureRangerConversion / 100f + this.BattleManager.Healer.getBaseDmgByElement(DamageData.DamageElement.Lightning) * ArtifactDataController.LostTreasureHealerConversion / 100f);
             }
@@ -3061,7 +3079,7 @@ public class Character : MonoBehaviour
     /// </summary>
     public float getTotalCritMulti()
     {
-        if (PlayerDataController.PDM.isArtifactEquipped("ZEALOUS_CRUSADE") && characterType == OtherGameDataController.CharacterType.Knight && !isEnemy)
+        if (PlayerDataController.PDM.isArtifactEquipped("ZEALOUS_CRUSADE") && characterType == OtherGameDataController.CharacterType.Tank && !isEnemy)
         {
             return OtherGameDataController.getHealSpellCritMulti();
         }

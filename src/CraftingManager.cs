@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Assets.FantasyInventory.Scripts.Enums;
 using Assets.FantasyInventory.Scripts.Data;
-using Assets.FantasyInventory.Scripts.Helpers;
 using Assets.FantasyInventory.Scripts.Interface.Elements;
 using Assets.FantasyInventory.Scripts.Interface;
-using Assets.FantasyInventory.Scripts.Interface.Settings;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -832,7 +830,7 @@ public class CraftingManager : MonoBehaviour
     public void ReAugment(ArtifactAttribute baseAttribute, int tier)
     {
         ScreenManager.showTrioReAugmentationModal(Inventory.SelectedItemObj.ArtifactSaveInfo, baseAttribute, tier);
-        Inventory.ItemInfo.Initialize(Inventory.SelectedItemObj, Inventory.SelectedItemObj.Params, refreshTab: false, refreshRecipe: false, refreshIngredients: true, false);
+        Inventory.ItemInfo.Initialize(Inventory.SelectedItemObj, Inventory.SelectedItemObj.Params, false, false, true, false);
         //refresh the trio crafting so most recent mat remains has we go back to the same page
         //which mean refreshing the list and add back or minus the mats
         OtherGameDataController.DarkAltarType selectedTrioType = OtherGameDataController.DarkAltarType.Orra;
@@ -861,7 +859,7 @@ public class CraftingManager : MonoBehaviour
         //Do the enchant
         baseAttribute.TrioCraft(baseAttribute, Inventory.SelectedItemObj.ArtifactObject, Inventory.SelectedItemObj.ArtifactSaveInfo, tier);
 
-        Inventory.ItemInfo.Initialize(Inventory.SelectedItemObj, Inventory.SelectedItemObj.Params, refreshTab: false, refreshRecipe: false, refreshIngredients: true, false);
+        Inventory.ItemInfo.Initialize(Inventory.SelectedItemObj, Inventory.SelectedItemObj.Params, false, false, true, false);
         // Mini sockets are redrawn only when the item has an InventoryItem component, since the
         // enchant may change its sockets.
         if (Inventory.SelectedItemObj.ItemGameObject.GetComponent<Assets.FantasyInventory.Scripts.Interface.Elements.InventoryItem>() != null)

@@ -10,7 +10,7 @@ public class DataManager : MonoBehaviour {
     private void OnEnable() {
         foreach (Artifact artifact in ArtifactDataController.ADM.artifactData.Artifacts) {
             string firstDesc = ArtifactDataController.ADM.getArtifactTypeDescByArtifact(artifact); 
-            string descStr = string.Join(" ", OtherGameDataController.getDescriptionByArtifact(artifact).ToArray());
+            string descStr = string.Join(" ", OtherGameDataController.getDescriptionByArtifact(artifact, 10).ToArray());
             string searchStr = artifact.ArtifactName + " " + descStr + " " + firstDesc;
             ArtifactDataController.ADM.baseArtifactSearchStringMap[artifact.Key] = searchStr;
         }

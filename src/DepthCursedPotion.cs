@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 
 /// <summary>
 /// Shows one set of objects while the card's room is completed and the other set otherwise; nothing

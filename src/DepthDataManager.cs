@@ -440,7 +440,7 @@ public class DepthDataManager : MonoBehaviour
 
         foreach (var attr in attributes)
         {
-            // The call passes updateSolidValue as -9999.
+            // The call passes talentMasterMinMaxOverride as -9999 (no override).
             string text = AttributesManager.ATRM.getTextByAttribute(attr,
                 attr.quality,
                 false,
@@ -448,8 +448,7 @@ public class DepthDataManager : MonoBehaviour
                 false,
                 AttributesManager.ATRM.isAttributeWeaponElemental(attr.attributeType),
                 addedType:ArtifactAttribute.AddedType.DEPTH,
-                updateSolidValue:-9999,
-                appendPlus:true);
+                talentMasterMinMaxOverride:-9999);
             if (isTooltip)
             {
                 stringList.Add("[s]" + text);

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 
 /// <summary>
 /// Shows the locked objects while the card's room is locked and the unlocked ones otherwise, and is

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 
 public class DepthInfiniteBanner : MonoBehaviour
 {

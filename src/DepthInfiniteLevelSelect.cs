@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 
 /// <summary>
 /// Builds one button for each corridor tier from 3 up to the first tier not yet completed, and

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 
 /// <summary>
 /// A corridor tier button; it shows the internal tier minus 2, for example internal tier 3 shows as

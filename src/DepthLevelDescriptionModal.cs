@@ -7,7 +7,6 @@ using System;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 
 
 /// <summary>

@@ -5,7 +5,6 @@ using System;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using WebSocketSharp;
 /// <summary>
 /// Sets the room head sprite every frame; cursed takes priority over boss, and a plain room keeps
 /// its current sprite.

@@ -1,7 +1,6 @@
 using Assets.FantasyInventory.Scripts.Data;
 using Assets.FantasyInventory.Scripts.Enums;
 using Assets.FantasyInventory.Scripts.Interface.Elements;
-using Assets.FantasyInventory.Scripts.Serialization;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;

@@ -475,7 +475,7 @@ public class DiceOfGreedUIManager : MonoBehaviour
         itemInfo.Initialize(item, item.Params, false, true, true, true);
 
         //trigger VFX
-        itemInfo.StartVFX(item.ArtifactObject.getRarity(null) == Artifact.RarityType.Common ? SpriteManager.SPM.VFX_DICE_PURCHASE_GREEN :
+        itemInfo.StartVFX(item.ArtifactObject.getRarity(null) == Artifact.RarityType.Uncommon ? SpriteManager.SPM.VFX_DICE_PURCHASE_GREEN :
             item.ArtifactObject.getRarity(null) == Artifact.RarityType.Rare ? SpriteManager.SPM.VFX_DICE_PURCHASE_BLUE :
             item.ArtifactObject.getRarity(null) == Artifact.RarityType.Epic ? SpriteManager.SPM.VFX_DICE_PURCHASE_PURPLE : SpriteManager.SPM.VFX_DICE_PURCHASE_ORGANGE);
         

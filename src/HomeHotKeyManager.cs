@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Src.Dungeon.Editor;
-using Src.Network;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -144,8 +144,8 @@ public class ItemAtlasUIManager : MonoBehaviour
         filterBtnSlotTypeArmor.GetComponent<Image>().sprite = currentSlotTypeFilter == Artifact.ArtifactSlotType.ARMOR ? BtnSelectedBkg : BtnUnSelectedBkg;
         filterSubTypeArmorContainer.SetActive(currentSlotTypeFilter == Artifact.ArtifactSlotType.ARMOR);
 
-        filterBtnSlotTypeAccessory.GetComponent<Image>().sprite = currentSlotTypeFilter == Artifact.ArtifactSlotType.ACCESSORIES ? BtnSelectedBkg : BtnUnSelectedBkg;
-        filterSubTypeAccessoryContainer.SetActive(currentSlotTypeFilter == Artifact.ArtifactSlotType.ACCESSORIES);
+        filterBtnSlotTypeAccessory.GetComponent<Image>().sprite = currentSlotTypeFilter == Artifact.ArtifactSlotType.ACCESSORY ? BtnSelectedBkg : BtnUnSelectedBkg;
+        filterSubTypeAccessoryContainer.SetActive(currentSlotTypeFilter == Artifact.ArtifactSlotType.ACCESSORY);
 
         // Weapons 
         filterSubTypeWeapon_AXE_BTN.GetComponent<Image>().color = (currentSubTypeFilters.Contains(Artifact.ArtifactType.AXE) ? filterSubTypeSelectedColor : filterSubTypeUnSelectedColor);
@@ -346,7 +346,7 @@ public class ItemAtlasUIManager : MonoBehaviour
 
     public void purchaseCursedItem(string artifactKey, string materialKey, int purchasePrice)
     {
-        int ownedMatAmt = MaterialDataController.MATDM.getMaterialOwnedByKey(materialKey);
+        long ownedMatAmt = MaterialDataController.MATDM.getMaterialOwnedByKey(materialKey);
 
         // The purchase silently does nothing when the player lacks enough material. The buttons
         // are also disabled in that case, so this check guards direct calls.
@@ -548,7 +548,7 @@ public class ItemAtlasUIManager : MonoBehaviour
         Frame.color = OtherGameDataController.getArtifactColorbyRarity(selectedArtifact.getRarity());
         Name.color = OtherGameDataController.getArtifactTextColorbyRarity(selectedArtifact.getRarity());
 
-        List<string> descs = OtherGameDataController.getDescriptionByArtifact(selectedArtifact);
+        List<string> descs = OtherGameDataController.getDescriptionByArtifact(selectedArtifact, 10);
         DescriptionTextMeshPro.text = string.Join(System.Environment.NewLine, descs.ToArray());
 
         ArtifactTypeIcon.gameObject.SetActive(true);

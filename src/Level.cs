@@ -209,7 +209,7 @@ public class Dungeon
             // Uses the hardest difficulty, the last entry, of each floor's main boss.
             baseEXP += LevelDataController.LDM.getMainBossByLevelId(i).Difficulties[LevelDataController.LDM.getMainBossByLevelId(i).Difficulties.Length-1].BaseExperience;
         }
-        int CurrentTier = MonsterModManager.MMC.getChaosTierByLevelId(Id,useOVerChaosTier:true);
+        int CurrentTier = MonsterModManager.MMC.getChaosTierByLevelId(Id, isDungeon: true);
 
         // The chaos tier is looked up by the dungeon's own Id and applied once to the summed
         // total, not per floor.
@@ -236,7 +236,7 @@ public class Dungeon
             // summing.
             baseEXP += Convert.ToInt64(LevelDataController.LDM.getMainBossByLevelId(i).Difficulties[LevelDataController.LDM.getMainBossByLevelId(i).Difficulties.Length - 1].BaseExperience * LevelDataController.LDM.getMainBossByLevelId(i).Difficulties[LevelDataController.LDM.getMainBossByLevelId(i).Difficulties.Length - 1].EssenceExpMulti);
         }
-         int CurrentTier = MonsterModManager.MMC.getChaosTierByLevelId(Id,useOVerChaosTier:true);
+         int CurrentTier = MonsterModManager.MMC.getChaosTierByLevelId(Id, isDungeon: true);
 
             baseEXP = Convert.ToInt64(baseEXP * UtilsManager.getHardcoreExpMulti(suggestedLevel,CurrentTier));
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Assertions;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -136,7 +135,7 @@ public class LevelDataController : MonoBehaviour {
 
             // Only stage 1 on NORMAL gets the map fragment hook; it is added inside the difficulty
             // loop, so that stage needs exactly one NORMAL entry to avoid subscribing twice.
-            if (level.Id == 1 && difficultySetting.Difficulty == Level.DifficultyData.NORMAL)
+            if (level.Id == 1 && difficultySetting.Difficulty == Level.DifficultyData.Normal)
             {
                 level.OnAcquireMaterialEvent += (Level.DifficultyData difficultyInput) =>
                 {
@@ -268,7 +267,7 @@ public class LevelDataController : MonoBehaviour {
     {
         List<OtherGameDataController.MaterialAcquiredData> ListOfMaterial = new List<OtherGameDataController.MaterialAcquiredData>();
 
-        if (difficulty == Level.DifficultyData.NORMAL)
+        if (difficulty == Level.DifficultyData.Normal)
         {
             // The fragment is granted only while none is owned, so repeat clears on this stage
             // never stack it; any other difficulty yields an empty list.

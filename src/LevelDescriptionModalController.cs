@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.Linq;
-using UnityEngine.Networking;
 using TMPro;
 
 /// <summary>

@@ -196,9 +196,9 @@ public class LootTableManager : MonoBehaviour
         // even.
         var levelBonusMat = isDarkAltar ? (darkAlterFloor + 1) : Mathf.RoundToInt(monsterlevel / 4f);
 
-        // Only the MAT type fills the table. Any other type reaches PickLootDropItem with an empty
+        // Only the CURRENCY type fills the table. Any other type reaches PickLootDropItem with an empty
         // table.
-        if (materialType == StackableMaterial.MaterialType.MAT)
+        if (materialType == StackableMaterial.MaterialType.CURRENCY)
         {
             LootTableManager.MaterialLootDropAmountItem dropAmountItemOne = new LootTableManager.MaterialLootDropAmountItem();
             dropAmountItemOne.item = Mathf.RoundToInt(1 + levelBonusMat);
@@ -846,7 +846,7 @@ public class LootTableManager : MonoBehaviour
         return tierTable;
     }
 
-    public AttributeTierTable getDepthAttributeTierTableByLevel(int depthTier, bool isBossRoom)
+    public AttributeTierTable getDepthAttributeTierTableByLevel(int depthTier, bool isBossRoom = false)
     {
 
         // battle room
@@ -1380,7 +1380,7 @@ public class LootTableManager : MonoBehaviour
     }
 
 
-    public static List<Artifact> rollDepthUniqueArtifacts(DepthRoom currentRoom, int numOfRolls, LootTableManager.ArtifactLootDropTable dropTable, float bonusDropRate)
+    public static List<Artifact> rollDepthUniqueArtifacts(DepthRoom currentRoom, int numOfRolls, LootTableManager.ArtifactLootDropTable dropTable, float bonusDropRate = 0f)
     {
         List<Artifact> drops = new List<Artifact>();
         for (int i = 0; i < numOfRolls; i++)

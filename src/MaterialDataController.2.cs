@@ -908,7 +908,7 @@ public class MaterialDataController : MonoBehaviour {
             // methods deep-clone it before editing any fields.
             var material1 = AttributesManager.ATRM.getBaseAttributByType(attr.attriubteType);
             material1.refId = attr.refId;
-            AttributesManager.ATRM.applyAttributBonustoChar( material1, isStoned:   true, number: attr.number);            
+            AttributesManager.ATRM.applyAttributBonustoChar( material1, 10, artifact: artifact, addedType: ArtifactAttribute.AddedType.STAND_ALONE, talentMasterMinMaxOverride: attr.number);            
         }
     }
 
@@ -922,7 +922,7 @@ public class MaterialDataController : MonoBehaviour {
             material1.preText = attr.preText;
             material1.postText = attr.postText;
             material1.refId = attr.refId;
-            var number = AttributesManager.ATRM.getTextByAttribute( material1, unIdentifiedq: 10, had: false, useSmallForm: false, isElemental: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), number: attr.number);            
+            var number = AttributesManager.ATRM.getTextByAttribute( material1, 10, isWeaponEleDmg: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), addedType: ArtifactAttribute.AddedType.STAND_ALONE, talentMasterMinMaxOverride: attr.number);            
             listStrings.Add(number);            
         }
         listStrings.Add(string.Format("\n"));         
@@ -932,7 +932,7 @@ public class MaterialDataController : MonoBehaviour {
             material1.preText = attr.preText;
             material1.postText =attr.postText;
             material1.refId = attr.refId;
-            var number = AttributesManager.ATRM.getTextByAttribute( material1, unIdentifiedq: 10, had: false, useSmallForm: false, isElemental: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), number: attr.number);            
+            var number = AttributesManager.ATRM.getTextByAttribute( material1, 10, isWeaponEleDmg: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), addedType: ArtifactAttribute.AddedType.STAND_ALONE, talentMasterMinMaxOverride: attr.number);            
             listStrings.Add(number);            
         }
         listStrings.Add(string.Format("\n")); 
@@ -942,7 +942,7 @@ public class MaterialDataController : MonoBehaviour {
             material1.preText = attr.preText;
             material1.postText = attr.postText;
               material1.refId = attr.refId;
-            var number = AttributesManager.ATRM.getTextByAttribute( material1, unIdentifiedq: 10, had: false, useSmallForm: false, isElemental: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), number: attr.number);            
+            var number = AttributesManager.ATRM.getTextByAttribute( material1, 10, isWeaponEleDmg: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), addedType: ArtifactAttribute.AddedType.STAND_ALONE, talentMasterMinMaxOverride: attr.number);            
             listStrings.Add(number);            
         }
         return listStrings;
@@ -953,7 +953,7 @@ public class MaterialDataController : MonoBehaviour {
         foreach(MaterialAttributes attr in material.allSocketAttributes){
             var material1 = AttributesManager.ATRM.getBaseAttributByType(attr.attriubteType);
             material1.refId = attr.refId;
-            AttributesManager.ATRM.applyAttributBonustoChar( material1, isStoned: true, isElemental: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), number: attr.number);            
+            AttributesManager.ATRM.applyAttributBonustoChar( material1, 10, isWeaponEleDmg: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), artifact: artifact, addedType: ArtifactAttribute.AddedType.STAND_ALONE, talentMasterMinMaxOverride: attr.number);            
         }
     }
 
@@ -965,7 +965,7 @@ public class MaterialDataController : MonoBehaviour {
             material1.preText = attr.preText;
             material1.postText = attr.postText;
               material1.refId = attr.refId;
-            var number = AttributesManager.ATRM.getTextByAttribute( material1, unIdentifiedq: 10, had: false, useSmallForm: false, isElemental: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), number: attr.number);            
+            var number = AttributesManager.ATRM.getTextByAttribute( material1, 10, isWeaponEleDmg: AttributesManager.ATRM.isAttributeWeaponElemental(material1.attributeType), addedType: ArtifactAttribute.AddedType.STAND_ALONE, talentMasterMinMaxOverride: attr.number);            
             listStrings.Add(number);            
         }
         return listStrings;

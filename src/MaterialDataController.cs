@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Assertions;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.UI;
@@ -202,7 +201,7 @@ public class StackableMaterial
         }
     }
 
-    public int GetNumNeeded(StackableMaterial material, Artifact artifact, ArtifactSaveInfo artifactSaveInfo, ArtifactAttribute artifactAttribute, ArtifactSaveAttribute artifactSaveAttribute)
+    public int GetNumNeeded(StackableMaterial material, Artifact artifact, ArtifactSaveInfo artifactSaveInfo, ArtifactAttribute artifactAttribute, ArtifactSaveAttribute artifactSaveAttribute = null)
     {
         if (OnGetNumNeeded != null)
         {

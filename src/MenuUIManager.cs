@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using TMPro;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.Video;
 using UnityEngine.UI;
 
 public class MenuUIManager : MonoBehaviour

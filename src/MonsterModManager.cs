@@ -79,7 +79,7 @@ public class MonsterModManager : MonoBehaviour
 
     public List<MonsterModAttribute> getAllAttackMods()
     {
-        List<MonsterModAttribute> list = monsterModData.MonsterModAttributes.Where(item => item.modeCategory == MonsterModAttribute.ModeCategory.ATTACK && !item.depreciated && !item.isDepthMod).ToList();
+        List<MonsterModAttribute> list = monsterModData.MonsterModAttributes.Where(item => item.modeCategory == MonsterModAttribute.ModeCategory.OFFENSE && !item.depreciated && !item.isDepthMod).ToList();
         return list;
     }
     public List<MonsterModAttribute> getAllDefenseMods()

@@ -582,8 +582,8 @@ public partial class OtherGameDataController : MonoBehaviour
         {
             foreach (TalentSynergy ts in skill.TalentSyergies)
             {
-                // Synergies of any type other than BASE are ignored by this method.
-                if (ts.type == TalentSynergy.SynergyType.BASE)
+                // Synergies of any type other than Class are ignored by this method.
+                if (ts.type == TalentSynergy.SynergyType.Class)
                 {
                     int goingPoints = PlayerDataController.PDM.getTotalPointsInvested(ts.talentClassType);
                     mod += goingPoints * ts.syergyMulti;

@@ -324,7 +324,7 @@ public partial class OtherGameDataController : MonoBehaviour {
         return p2.partyPosition.CompareTo(p1.partyPosition);
     }
 
-    public EffectData getBarrierEffect(Skill parentSkill,Character caster){
+    public EffectData getBarrierEffect(Skill parentSkill,Character caster = null){
 
         EffectData BarrierEffect = new EffectData();
         BarrierEffect.ParentSkill = parentSkill;
@@ -438,10 +438,10 @@ public partial class OtherGameDataController : MonoBehaviour {
         ElectrifyEffect.OnBeginEffect += delegate(Character character,List<EnemyContainer> currentEnemies,List<Character> currentCharacters,BattleManager battleManager,EffectData effect) { 
                 // The attack speed value is a percentage turned into a fraction, e.g. 20 becomes
                 // 0.2, and it is undone by passing the negative in OnEndEffect.
-                this.setCurrentAttackSpdMultiByChar(character.characterType, (AttributesManager.ThorElectrifyAttSpd / 100f) );
+                setCurrentAttackSpdMultiByChar(character.characterType, (AttributesManager.ThorElectrifyAttSpd / 100f) );
             };
         ElectrifyEffect.OnEndEffect += delegate(Character character,List<EnemyContainer> currentEnemies,List<Character> currentCharacters, BattleManager battleManager, EffectData effect) { 
-                this.setCurrentAttackSpdMultiByChar(character.characterType, -(AttributesManager.ThorElectrifyAttSpd / 100f));
+                setCurrentAttackSpdMultiByChar(character.characterType, -(AttributesManager.ThorElectrifyAttSpd / 100f));
             };
 
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class OtherGameDataController : MonoBehaviour
+public partial class OtherGameDataController : MonoBehaviour
 {
 
 
@@ -830,6 +830,14 @@ public class OtherGameDataController : MonoBehaviour
         Orra,
         Mevor,
         Edwin
+    }
+
+    /// <summary>
+    /// Who a stand-alone attribute bonus goes to.
+    /// </summary>
+    public enum ApplyToType
+    {
+        ALLY
     }
     
     /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Achievements;
-using Infinite;
 using UnityEngine;
 
 /// <summary>

@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.InteropServices;
-using DarkTonic.MasterAudio;
 public class PlayerDataController : MonoBehaviour {
 
     // Public properties
@@ -1259,7 +1258,7 @@ public class PlayerDataController : MonoBehaviour {
         PDM.currentPlayerData.maxSkillTreePoint++;
         PDM.currentPlayerData.unspentSkillTreePoint++;
         foreach (var questInfo in PDM.currentPlayerData.QuestSaveInfos) {
-            if (questInfo.completionStatus == QuestSaveInfo.QuestSaveInfoState.IN_PROGRESS) {
+            if (questInfo.completionStatus == Quest.CompletionStatus.IN_PROGRESS) {
                 Quest quest = QuestDataManager.getQuestByKey(questInfo.key);
                 if (quest != null) {
                     quest.LevelUpHandler(quest, PDM.currentPlayerData.currentLevel);

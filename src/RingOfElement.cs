@@ -50,7 +50,7 @@ public class RingOfElement : MonoBehaviour
 
                 foreach (Character character in battleManager.currentCharacters)
                 {
-                    character.AddOngoingEffect(getRingOfElementEffect(), permanent: false);
+                    character.AddOngoingEffect(getRingOfElementEffect(), false);
                 }
             }
         }

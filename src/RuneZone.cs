@@ -92,7 +92,7 @@ public class RuneZone : TriggerZone
         {
             foreach (Character character in battleManager.currentCharacters)
             {
-                character.AddOngoingEffect(getRuneZoneEffect(), permanent: false);
+                character.AddOngoingEffect(getRuneZoneEffect(), false);
             }
         }
     }

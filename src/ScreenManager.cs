@@ -6,10 +6,7 @@ using TMPro;
 using Assets.FantasyInventory.Scripts.Data;
 using Assets.FantasyInventory.Scripts.Enums;
 using Assets.FantasyInventory.Scripts.Interface.Elements;
-using Assets.FantasyInventory.Scripts.Interface.Inventory_Tabs;
-using Assets.FantasyInventory.Scripts.Interface.Panels;
 using System.Runtime.InteropServices; //'DllImport'
-using Assets.FantasyInventory.Scripts.EventSystem;
 
 public class ScreenManager : MonoBehaviour {
 

@@ -201,7 +201,7 @@ public partial class SkillDataController : MonoBehaviour
         }
 
 
-        Character minionCharacter = battleManager.putBossInContainer(minion, bossPosition, isMinion: true);
+        Character minionCharacter = battleManager.putBossInContainer(minion, bossPosition, positionOverride: true);
         // This scales whatever max health the container assigned to the doll down to a tenth, and
         // then refills current health to match.
         minionCharacter.maxHealth = System.Convert.ToInt64(minionCharacter.maxHealth * 0.1f);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using Random = UnityEngine.Random;
+using Object = System.Object;
 
 public partial class SkillDataController : MonoBehaviour
 {

@@ -38,7 +38,7 @@ public partial class SkillDataController : MonoBehaviour {
             }
 
 
-            target.AddOngoingEffect(getBleedEffect(parentSkill, 0, 0.14f, 16f, caster: caster, subject: target), false);
+            target.AddOngoingEffect(getBleedEffect(parentSkill, 0, 0.14f, 16f, caster: caster, target: target), false);
         }
     }
 
@@ -197,7 +197,7 @@ public partial class SkillDataController : MonoBehaviour {
 
                 // Only regular damage that has a source is reflected, so reflected hits, which
                 // carry no source, cannot bounce back and forth between two shielded characters.
-                if (damageData.DamageSource && damageData.Type == DamageData.DamageType.Regular) {
+                if (damageData.DamageSource && damageData.Type == DamageData.DamageType.AutoPhysical) {
                     DamageData reflectDamage = new DamageData();
                     reflectDamage.isBlockable = false;
                     reflectDamage.isDodgeable = false;
@@ -236,7 +236,7 @@ public partial class SkillDataController : MonoBehaviour {
 
         Effect.OnBeginEffect += (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) => {
 
-            battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.characterModel.transform, BossDataController.BDM.GeneralEnpowerPrefab_PURPLE, showDuration: 2f));
+            battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.characterModel.transform, BossDataController.BDM.GeneralEnpowerPrefab_PURPLE, duration: 2f));
 
             // The stat bonus added here must be subtracted exactly on end, so the two values must
             // change together.
@@ -274,7 +274,7 @@ public partial class SkillDataController : MonoBehaviour {
 
         Effect.OnBeginEffect += (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) => {
 
-            battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.characterModel.transform, BossDataController.BDM.GeneralEnpowerPrefab_PURPLE, showDuration: 2f));
+            battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.characterModel.transform, BossDataController.BDM.GeneralEnpowerPrefab_PURPLE, duration: 2f));
 
             // Larger than tier I: 400 damage and 3500 spell power against 350 and 1500.
             character.baseDamage += 400f;
@@ -424,7 +424,7 @@ public partial class SkillDataController : MonoBehaviour {
 
             AudioManager.PlayOneShotAudio("ENEMY_BUFF_DAMAGE");
 
-            battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.transform, BossDataController.BDM.GeneralEnpowerPrefab_RED, showDuration: 2f));
+            battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.transform, BossDataController.BDM.GeneralEnpowerPrefab_RED, duration: 2f));
         };
 
         Effect.OnEndEffect += (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) => {
@@ -458,7 +458,7 @@ public partial class SkillDataController : MonoBehaviour {
                 containerObj.BossCharacterObj.removeAllEffectByKey("LYCAN_BLESSING");
         }
 
-        battleManager.StartCoroutine(SpriteManager.SpawnVFX(t: bossContainer.ModelCreated.transform, p: BossDataController.BDM.GeneralEnpowerPrefab_PURPLE, showDuration: 2f));
+        battleManager.StartCoroutine(SpriteManager.SpawnVFX(parent: bossContainer.ModelCreated.transform, VFXPrefab: BossDataController.BDM.GeneralEnpowerPrefab_PURPLE, duration: 2f));
 
         AudioManager.PlayOneShotAudio("ENEMY_BUFF_FIVE");
 
@@ -615,7 +615,7 @@ public partial class SkillDataController : MonoBehaviour {
             target.damage (damageData);
 
 
-            SpriteManager.SPM.SpawnVFXInterface(target, SpriteManager.SPM.VFX_COMMON_NEM_IMPACT, showDuration: 0.7f);
+            SpriteManager.SPM.SpawnVFXInterface(target, SpriteManager.SPM.VFX_COMMON_NEM_IMPACT, duration: 0.7f);
 
             AudioManager.PlayOneShotAudio("ENEMY_NEGATIVE_DEBUFF_ONE");
         }

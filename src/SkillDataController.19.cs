@@ -484,7 +484,7 @@ public partial class SkillDataController : MonoBehaviour {
                 int healPower = Mathf
                     .RoundToInt((parentSkill.BaseEffectNumber + caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti) *
                                 (1f + (stacksNumber *  0.05f)) );
-                enemyContainer.BossCharacterObj.heal(healPower, parentKey: parentSkill.Key);
+                enemyContainer.BossCharacterObj.heal(healPower, associatedSkillKey: parentSkill.Key);
                 SpriteManager.SPM.SpawnVFXInterface(enemyContainer.BossCharacterObj, SpriteManager.SPM.VFX_BOSS_HEAL, 2f);
             }
         }

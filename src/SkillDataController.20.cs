@@ -7,13 +7,9 @@ using UnityEngine.UI;
 using static BattleManager;
 using static CameraManager;
 using static EffectData;
-using static FloatingText;
 using static OtherGameDataController;
 using static SpriteManager;
 using static UtilsManager;
-using static StatusIconManager;
-using static AccountManager;
-using static PopupManager;
 
 public partial class SkillDataController : MonoBehaviour
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using CombatText;
-using Spine;
-using Spine.Unity;
 using UnityEngine.UI;
 using System.Linq;
 using Random = UnityEngine.Random;

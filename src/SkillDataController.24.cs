@@ -1,5 +1,3 @@
-using DamageNumbersPro;
-using JsonData;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -716,7 +714,7 @@ public partial class SkillDataController : MonoBehaviour
             // bleed dmg based on player spell power
             target.AddOngoingEffect(getBleedEffect(skill, 0, skill.BaseEffectMulti, skill.duration, caster, target, false, false));
             // silence
-            target.AddOngoingEffect(getSilenceEffect(skill.duration / 2.0f));
+            target.AddOngoingEffect(getSilenceEffect(skill.duration / 2.0f, false));
         }
     }
 

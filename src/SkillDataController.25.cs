@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Security.Policy;
 
-using BOSS;
-using CHARACTER;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System.Linq;
-using WebSocketSharp;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
 using UnityEngine.SceneManagement;
-using MoreMountains.NiceVibrations;
 
 
 public partial class SkillDataController : MonoBehaviour {

@@ -3,7 +3,6 @@ using System.Linq;
 using System;
 using UnityEngine.UI;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public partial class SkillDataController : MonoBehaviour
 {
@@ -542,7 +541,7 @@ public partial class SkillDataController : MonoBehaviour
         {
             // The amount is recomputed for each target, so every target gets the same value.
             int healAmount = Mathf.RoundToInt(OtherGameDataController.getScaledSkillNumber(parentSkill));
-            target.heal(healAmount, skillName: parentSkill.Key);
+            target.heal(healAmount, associatedSkillKey: parentSkill.Key);
             target.removeEffectByKey("AGE");
         }
     }

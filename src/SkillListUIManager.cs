@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using TMPro;
-using GameCreator.Core;
 using UnityEngine.UI;
 
 public class SkillListUIManager : MonoBehaviour {

@@ -99,7 +99,7 @@ public class SkillSetupUIMananger : MonoBehaviour
         // Assigned statically, so the last screen that ran Refresh receives every drag completion.
         SkillSetUpItem.OnDragCompleted = (SkillSetUpItem item) =>
         {
-            if(DragSlot.type == SkillSetupReceiver.SlotType.Pool)
+            if(DragSlot.type == SkillSetupReceiver.Type.POOL)
             {
                 // DISPEL and NEGATE can't be dropped back into the pool, so they stay bound.
                 if(item.skill.Key == "DISPEL" || item.skill.Key == "NEGATE")

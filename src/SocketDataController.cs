@@ -129,7 +129,7 @@ public class SocketDataController : MonoBehaviour
         {
             // Only Common items can get RUNE sockets, each socket with a 50% chance. Every other
             // rarity gets only JEWEL sockets, so only Common items can carry a rune combination.
-            if(artifact.getRarity() == Artifact.RarityType.Common && Random.value < 0.5f)
+            if(artifact.getRarity() == Artifact.RarityType.Uncommon && Random.value < 0.5f)
             {
                 allSockets.Add(new Socket(StackableMaterial.MaterialType.RUNE));
             }
@@ -1095,7 +1095,8 @@ public class SocketDataController : MonoBehaviour
             SkillName = "Decrepification Aura",
             Key = "Decrapification_Aura",
             Icon = SDC.Decrapification
-        }, EffectData.EffectType.Debuff, permanent: true , isAura : true);
+        }, EffectData.EffectType.Debuff, isPermanent: true);
+        decrapify.characterisic = EffectData.EffectCharacterisic.Aura;
 
         // The reductions are worked out once, when the effect is built. The end handler reverses
         // exactly what the begin handler applied, even if aura effectiveness changes in between.

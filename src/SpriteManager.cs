@@ -345,7 +345,7 @@ public class SpriteManager : MonoBehaviour
         sprite.GetComponent<Animator>().SetTrigger(endAnimationString);
     }
 
-    public static IEnumerator SpawnVFX(Transform parent, GameObject VFXPrefab, float duration, 
+    public static IEnumerator SpawnVFX(Transform parent, GameObject VFXPrefab, float duration = -1, 
 		EffectData effect = null,
 		float positionOverrideX = -999, float positionOverrideY = -999, Material materialOverride = null,
 		bool byPassMINIMAL_PARTICLEOption = false,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using CommandTerminal;
 using DG.Tweening;
 using System.Reflection;
 using TMPro;
@@ -10,7 +9,7 @@ using UnityEngine.UI;
 /// A class for controling talent value of player.
 /// meant to be more readble then constant stored in globalData
 /// </summary>
-public class TalentDataController : MonoBehaviour
+public partial class TalentDataController : MonoBehaviour
 {
     #region Artifact Mastery
 

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using itemdatabase;
-using characterdatabase;
-using monsterdatabase;
 using UnityEngine.UI;
 using TMPro;
 using System;

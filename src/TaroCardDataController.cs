@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using TMPro;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 public class TaroCardDataController : MonoBehaviour

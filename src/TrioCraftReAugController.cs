@@ -78,8 +78,8 @@ public class TrioCraftReAugController : MonoBehaviour
         // reselect
         Inventory.ItemInfo.Initialize(Inventory.SelectedItemObj, Inventory.SelectedItemObj.Params, false, false, true, false);
         CraftingManager.refreshInventory();
-        // Maps the slot type to a view: ARMOR to ARMOR, GUN to GUN, and any other slot to TOOL.
-        CraftingManager.showTrioView(Inventory.SelectedItemObj.ArtifactObject.SlotType == Artifact.ArtifactSlotType.ARMOR ? OtherGameDataController.DarkAltarType.ARMOR : Inventory.SelectedItemObj.ArtifactObject.SlotType == Artifact.ArtifactSlotType.GUN ? OtherGameDataController.DarkAltarType.GUN : OtherGameDataController.DarkAltarType.TOOL);
+        // Maps the slot type to a view: ARMOR to Orra, WEAPON to Mevor, and any other slot to Edwin.
+        CraftingManager.showTrioView(Inventory.SelectedItemObj.ArtifactObject.SlotType == Artifact.ArtifactSlotType.ARMOR ? OtherGameDataController.DarkAltarType.Orra : Inventory.SelectedItemObj.ArtifactObject.SlotType == Artifact.ArtifactSlotType.WEAPON ? OtherGameDataController.DarkAltarType.Mevor : OtherGameDataController.DarkAltarType.Edwin);
     }
 
 

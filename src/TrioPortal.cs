@@ -1085,7 +1085,7 @@ public class TrioPortal : MonoBehaviour
                     foreach (Character currentCharacter in battleManager.currentCharacters)
                     {
                         currentCharacter.AddOngoingEffect(TalentDataController.getEnemyDecayAuraEffect(DECAY_AURA, character));
-                        currentCharacter.AddOngoingEffect(SkillDataController.getEnemyBanishEffect(BANISH));
+                        currentCharacter.AddOngoingEffect(SkillDataController.getEnemyBanishEffect(BANISH, false));
                     }
 
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Assets.FantasyInventory.Scripts.Data;
 using Assets.FantasyInventory.Scripts.Enums;
 using Assets.FantasyInventory.Scripts.Interface.Elements;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -922,7 +921,7 @@ namespace Assets.FantasyInventory.Scripts.Interface
             foreach(ArtifactSaveInfo aInfo in PlayerDataController.PDM.currentPlayerData.ArtifactSaveData)
             {
                 Artifact currentArtifact = ArtifactDataController.ADM.getArtifactByKey(aInfo.ArtifactKey);
-                if(currentArtifact.getRarity(aInfo) != Artifact.RarityType.Common
+                if(currentArtifact.getRarity(aInfo) != Artifact.RarityType.Uncommon
                 || currentArtifact.Type == Artifact.ArtifactType.MAP || aInfo.isEquipped || aInfo.isFavorited)
                 {
                     if(SelectedItemObj!=null && SelectedItemObj.ArtifactSaveInfo!=null && SelectedItemObj.ArtifactSaveInfo.savedArtifactId ==  aInfo.savedArtifactId)
@@ -1360,7 +1359,7 @@ namespace Assets.FantasyInventory.Scripts.Interface
             {
                 Filter_MapBtn.GetComponent<UnityEngine.UI.Image>().color = OtherGameDataController.mainBtnSelectedColor;
             }
-            else if(currentFilter == (int)Artifact.ArtifactSlotType.TAROTCARD)
+            else if(currentFilter == (int)Artifact.ArtifactSlotType.TAROT)
             {
                 Filter_TarotCardBtn.GetComponent<UnityEngine.UI.Image>().color = OtherGameDataController.mainBtnSelectedColor;
             }
@@ -1469,9 +1468,9 @@ namespace Assets.FantasyInventory.Scripts.Interface
 
             CurrencyView.SetActive( currentFilter == -99 );
 
-            ItemView.SetActive(currentFilter != -99 && currentFilter!= (int)Artifact.ArtifactSlotType.TAROTCARD);
-            TarotCardsView.SetActive(currentFilter == (int)Artifact.ArtifactSlotType.TAROTCARD);
-            ItemInfo.gameObject.SetActive(currentFilter != (int)Artifact.ArtifactSlotType.TAROTCARD);
+            ItemView.SetActive(currentFilter != -99 && currentFilter!= (int)Artifact.ArtifactSlotType.TAROT);
+            TarotCardsView.SetActive(currentFilter == (int)Artifact.ArtifactSlotType.TAROT);
+            ItemInfo.gameObject.SetActive(currentFilter != (int)Artifact.ArtifactSlotType.TAROT);
 
             SortType sortType = (SortType)currentSortType;
             // Every item is ordered by one descending integer key, then by key text ascending.

@@ -4,7 +4,6 @@ using Assets.FantasyInventory.Scripts.Interface.Elements;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Assets.FantasyInventory.Scripts.Interface
 {

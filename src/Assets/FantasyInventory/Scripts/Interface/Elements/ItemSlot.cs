@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.FantasyInventory.Scripts.Enums;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Assets.FantasyInventory.Scripts.Interface.Elements

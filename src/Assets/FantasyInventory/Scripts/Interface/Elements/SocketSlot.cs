@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.FantasyInventory.Scripts;
 using Assets.FantasyInventory.Scripts.Data;
 using Assets.FantasyInventory.Scripts.Enums;
 using UnityEngine;

@@ -1,0 +1,193 @@
+using System;
+using Assets.FantasyInventory.Scripts.Interface;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: what Unity's player and its scenes did. Each scene's builder makes the root objects that scene held,
+/// named as the code finds them, with the project's components; the stand-in fills the rest of their Inspector
+/// fields with placeholders, then wakes them. The first scene holds the lasting managers and the save slots.
+/// </summary>
+public static class Program
+{
+    public const string FIRST_SCENE = "0_0_welcome";
+    public const int SAVE_SLOT_COUNT = 3;
+
+    public static void Main(string[] args)
+    {
+        RegisterScenes();
+        Engine.LoadScene(FIRST_SCENE);
+        Commands.Run(Console.In);
+    }
+
+    /// <summary>
+    /// Each scene with the managers it holds: a field of their type in another scene stays empty (or is the live
+    /// one), as a scene could not point into another.
+    /// </summary>
+    public static void RegisterScenes()
+    {
+        Engine.RegisterScene(FIRST_SCENE, BuildWelcome, typeof(WelcomeUIManager), typeof(DialogManager));
+        Engine.RegisterScene("0_menu", BuildMenu, typeof(ScreenManager), typeof(MenuUIManager), typeof(HomeHotKeyManager));
+        Engine.RegisterScene("1_battle", BuildBattle, typeof(BattleManager), typeof(BattleScreenUIManager), typeof(BattleHotkeyManager));
+        Engine.RegisterScene("2_battle_success", BuildBattleSuccess, typeof(BattleSuccessUIManager));
+    }
+
+    /// <summary>
+    /// The lasting managers, each on its own root as each keeps its own object with DontDestroyOnLoad, in the order
+    /// their Awake needs the others: the config and stats first, the data controllers (whose loads read the player
+    /// data, the localization and each other's tables), then the audio, sprite and UI managers. Then the save slots.
+    /// </summary>
+    static void BuildWelcome()
+    {
+        Root<GlobalConfigManager>();
+        Root<InitalStatsDataController>();
+        Root<UtilsManager>();
+        Root<LocalizationManager>();
+        Root<PlayerDataController>();
+        Root<OtherGameDataController>();
+        Root<AttributesManager>();
+        Root<MaterialDataController>();
+        Root<ArtifactDataController>();
+        Root<SocketDataController>();
+        Root<TalentDataController>();
+        Root<SkillDataController>();
+        Root<BossDataController>();
+        Root<LevelDataController>();
+        Root<MonsterModManager>();
+        Root<LootTableManager>();
+        Root<TaroCardDataController>();
+        Root<AchievementDataController>();
+        Root<QuestDataManager>();
+        Root<BlessingManager>();
+        Root<DepthDataManager>();
+        Root<DepthBattleDataManager>();
+        Root<DepthAltarDataManager>();
+        Root<DepthAbadonwealthDataManager>();
+        Root<DepthCursedPotionDataManager>();
+        Root<MidnightZoneManager>();
+        Root<LevelGeneration>();
+        Root<IdleManager>();
+        AudioManager audio = Root<AudioManager>();
+        audio.gameObject.AddComponent<AudioSource>();   // the music
+        audio.gameObject.AddComponent<AudioSource>();   // the effects
+        Root<SpriteManager>();
+        Root<EmotesManager>();
+        Root<CameraManager>();
+        Root<LightManager>();
+        Root<CursorUIManager>();
+        Root<MessageModalUIManager>();
+
+        Dialog();
+        WelcomeUIManager welcome = Root<WelcomeUIManager>();
+        welcome.gameObject.AddComponent<Fading>();
+        // loadFromSaveSlot ignores slot clicks while the delete confirmation shows: it starts hidden
+        welcome.DeleteSaveSlotModel = Child(welcome.gameObject, "DeleteSaveSlotModel");
+        Child(welcome.DeleteSaveSlotModel, "YesButton").AddComponent<Button>();
+        welcome.DeleteSaveSlotModel.SetActive(false);
+        welcome.SaveSlotsModel = Child(welcome.gameObject, "SaveSlotsModel");
+        welcome.SaveSlots = new PlayerSaveSlotUI[SAVE_SLOT_COUNT];
+        for (int i = 0; i < SAVE_SLOT_COUNT; i++)
+        {
+            PlayerSaveSlotUI slot = Child(welcome.SaveSlotsModel, "SaveSlot" + i).AddComponent<PlayerSaveSlotUI>();
+            slot.saveIndex = i;
+            slot.WelcomeUIManager = welcome;
+            slot.newContainer = Child(slot.gameObject, "newContainer");
+            Child(slot.newContainer, "Text").AddComponent<Text>().text = "New Game";
+            slot.existingContainer = Child(slot.gameObject, "existingContainer");
+            slot.saveTitle = Child(slot.existingContainer, "saveTitle").AddComponent<Text>();
+            slot.saveLevel = Child(slot.existingContainer, "saveLevel").AddComponent<Text>();
+            welcome.SaveSlots[i] = slot;
+        }
+    }
+
+    /// <summary>
+    /// The home menu. Its views start hidden (each show*View does nothing while its view shows), each with the
+    /// manager of that view.
+    /// </summary>
+    static void BuildMenu()
+    {
+        Root<ScreenManager>().gameObject.AddComponent<Fading>();
+        Dialog();
+        MenuUIManager menu = Root<MenuUIManager>();
+        menu.MAIN_VIEW_CONTAINER = Child(menu.gameObject, "MAIN_VIEW_CONTAINER");
+        menu.expView = Child(menu.MAIN_VIEW_CONTAINER, "expView");
+        menu.mapView = View<ExploreViewUIManager>(menu, "mapView");
+        menu.armoryView = View<Inventory>(menu, "armoryView");
+        menu.statsView = View<StatsViewUIManager>(menu, "statsView");
+        menu.atlasView = View<AtlasViewUIManager>(menu, "atlasView");
+        menu.skillSetupView = View<SkillSetupUIMananger>(menu, "skillSetupView");
+        menu.diceOfGreedView = View<DiceOfGreedUIManager>(menu, "diceOfGreedView");
+        menu.skillTreeView = View<SkillTreeViewUIManager>(menu, "skillTreeView");
+        menu.settingView = View<SettingViewController>(menu, "settingView");
+        menu.achievementView = View<V3AchievementUIManager>(menu, "achievementView");
+        menu.chaosView = View<ChaosCrystalIdleUIManager>(menu, "chaosView");
+        menu.waypointView = Child(menu.MAIN_VIEW_CONTAINER, "waypointView");
+        menu.waypointView.SetActive(false);
+        Root<HomeHotKeyManager>();
+    }
+
+    /// <summary>
+    /// A battle: the manager (which fades out on its own object), the battle screen, and the party of four, one of
+    /// each class, made before the manager as its Awake starts setting up the board with them.
+    /// </summary>
+    static void BuildBattle()
+    {
+        Character tank = Party("Tank", OtherGameDataController.CharacterType.Tank);
+        Character dps1 = Party("DPS1", OtherGameDataController.CharacterType.Berzerker);
+        Character dps2 = Party("DPS2", OtherGameDataController.CharacterType.Ranger);
+        Character healer = Party("Healer", OtherGameDataController.CharacterType.Healer);
+        Dialog();
+        BattleManager battle = Root<BattleManager>();
+        battle.gameObject.AddComponent<Fading>();
+        battle.Tank = tank;
+        battle.DPS1 = dps1;
+        battle.DPS2 = dps2;
+        battle.Healer = healer;
+        BattleScreenUIManager screen = Root<BattleScreenUIManager>();
+        screen.BattleManager = battle.gameObject;
+        Root<BattleHotkeyManager>();
+    }
+
+    static void BuildBattleSuccess()
+    {
+        Dialog();
+        Root<BattleSuccessUIManager>().gameObject.AddComponent<Fading>();
+    }
+
+    // ---- helpers ----
+
+    /// <summary>The scene's dialog box, its text inside it.</summary>
+    static void Dialog()
+    {
+        DialogManager dialog = Root<DialogManager>();
+        dialog.DialogCanvas = Child(dialog.gameObject, "DialogCanvas");
+        dialog.DialogText = Child(dialog.DialogCanvas, "DialogText").AddComponent<Text>();
+    }
+
+    static Character Party(string name, OtherGameDataController.CharacterType type)
+    {
+        Character character = new GameObject(name).AddComponent<Character>();
+        character.characterType = type;
+        return character;
+    }
+
+    static GameObject View<T>(MenuUIManager menu, string name) where T : Component
+    {
+        GameObject view = Child(menu.MAIN_VIEW_CONTAINER, name);
+        view.AddComponent<T>();
+        view.SetActive(false);
+        return view;
+    }
+
+    static T Root<T>() where T : Component
+    {
+        return new GameObject(typeof(T).Name).AddComponent<T>();
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+}

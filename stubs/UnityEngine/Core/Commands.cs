@@ -1,0 +1,321 @@
+// Stand-in for the player's hands and eyes (not Unity API): reads typed commands, one a line, and plays them on the
+// running scene. Each command that acts (key, click, hover, call, type) is followed by one frame, as a real input
+// would land in a frame; wait runs frames for that much game time.
+//   key <KeyCode>                 the key is down on the next frame
+//   click <name-or-path> [right]  press the active Button/Toggle with that name, or send OnMouseDown/OnMouseUp and
+//                                 OnPointerClick to the object (or its nearest parent that handles the click)
+//   hover <name-or-path>          OnMouseEnter/OnPointerEnter (and OnMouseExit/OnPointerExit to the last hovered)
+//   call <Type>.<method> [args]   a public method of the live component of that type (args: int, float, bool, string,
+//                                 enum names; "quoted text" for spaces)
+//   type <name-or-path> <text>    set an InputField's text
+//   wait <seconds>                run frames for that much game time
+//   screen                        print each active, non-empty Text/TMP text with its path
+//   quit                          Application.Quit and stop; the end of the input does the same
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public static class Commands
+    {
+        static GameObject hovered;
+        static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
+
+        /// <summary>Plays every command of the input, then quits (at "quit", at the end of the input, or when the
+        /// game itself calls Application.Quit).</summary>
+        public static void Run(TextReader input)
+        {
+            bool quitting = false;
+            Action onQuit = () => quitting = true;
+            Application.quitting += onQuit;
+            try
+            {
+                string line;
+                while (!quitting && (line = input.ReadLine()) != null)
+                    if (!Execute(line)) return;
+                if (!quitting) Application.Quit();
+            }
+            finally { Application.quitting -= onQuit; }
+        }
+
+        /// <summary>Plays one command line; false when it was quit.</summary>
+        public static bool Execute(string line)
+        {
+            var words = Split(line);
+            if (words.Count == 0 || words[0].StartsWith("#")) return true;
+            string cmd = words[0].ToLowerInvariant();
+            try
+            {
+                switch (cmd)
+                {
+                    case "quit":
+                    case "exit":
+                        Application.Quit();
+                        return false;
+                    case "wait":
+                        Engine.Run(words.Count > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
+                        return true;
+                    case "screen":
+                        Screen();
+                        return true;
+                    case "key":
+                        if (words.Count < 2) { Warn("key needs a KeyCode"); return true; }
+                        Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        Engine.Step();
+                        return true;
+                    case "click":
+                        if (words.Count < 2) { Warn("click needs an object"); return true; }
+                        Click(words[1], words.Count > 2 && words[2].Equals("right", StringComparison.OrdinalIgnoreCase));
+                        break;
+                    case "hover":
+                        if (words.Count < 2) { Warn("hover needs an object"); return true; }
+                        Hover(words[1]);
+                        break;
+                    case "call":
+                        if (words.Count < 2) { Warn("call needs <Type>.<method>"); return true; }
+                        Call(words[1], words.Skip(2).ToList());
+                        break;
+                    case "type":
+                        if (words.Count < 2) { Warn("type needs an object"); return true; }
+                        TypeText(words[1], string.Join(" ", words.Skip(2)));
+                        break;
+                    default:
+                        Warn("unknown command: " + words[0]);
+                        return true;
+                }
+            }
+            catch (TargetInvocationException e) { Lifecycle.LogException(e.InnerException ?? e); }
+            catch (Exception e) { Lifecycle.LogException(e); }
+            Engine.Step();
+            return true;
+        }
+
+        // ---- screen ----
+        static void Screen()
+        {
+            var text = Type.GetType("UnityEngine.UI.Text");
+            var tmp = Type.GetType("TMPro.TMP_Text");
+            foreach (var root in Engine.roots.ToArray()) Print(root.transformRef, text, tmp);
+        }
+
+        static void Print(Transform t, Type text, Type tmp)
+        {
+            if (t.destroyed || !t.go.activeInHierarchy) return;
+            foreach (var c in t.go.components)
+            {
+                if (c.destroyed || !(c is Behaviour b) || !b.enabledValue) continue;
+                if ((text == null || !text.IsInstanceOfType(c)) && (tmp == null || !tmp.IsInstanceOfType(c))) continue;
+                string s = c.GetType().GetProperty("text")?.GetValue(c) as string;
+                if (string.IsNullOrWhiteSpace(s)) continue;
+                Console.Out.WriteLine(PathOf(t) + ": " + s.Replace("\r", "").Replace("\n", " / "));
+            }
+            foreach (var child in t.children.ToArray()) Print(child, text, tmp);
+        }
+
+        static string PathOf(Transform t)
+        {
+            var sb = new StringBuilder(t.go.name);
+            for (var p = t.parentRef; p != null; p = p.parentRef) sb.Insert(0, p.go.name + "/");
+            return sb.ToString();
+        }
+
+        // ---- finding objects ----
+        /// <summary>The active object whose path ends with that name or path; one that handles clicks first.</summary>
+        static GameObject FindObject(string path, bool preferClickable)
+        {
+            string[] parts = path.Trim('/').Split('/');
+            var found = new List<GameObject>();
+            foreach (var g in Engine.objects.ToArray())
+            {
+                if (g.destroyed || !g.activeInHierarchy || g.name != parts[parts.Length - 1]) continue;
+                Transform t = g.transformRef;
+                bool ok = true;
+                for (int i = parts.Length - 2; i >= 0 && ok; i--)
+                {
+                    t = t.parentRef;
+                    ok = t != null && t.go.name == parts[i];
+                }
+                if (ok) found.Add(g);
+            }
+            if (found.Count == 0) { Warn("no active object named " + path); return null; }
+            if (preferClickable)
+                foreach (var g in found)
+                    if (g.components.Any(c => c is IPointerClickHandler && c is Behaviour b && b.isActiveAndEnabled)) return g;
+            return found[0];
+        }
+
+        // ---- click / hover ----
+        static void Click(string path, bool right)
+        {
+            var target = FindObject(path, true);
+            if (target == null) return;
+            int button = right ? 1 : 0;
+            Input.QueueMouseButton(button);
+            if (!right)
+            {
+                target.SendMessage("OnMouseDown");
+                if (!target.destroyed) target.SendMessage("OnMouseUp");
+                if (!target.destroyed) target.SendMessage("OnMouseUpAsButton");
+            }
+            var data = new PointerEventData(EventSystem.current)
+            {
+                button = right ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left,
+                clickCount = 1,
+                position = new Vector2(Input.mousePosition.x, Input.mousePosition.y)
+            };
+            // as the EventSystem does: the click goes to the nearest object up the hierarchy that handles it
+            for (Transform t = target.destroyed ? null : target.transformRef; t != null; t = t.parentRef)
+                if (ExecuteEvents.Execute(t.go, data, ExecuteEvents.pointerClickHandler)) return;
+        }
+
+        static void Hover(string path)
+        {
+            var target = FindObject(path, false);
+            if (target == null) return;
+            var data = new PointerEventData(EventSystem.current) { position = new Vector2(Input.mousePosition.x, Input.mousePosition.y) };
+            if (hovered != null && hovered != target)
+            {
+                hovered.SendMessage("OnMouseExit");
+                if (hovered != null) ExecuteEvents.Execute(hovered, data, ExecuteEvents.pointerExitHandler);
+            }
+            hovered = target;
+            target.SendMessage("OnMouseEnter");
+            if (!target.destroyed) ExecuteEvents.Execute(target, data, ExecuteEvents.pointerEnterHandler);
+        }
+
+        // ---- type ----
+        static void TypeText(string path, string text)
+        {
+            var target = FindObject(path, false);
+            if (target == null) return;
+            foreach (var c in target.components)
+            {
+                var p = c.GetType().GetProperty("text");
+                if (c.GetType().Name.EndsWith("InputField") && p != null && p.CanWrite) { p.SetValue(c, text); return; }
+            }
+            Warn(path + " has no InputField");
+        }
+
+        // ---- call ----
+        static void Call(string target, List<string> args)
+        {
+            int dot = target.LastIndexOf('.');
+            if (dot <= 0) { Warn("call needs <Type>.<method>"); return; }
+            string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+            Type type = FindType(typeName);
+            if (type == null) { Warn("no component type " + typeName); return; }
+
+            MethodInfo method = null;
+            object[] values = null;
+            foreach (var m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
+            {
+                if (m.Name != methodName || m.IsGenericMethodDefinition) continue;
+                var ps = m.GetParameters();
+                if (ps.Length < args.Count || ps.Skip(args.Count).Any(p => !p.IsOptional)) continue;
+                var vals = new object[ps.Length];
+                bool ok = true;
+                for (int i = 0; i < ps.Length && ok; i++)
+                    if (i < args.Count) ok = TryConvert(args[i], ps[i].ParameterType, out vals[i]);
+                    else vals[i] = ps[i].DefaultValue;
+                if (ok) { method = m; values = vals; break; }
+            }
+            if (method == null) { Warn("no public " + typeName + "." + methodName + " taking " + args.Count + " argument(s) of those kinds"); return; }
+
+            Component instance = null;
+            if (!method.IsStatic)
+            {
+                var live = Engine.FindAll(type, true).Cast<Component>().ToList();
+                instance = live.FirstOrDefault(c => c is Behaviour b ? b.isActiveAndEnabled : c.go.activeInHierarchy)
+                           ?? live.FirstOrDefault(c => c.go.activeInHierarchy) ?? live.FirstOrDefault();
+                if (instance == null) { Warn("no live " + typeName); return; }
+            }
+            object result = method.Invoke(instance, values);
+            if (result is IEnumerator routine)
+            {
+                var runner = instance as MonoBehaviour ?? Engine.FindAll(typeof(MonoBehaviour), false).Cast<MonoBehaviour>().FirstOrDefault();
+                if (runner != null) runner.StartCoroutine(routine);
+            }
+            else if (method.ReturnType != typeof(void))
+                Console.Out.WriteLine("=> " + (result == null ? "null" : result.ToString()));
+        }
+
+        static Type FindType(string name)
+        {
+            if (typeCache.TryGetValue(name, out var cached)) return cached;
+            Type found = null;
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = asm.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var t in types)
+                    if (typeof(Component).IsAssignableFrom(t) && (t.FullName == name || t.Name == name || t.FullName?.Replace('+', '.') == name))
+                    {
+                        found = t;
+                        if (!Lifecycle.IsStub(t)) break;   // the project's own class wins over a stand-in of the same name
+                    }
+                if (found != null && !Lifecycle.IsStub(found)) break;
+            }
+            if (found != null) typeCache[name] = found;
+            return found;
+        }
+
+        static bool TryConvert(string s, Type type, out object value)
+        {
+            value = null;
+            var inv = CultureInfo.InvariantCulture;
+            Type t = Nullable.GetUnderlyingType(type) ?? type;
+            if (t == typeof(string) || t == typeof(object)) { value = s; return true; }
+            if (t.IsEnum)
+            {
+                if (Enum.TryParse(t, s, true, out var e) && (Enum.IsDefined(t, e) || int.TryParse(s, out _))) { value = e; return true; }
+                return false;
+            }
+            if (t == typeof(bool)) { if (bool.TryParse(s, out var b)) { value = b; return true; } return s == "1" ? (value = true) != null : s == "0" && (value = false) != null; }
+            if (t == typeof(int)) { if (int.TryParse(s, NumberStyles.Integer, inv, out var i)) { value = i; return true; } return false; }
+            if (t == typeof(long)) { if (long.TryParse(s, NumberStyles.Integer, inv, out var l)) { value = l; return true; } return false; }
+            if (t == typeof(float)) { if (float.TryParse(s, NumberStyles.Float, inv, out var f)) { value = f; return true; } return false; }
+            if (t == typeof(double)) { if (double.TryParse(s, NumberStyles.Float, inv, out var d)) { value = d; return true; } return false; }
+            if (typeof(Object).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract)
+            {
+                // an object argument by name: a live GameObject, or the component of that type on it
+                var g = s.Equals("null", StringComparison.OrdinalIgnoreCase) ? null : FindObject(s, false);
+                if (g == null) return s.Equals("null", StringComparison.OrdinalIgnoreCase);
+                value = t == typeof(GameObject) ? g : (object)g.FindComponent(t);
+                return value != null;
+            }
+            return false;
+        }
+
+        // ---- words ----
+        static List<string> Split(string line)
+        {
+            var words = new List<string>();
+            if (line == null) return words;
+            var sb = new StringBuilder();
+            bool quoted = false, any = false;
+            foreach (char ch in line.Trim())
+            {
+                if (ch == '"') { quoted = !quoted; any = true; continue; }
+                if (char.IsWhiteSpace(ch) && !quoted)
+                {
+                    if (any) { words.Add(sb.ToString()); sb.Clear(); any = false; }
+                    continue;
+                }
+                sb.Append(ch);
+                any = true;
+            }
+            if (any) words.Add(sb.ToString());
+            return words;
+        }
+
+        static void Warn(string message) => Console.Error.WriteLine("command: " + message);
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.WaitUntil: a coroutine waits until the predicate is true.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting => !predicate();
+    }
+}
