@@ -77,7 +77,7 @@ public static class Program
         Root<CursorUIManager>();
         Root<MessageModalUIManager>();
 
-        Dialog();
+        Scene();
         WelcomeUIManager welcome = Root<WelcomeUIManager>();
         welcome.gameObject.AddComponent<Fading>();
         // loadFromSaveSlot ignores slot clicks while the delete confirmation shows: it starts hidden
@@ -107,7 +107,7 @@ public static class Program
     static void BuildMenu()
     {
         Root<ScreenManager>().gameObject.AddComponent<Fading>();
-        Dialog();
+        Scene();
         MenuUIManager menu = Root<MenuUIManager>();
         menu.MAIN_VIEW_CONTAINER = Child(menu.gameObject, "MAIN_VIEW_CONTAINER");
         menu.expView = Child(menu.MAIN_VIEW_CONTAINER, "expView");
@@ -127,8 +127,8 @@ public static class Program
     }
 
     /// <summary>
-    /// A battle: the manager (which fades out on its own object), the battle screen, and the party of four, one of
-    /// each class, made before the manager as its Awake starts setting up the board with them.
+    /// A battle: the manager (which fades out on its own object), the battle screen, the party of four, one of each
+    /// class, made before the manager as its Awake starts setting up the board with them, and the ground.
     /// </summary>
     static void BuildBattle()
     {
@@ -136,7 +136,7 @@ public static class Program
         Character dps1 = Party("DPS1", OtherGameDataController.CharacterType.Berzerker);
         Character dps2 = Party("DPS2", OtherGameDataController.CharacterType.Ranger);
         Character healer = Party("Healer", OtherGameDataController.CharacterType.Healer);
-        Dialog();
+        Scene();
         BattleManager battle = Root<BattleManager>();
         battle.gameObject.AddComponent<Fading>();
         battle.Tank = tank;
@@ -146,19 +146,22 @@ public static class Program
         BattleScreenUIManager screen = Root<BattleScreenUIManager>();
         screen.BattleManager = battle.gameObject;
         Root<BattleHotkeyManager>();
+        // the floor the party stands on: the engage waits until each character is grounded
+        new GameObject("Ground").AddComponent<BoxCollider2D>().size = new Vector2(1000f, 1f);
     }
 
     static void BuildBattleSuccess()
     {
-        Dialog();
+        Scene();
         Root<BattleSuccessUIManager>().gameObject.AddComponent<Fading>();
     }
 
     // ---- helpers ----
 
-    /// <summary>The scene's dialog box, its text inside it.</summary>
-    static void Dialog()
+    /// <summary>What every scene holds: its camera (Camera.main) and its dialog box, the text inside the box.</summary>
+    static void Scene()
     {
+        new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
         DialogManager dialog = Root<DialogManager>();
         dialog.DialogCanvas = Child(dialog.gameObject, "DialogCanvas");
         dialog.DialogText = Child(dialog.DialogCanvas, "DialogText").AddComponent<Text>();

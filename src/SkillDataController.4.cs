@@ -67,7 +67,7 @@ public partial class SkillDataController : MonoBehaviour
         // The index advances for every entry, including ones that get reset, so it always matches
         // the slot position passed to setSkillBindingKey.
         int index = 0;
-        foreach (string skillKey in PlayerDataController.PDM.currentPlayerData.skillBindingInfo)
+        foreach (string skillKey in new List<string>(PlayerDataController.PDM.currentPlayerData.skillBindingInfo))
         {
             Skill skill = SDM.getSkillByKey(skillKey);
             if (skill == null || !isSkillUnlocked(skill) || !isSkillUseable(skill))

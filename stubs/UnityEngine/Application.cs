@@ -48,7 +48,7 @@ namespace UnityEngine
         }
 
         /// <summary>Set by Quit; the frame loop may read it to stop (not Unity API).</summary>
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
 
         public static event Action quitting;
 

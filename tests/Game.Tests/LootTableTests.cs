@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -22,6 +24,49 @@ namespace Game.Tests
                 if (picked == "COMMON") common++;
             }
             Assert.InRange(common, 250, 350);
+        }
+
+        /// <summary>The managers of the first scene, with a level and its difficulty chosen.</summary>
+        static Level StartAtLevel(int levelId, Level.DifficultyData difficulty)
+        {
+            Program.RegisterScenes();
+            Engine.LoadScene(Program.FIRST_SCENE);
+            Engine.Step();
+            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(levelId);
+            LevelDataController.LDM.setDifficultyOnCurrentLevel(difficulty);
+            return LevelDataController.LDM.CurrentLevel;
+        }
+
+        [Fact]
+        public void MaterialRollFromALevelTableOnlyGivesDroppableMaterialsOfThatLevel()
+        {
+            Level level = StartAtLevel(2, Level.DifficultyData.Normal);
+            int suggested = level.Difficulties[(int)Level.DifficultyData.Normal].suggestedLevel;
+
+            var table = LootTableManager.LTM.buildMaterialLootDropTableByLevel(false);
+            table.ValidateTable();
+            Random.InitState(7);
+            for (int i = 0; i < 50; i++)
+            {
+                string key = table.PickLootDropItem().item;
+                StackableMaterial material = MaterialDataController.MATDM.materialData.Materials.Single(m => m.Key == key);
+                Assert.True(material.isDroppable, key);
+                Assert.InRange(suggested, material.monsterLevelMIN, material.monsterLevelMAX);
+            }
+            // a material whose level range starts above the level stays out of its table
+            Assert.Contains(MaterialDataController.MATDM.materialData.Materials, m => m.isDroppable && m.monsterLevelMIN > suggested);
+            Assert.DoesNotContain(table.lootDropItems, d => MaterialDataController.MATDM.getMaterialByKey(d.item).monsterLevelMIN > suggested);
+        }
+
+        [Fact]
+        public void ProbeArtifacts()
+        {
+            StartAtLevel(3, Level.DifficultyData.Hard);
+            for (int i = 0; i < 20; i++)
+            {
+                var arts = LootTableManager.LTM.rollArtifactByLevelId(3, Level.DifficultyData.Hard);
+                foreach (var a in arts) System.Console.WriteLine("ART " + a.Type + " " + a.Rarity + " attrs " + (a.tempRolledSavedAttributes?.Count));
+            }
         }
     }
 }

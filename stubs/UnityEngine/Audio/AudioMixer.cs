@@ -12,6 +12,6 @@ namespace UnityEngine.Audio
 
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer { get; set; }
+        public AudioMixer audioMixer { get; set; } = new AudioMixer();
     }
 }

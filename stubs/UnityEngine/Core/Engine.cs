@@ -154,6 +154,7 @@ namespace UnityEngine
             building = null;
             Time.Reset();
             Input.Reset();
+            Application.quitRequested = false;
         }
 
         /// <summary>OnApplicationQuit to every live component (for Application.Quit).</summary>

@@ -4,7 +4,7 @@
 // (Engine.RegisterScene's list); else, for a placeholder's field, any live one; else a placeholder GameObject
 // holding one. GameObject/Transform/another component -> a blank placeholder named after the field (a child of the
 // component's GameObject); Sprite/AudioClip/Material/... -> a new blank one; string -> ""; array/list -> empty;
-// a [Serializable] class -> a new instance.
+// a [Serializable] class -> a new instance; a LayerMask of none -> every layer.
 using System;
 using System.Reflection;
 
@@ -32,7 +32,10 @@ namespace UnityEngine
             for (Type t = c.GetType(); t != null && !Lifecycle.IsStub(t); t = t.BaseType)
                 foreach (var f in t.GetFields(Serialization.Declared))
                 {
-                    if (!Serialization.IsSerialized(f) || f.GetValue(c) != null) continue;
+                    if (!Serialization.IsSerialized(f)) continue;
+                    // a layer mask the scene left unset stands for every layer (a mask of none would match nothing)
+                    if (f.FieldType == typeof(LayerMask) && ((LayerMask)f.GetValue(c)).value == 0) { f.SetValue(c, (LayerMask)~0); continue; }
+                    if (f.GetValue(c) != null) continue;
                     object v;
                     try { v = Make(f.FieldType, f.Name, c, 0); }
                     catch (Exception e) { Lifecycle.LogException(e); v = null; }

@@ -1,3 +1,4 @@
+using System;
 using Assets.FantasyInventory.Scripts.Enums;
 using UnityEngine;
 
@@ -5,8 +6,10 @@ namespace Assets.FantasyInventory.Scripts.Data
 {
     /// <summary>
     /// One entry of an inventory list: either an artifact with its save info, or a stack of a
-    /// material with the number owned.
+    /// material with the number owned. Serializable, so the views' public lists of items are
+    /// there from the scene.
     /// </summary>
+    [Serializable]
     public class Item
     {
         public ItemId Id;
