@@ -1,4 +1,5 @@
 using System;
+using EZCameraShake;
 using Assets.FantasyInventory.Scripts.Interface;
 using UnityEngine;
 using UnityEngine.UI;
@@ -161,7 +162,9 @@ public static class Program
     /// <summary>What every scene holds: its camera (Camera.main) and its dialog box, the text inside the box.</summary>
     static void Scene()
     {
-        new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+        Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        camera.gameObject.AddComponent<CameraShaker>();   // the shakes CameraManager asks for
         DialogManager dialog = Root<DialogManager>();
         dialog.DialogCanvas = Child(dialog.gameObject, "DialogCanvas");
         dialog.DialogText = Child(dialog.DialogCanvas, "DialogText").AddComponent<Text>();

@@ -7,13 +7,13 @@ namespace Game.Tests
     /// <summary>Issue 5: effects begin, tick, stack, are dispelled and end on a battle's character.</summary>
     public class EffectTests : TestScene
     {
-        /// <summary>The start's lasting managers (talents, player data), then a battle scene and its tank.</summary>
+        /// <summary>The start's lasting managers (talents, player data), then the menu, which sends a new player into level 1's battle: its tank.</summary>
         static Character BattleTank()
         {
             Program.RegisterScenes();
             Engine.LoadScene(Program.FIRST_SCENE);
             Engine.Step();
-            Engine.LoadScene("1_battle");
+            Engine.LoadScene("0_menu");
             Engine.Run(1f);
             return UtilsManager.getCurrentSceneBattleManager().Tank;
         }

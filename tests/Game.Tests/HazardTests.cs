@@ -7,16 +7,19 @@ namespace Game.Tests
     {
         Character inside, outside;
 
+        /// <summary>
+        /// The first scene's managers, a battle root (a dummy one: no board is set up) and two characters whose
+        /// models carry a CharacterManager and a collider, one at the origin's edge, one far away.
+        /// </summary>
         void Board()
         {
             Program.RegisterScenes();
             Engine.LoadScene(Program.FIRST_SCENE);
             Engine.Step();
-            System.Console.WriteLine("PDM data " + (PlayerDataController.PDM.currentPlayerData != null));
-            GameObject bm = new GameObject("BattleManager");
-            bm.SetActive(false);
-            bm.AddComponent<BattleManager>().isDummy = true;
-            bm.SetActive(true);
+            GameObject battle = new GameObject("BattleManager");
+            battle.SetActive(false);
+            battle.AddComponent<BattleManager>().isDummy = true;
+            battle.SetActive(true);
             inside = Fighter("Inside", new Vector3(0.5f, 0f, 0f));
             outside = Fighter("Outside", new Vector3(5f, 0f, 0f));
             Engine.Step();
@@ -37,12 +40,14 @@ namespace Game.Tests
         public void HushZoneSilencesOnlyTheCharacterInside()
         {
             Board();
-            GameObject zoneObj = new GameObject("HushZone");
-            zoneObj.AddComponent<CircleCollider2D>().isTrigger = true;
-            HushZone zone = zoneObj.AddComponent<HushZone>();
+            GameObject zoneObject = new GameObject("HushZone");
+            zoneObject.AddComponent<CircleCollider2D>().isTrigger = true;
+            HushZone zone = zoneObject.AddComponent<HushZone>();
             Engine.Step();
+
             zone.detonate();
             Engine.Step();
+
             Assert.True(inside.effectExist("SILENT"));
             Assert.False(outside.effectExist("SILENT"));
         }
@@ -55,34 +60,12 @@ namespace Game.Tests
             PyroHammer hammer = new GameObject("PyroHammer").AddComponent<PyroHammer>();
             hammer.caster = outside;
             hammer.skill = new Skill { aoeRadius = 1f, BaseEffectMulti = 1f };
+
             hammer.detonate();
             Engine.Step();
+
             Assert.True(inside.currentHealth < insideHealth);
             Assert.Equal(outsideHealth, outside.currentHealth);
-        }
-    
-        [Fact]
-        public void ProbeLeaveAndExpire()
-        {
-            Board();
-            GameObject zoneObj = new GameObject("HushZone");
-            zoneObj.AddComponent<CircleCollider2D>().isTrigger = true;
-            HushZone zone = zoneObj.AddComponent<HushZone>();
-            zone.duration = 1f;
-            Engine.Step();
-            zone.detonate();
-            Engine.Step();
-            Assert.True(inside.effectExist("SILENT"));
-            outside.GetComponent<Character>();
-            GameObject.Find("OutsideModel").transform.position = new Vector3(0.2f, 0f, 0f);
-            Engine.Step();
-            Assert.True(outside.effectExist("SILENT"));
-            GameObject.Find("OutsideModel").transform.position = new Vector3(5f, 0f, 0f);
-            Engine.Step();
-            Assert.False(outside.effectExist("SILENT"));
-            Engine.Run(1.2f);
-            Assert.True(zone == null);
-            Assert.False(inside.effectExist("SILENT"));
         }
     }
 }

@@ -22,18 +22,16 @@ namespace Game.Tests
         };
 
         /// <summary>
-        /// The lasting managers the armory reads, a new player who has seen the armory tutorial, and the armory view
-        /// as the menu scene lays it out (hidden): the seven equipment slots and the crafting panel's own bag.
+        /// The lasting managers as the start builds them, a new player who has seen the armory tutorial, and the
+        /// armory view as the menu scene lays it out (hidden): its sprites, the seven equipment slots and the crafting
+        /// panel's own bag.
         /// </summary>
         Inventory Armory()
         {
             Program.RegisterScenes();
-            new GameObject("PlayerDataController").AddComponent<PlayerDataController>();
-            PlayerDataController.PDM.currentPlayerData = new PlayerData { hasSeenArmoryTUT = true };
-            new GameObject("AttributesManager").AddComponent<AttributesManager>();
-            new GameObject("MaterialDataController").AddComponent<MaterialDataController>();
-            new GameObject("ArtifactDataController").AddComponent<ArtifactDataController>();
-            new GameObject("CursorUIManager").AddComponent<CursorUIManager>();
+            Engine.LoadScene(Program.FIRST_SCENE);
+            Engine.Step();
+            PlayerDataController.PDM.LoadPlayerData(new PlayerData { hasSeenArmoryTUT = true }, false);
             new GameObject("ImageCollection").AddComponent<ImageCollection>();
 
             GameObject view = new GameObject("armoryView");
@@ -54,6 +52,14 @@ namespace Game.Tests
             return inventory;
         }
 
+        /// <summary>Shows the armory; its bag and equipment load over the next frames.</summary>
+        static void Open(Inventory inventory)
+        {
+            inventory.gameObject.SetActive(true);
+            Engine.Step();
+            Engine.Step();
+        }
+
         static int Acquire(string key)
         {
             return PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = key }).savedArtifactId;
@@ -70,9 +76,7 @@ namespace Game.Tests
             Inventory inventory = Armory();
             Acquire("SIMPLE_SWORD");
             Acquire("SIMPLE_BOW");
-            inventory.gameObject.SetActive(true);
-            Engine.Step();
-            Engine.Step();
+            Open(inventory);
 
             Assert.Equal(2, inventory.Bag.Items.Count);
             Assert.Equal(2, inventory.Bag.Grid.childCount);

@@ -26,22 +26,16 @@ namespace Game.Tests
             Assert.InRange(common, 250, 350);
         }
 
-        /// <summary>The managers of the first scene, with a level and its difficulty chosen.</summary>
-        static Level StartAtLevel(int levelId, Level.DifficultyData difficulty)
-        {
-            Program.RegisterScenes();
-            Engine.LoadScene(Program.FIRST_SCENE);
-            Engine.Step();
-            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(levelId);
-            LevelDataController.LDM.setDifficultyOnCurrentLevel(difficulty);
-            return LevelDataController.LDM.CurrentLevel;
-        }
-
         [Fact]
         public void MaterialRollFromALevelTableOnlyGivesDroppableMaterialsOfThatLevel()
         {
-            Level level = StartAtLevel(2, Level.DifficultyData.Normal);
-            int suggested = level.Difficulties[(int)Level.DifficultyData.Normal].suggestedLevel;
+            // the first scene's managers, then level 2 on Normal chosen as the map would
+            Program.RegisterScenes();
+            Engine.LoadScene(Program.FIRST_SCENE);
+            Engine.Step();
+            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(2);
+            LevelDataController.LDM.setDifficultyOnCurrentLevel(Level.DifficultyData.Normal);
+            int suggested = LevelDataController.LDM.CurrentLevel.Difficulties[(int)Level.DifficultyData.Normal].suggestedLevel;
 
             var table = LootTableManager.LTM.buildMaterialLootDropTableByLevel(false);
             table.ValidateTable();
@@ -56,17 +50,6 @@ namespace Game.Tests
             // a material whose level range starts above the level stays out of its table
             Assert.Contains(MaterialDataController.MATDM.materialData.Materials, m => m.isDroppable && m.monsterLevelMIN > suggested);
             Assert.DoesNotContain(table.lootDropItems, d => MaterialDataController.MATDM.getMaterialByKey(d.item).monsterLevelMIN > suggested);
-        }
-
-        [Fact]
-        public void ProbeArtifacts()
-        {
-            StartAtLevel(3, Level.DifficultyData.Hard);
-            for (int i = 0; i < 20; i++)
-            {
-                var arts = LootTableManager.LTM.rollArtifactByLevelId(3, Level.DifficultyData.Hard);
-                foreach (var a in arts) System.Console.WriteLine("ART " + a.Type + " " + a.Rarity + " attrs " + (a.tempRolledSavedAttributes?.Count));
-            }
         }
     }
 }
