@@ -11,6 +11,7 @@ using UnityEngine;
 /// callers invoke them directly (OnEndEffect starts as an empty delegate since it is invoked
 /// without a null check), and OnUpdate because a boss phase clears it by assigning null.
 /// </summary>
+[System.Serializable]
 public class EffectData
 {
     /// <summary>

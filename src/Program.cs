@@ -31,6 +31,7 @@ public static class Program
         Engine.RegisterScene("0_menu", BuildMenu, typeof(ScreenManager), typeof(MenuUIManager), typeof(HomeHotKeyManager));
         Engine.RegisterScene("1_battle", BuildBattle, typeof(BattleManager), typeof(BattleScreenUIManager), typeof(BattleHotkeyManager));
         Engine.RegisterScene("2_battle_success", BuildBattleSuccess, typeof(BattleSuccessUIManager));
+        Engine.RegisterScene("1_0_world", BuildWorld, typeof(WorldUIManager), typeof(WorldHotKeyManager));
     }
 
     /// <summary>
@@ -76,7 +77,12 @@ public static class Program
         Root<CameraManager>();
         Root<LightManager>();
         Root<CursorUIManager>();
-        Root<MessageModalUIManager>();
+        MessageModalUIManager messages = Root<MessageModalUIManager>();
+        // the overlay that blocks the clicks behind a message is one of the Canvas's children, which
+        // clearAllMessageModals hides: it starts hidden
+        messages.Canvas = Child(messages.gameObject, "Canvas");
+        messages.ModalDisabledCanvas = Child(messages.Canvas, "ModalDisabledCanvas");
+        messages.ModalDisabledCanvas.SetActive(false);
 
         Scene();
         WelcomeUIManager welcome = Root<WelcomeUIManager>();
@@ -155,6 +161,33 @@ public static class Program
     {
         Scene();
         Root<BattleSuccessUIManager>().gameObject.AddComponent<Fading>();
+    }
+
+    /// <summary>
+    /// The world map: its modals (hidden, as a shown one or the overlay blocks the door clicks) under the manager,
+    /// which fades out on its own object, the escape key, and one door per level, each opened by clearing the level
+    /// before it.
+    /// </summary>
+    static void BuildWorld()
+    {
+        Scene();
+        WorldUIManager world = Root<WorldUIManager>();
+        world.gameObject.AddComponent<Fading>();
+        world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
+        world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
+        world.LevelModal.gameObject.AddComponent<Fading>();
+        world.DepthModal = Child(world.ModalCanvas, "DepthModal").AddComponent<DepthLevelDescriptionModal>();
+        world.DepthAbandonWealthModal = Child(world.ModalCanvas, "DepthAbandonWealthModal").AddComponent<DepthAbandonWealthUIManager>();
+        world.ModalDisabledOverlay = Child(world.gameObject, "ModalDisabledOverlay");
+        world.hideAllModal();
+        Root<WorldHotKeyManager>().modalCanvas = world.ModalCanvas;
+        foreach (Level level in LevelDataController.LDM.levelData.Levels)
+        {
+            LevelDoorUI door = new GameObject("LevelDoor" + level.Id).AddComponent<LevelDoorUI>();
+            door.levelId = level.Id;
+            door.requiredLevelIds = level.Id > 1 ? new int[] { level.Id - 1 } : new int[] { };
+            door.modalContainer = world.ModalCanvas;
+        }
     }
 
     // ---- helpers ----
