@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using EZCameraShake;
 using Assets.FantasyInventory.Scripts.Interface;
+using Assets.FantasyInventory.Scripts.Interface.Elements;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -45,7 +47,9 @@ public static class Program
         Root<InitalStatsDataController>();
         Root<UtilsManager>();
         Root<LocalizationManager>();
-        Root<PlayerDataController>();
+        // the scene's player data is a blank one, at level 0, which SavePlayerData never writes: no player is loaded
+        // (nor saved on quit) until a slot is chosen
+        Root<PlayerDataController>().currentPlayerData = new PlayerData { currentLevel = 0 };
         Root<OtherGameDataController>();
         Root<AttributesManager>();
         Root<MaterialDataController>();
@@ -56,7 +60,12 @@ public static class Program
         Root<BossDataController>();
         Root<LevelDataController>();
         Root<MonsterModManager>();
-        Root<LootTableManager>();
+        LootTableManager loot = Root<LootTableManager>();
+        // the pictures of each kind of artifact, which a masked artifact draws one of: a blank one a kind
+        foreach (List<Sprite> sprites in new[] { loot.A_AMULET_SPRITES, loot.A_RING_SPRITES, loot.ARM_BODY_ARMOR_SPRITES,
+            loot.ARM_HELM_SPRITES, loot.ARM_PANTS_SPRITES, loot.ARM_SHIELD_SPRITES, loot.W_AXE_SPRITES, loot.W_BOW_SPRITES,
+            loot.W_STAFF_SPRITES, loot.W_SWORD_SPRITES })
+            sprites.Add(Sprite.Create(new Texture2D(64, 64), new Rect(0f, 0f, 64f, 64f), new Vector2(0.5f, 0.5f)));
         Root<TaroCardDataController>();
         Root<AchievementDataController>();
         Root<QuestDataManager>();
@@ -120,17 +129,79 @@ public static class Program
         menu.expView = Child(menu.MAIN_VIEW_CONTAINER, "expView");
         menu.mapView = View<ExploreViewUIManager>(menu, "mapView");
         menu.armoryView = View<Inventory>(menu, "armoryView");
+        Armory(menu.armoryView.GetComponent<Inventory>());
         menu.statsView = View<StatsViewUIManager>(menu, "statsView");
+        StatsViewUIManager stats = menu.statsView.GetComponent<StatsViewUIManager>();
+        stats.Dummy_Character_Tank = Dummy(menu.statsView, OtherGameDataController.CharacterType.Tank);
+        stats.Dummy_Character_Berzerker = Dummy(menu.statsView, OtherGameDataController.CharacterType.Berzerker);
+        stats.Dummy_Character_Ranger = Dummy(menu.statsView, OtherGameDataController.CharacterType.Ranger);
+        stats.Dummy_Character_Healer = Dummy(menu.statsView, OtherGameDataController.CharacterType.Healer);
         menu.atlasView = View<AtlasViewUIManager>(menu, "atlasView");
         menu.skillSetupView = View<SkillSetupUIMananger>(menu, "skillSetupView");
+        SkillSetupUIMananger skills = menu.skillSetupView.GetComponent<SkillSetupUIMananger>();
+        skills.Dummy_Character_Tank = Dummy(menu.skillSetupView, OtherGameDataController.CharacterType.Tank);
+        skills.Dummy_Character_Berzerker = Dummy(menu.skillSetupView, OtherGameDataController.CharacterType.Berzerker);
+        skills.Dummy_Character_Ranger = Dummy(menu.skillSetupView, OtherGameDataController.CharacterType.Ranger);
+        skills.Dummy_Character_Healer = Dummy(menu.skillSetupView, OtherGameDataController.CharacterType.Healer);
+        // a slot a skill binding: its hotkey, its lock and where its skill is drawn
+        skills.skillButtons = new GameObject[new PlayerData().skillBindingInfo.Count];
+        for (int i = 0; i < skills.skillButtons.Length; i++)
+        {
+            GameObject slot = skills.skillButtons[i] = Child(menu.skillSetupView, "SkillSlot" + i);
+            slot.AddComponent<SkillSetupReceiver>().index = i;
+            GameObject container = Child(slot, "Container");
+            Child(container, "SkillItem");
+            Child(container, "Lock");
+            Child(container, "Hotkey").AddComponent<Text>();
+        }
         menu.diceOfGreedView = View<DiceOfGreedUIManager>(menu, "diceOfGreedView");
+        // the dice's own bag, set by the scene: one left unset would not be its own (the menu has several)
+        menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>().Bag = Child(menu.diceOfGreedView, "Bag").AddComponent<ScrollInventory>();
         menu.skillTreeView = View<SkillTreeViewUIManager>(menu, "skillTreeView");
         menu.settingView = View<SettingViewController>(menu, "settingView");
         menu.achievementView = View<V3AchievementUIManager>(menu, "achievementView");
         menu.chaosView = View<ChaosCrystalIdleUIManager>(menu, "chaosView");
         menu.waypointView = Child(menu.MAIN_VIEW_CONTAINER, "waypointView");
         menu.waypointView.SetActive(false);
-        Root<HomeHotKeyManager>();
+        Root<HomeHotKeyManager>().mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
+        Root<ImageCollection>();   // the item panel's default icon
+    }
+
+    /// <summary>
+    /// The armory as the scene lays it out: showing every kind of item (no filter), its bag, the equipment's seven
+    /// slots and the crafting panel with its own bag. Each is set here: a bag or part left unset would not be its own.
+    /// </summary>
+    static void Armory(Inventory armory)
+    {
+        armory.inventoryType = Inventory.InventoryType.Armory;
+        armory.currentFilter = -1;
+        armory.Bag = Child(armory.gameObject, "Bag").AddComponent<ScrollInventory>();
+        armory.CraftingManager = Child(armory.gameObject, "CraftingManager").AddComponent<CraftingManager>();
+        armory.CraftingManager.Bag = Child(armory.CraftingManager.gameObject, "Bag").AddComponent<ScrollInventory>();
+        armory.Equipment = Child(armory.gameObject, "Equipment").AddComponent<Equipment>();
+        Artifact.ArtifactSlotType[] slotTypes =
+        {
+            Artifact.ArtifactSlotType.WEAPON, Artifact.ArtifactSlotType.WEAPON, Artifact.ArtifactSlotType.ARMOR,
+            Artifact.ArtifactSlotType.ARMOR, Artifact.ArtifactSlotType.ACCESSORY, Artifact.ArtifactSlotType.ACCESSORY,
+            Artifact.ArtifactSlotType.CHAOS
+        };
+        ItemSlot.Position position = ItemSlot.Position.WEA1;
+        foreach (Artifact.ArtifactSlotType slotType in slotTypes)
+        {
+            ItemSlot slot = Child(armory.Equipment.gameObject, position.ToString()).AddComponent<ItemSlot>();
+            slot.SlotPosiion = position++;
+            slot.slotType = slotType;
+            armory.Equipment.Slots.Add(slot);
+        }
+    }
+
+    /// <summary>One of the four characters a view reads its stats from, standing in no battle.</summary>
+    static Character Dummy(GameObject view, OtherGameDataController.CharacterType type)
+    {
+        Character dummy = Child(view, "Dummy_Character_" + type).AddComponent<Character>();
+        dummy.characterType = type;
+        dummy.isDummy = true;
+        return dummy;
     }
 
     /// <summary>

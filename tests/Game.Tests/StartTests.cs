@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,29 +7,6 @@ namespace Game.Tests
     /// <summary>The start's own builders and commands, as a player types them.</summary>
     public class StartTests : TestScene
     {
-        /// <summary>Plays the lines from the first scene; what the game printed, failing on any exception it logged.</summary>
-        static string Play(params string[] lines)
-        {
-            TextWriter console = Console.Out, errors = Console.Error;
-            var output = new StringWriter();
-            var logged = new StringWriter();
-            Console.SetOut(output);
-            Console.SetError(logged);
-            try
-            {
-                Program.RegisterScenes();
-                Engine.LoadScene(Program.FIRST_SCENE);
-                foreach (string line in lines) Commands.Execute(line);
-            }
-            finally
-            {
-                Console.SetOut(console);
-                Console.SetError(errors);
-            }
-            Assert.DoesNotContain("Exception", logged.ToString());
-            return output.ToString();
-        }
-
         [Fact]
         public void NewGameInAnEmptySlotReachesTheFirstBattle()
         {

@@ -1,6 +1,7 @@
 // Part of the stand-in for Unity's engine: what the scene would have put in a component's Inspector fields.
-// When a project component is added, each serialized field still null gets: a project component type -> the live
-// instance of that type on an object a scene built (not on a placeholder); else nothing for a type a scene holds
+// When a project component is added, each serialized field still null gets: a project component type -> the one on
+// an object it is part of; else the live instance of that type on an object a scene built (not on a placeholder;
+// none when the scene built several and the field's object is the scene's own); else nothing for a type a scene holds
 // (Engine.RegisterScene's list); else, for a placeholder's field, any live one; else a placeholder GameObject
 // holding one. GameObject/Transform/another component -> a blank placeholder named after the field (a child of the
 // component's GameObject); Sprite/AudioClip/Material/... -> a new blank one; string -> ""; array/list -> empty;
@@ -74,8 +75,14 @@ namespace UnityEngine
                 {
                     // the object a scene built of that type (a manager it holds), not another field's placeholder
                     var live = Engine.FindAll(ft, true);
-                    foreach (Component c in live)
-                        if (!IsPlaceholder(c.go)) return c;
+                    // a part points at the object it is part of (a character's own cast bar at that character)
+                    for (Transform t = owner.go.transformRef.parentRef; t != null; t = t.parentRef)
+                        foreach (Component c in live)
+                            if (c.go == t.go) return c;
+                    // of several the scene built, which one its own object held can't be told: none (a selection)
+                    var built = live.FindAll(o => !IsPlaceholder(((Component)o).go));
+                    if (built.Count > 1 && !IsPlaceholder(owner.go)) return null;
+                    if (built.Count > 0) return built[0];
                     // a scene's own manager is never made up: the field stays empty until the scene holding one sets it
                     if (Engine.IsSceneHeld(ft)) return null;
                     // a part's own parts share what is there, so the parts of parts come to an end

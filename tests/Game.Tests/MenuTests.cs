@@ -1,0 +1,71 @@
+using System.Linq;
+using Assets.FantasyInventory.Scripts.Data;
+using Assets.FantasyInventory.Scripts.Interface;
+using Assets.FantasyInventory.Scripts.Interface.Elements;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The home menu's views as the start builds them, opened by a returning player.</summary>
+    public class MenuTests : TestScene
+    {
+        /// <summary>The README's new game, through the first battle and home.</summary>
+        static readonly string[] FirstVictoryHome =
+        {
+            "click SaveSlot0/saveSlotButton",
+            "click StartButton",
+            "call DialogManager.nextDialog",
+            "wait 5",
+            "call DialogManager.nextDialog",
+            "call DialogManager.nextDialog",
+            "call DialogManager.nextDialog",
+            "wait 5",
+            "call BattleManager.selectPlayer 0",
+            "call BattleScreenUIManager.hideLevelTutHealModal",
+            "wait 10",
+            "call BattleScreenUIManager.hideLevelTutRenewModal",
+            "wait 10",
+            "call BattleScreenUIManager.hideLevelTutDebuffModal",
+            "wait 60",
+            "call BattleSuccessUIManager.returntoHome",
+            "wait 5",
+        };
+
+        static int Acquire(string key)
+        {
+            return PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = key }).savedArtifactId;
+        }
+
+        /// <summary>
+        /// After the first victory the player gains three artifacts, equips the sword in the first weapon slot and
+        /// quits; back in the game from the save slot, each view opens from the menu and the escape key closes it, and
+        /// the armory shows the sword in its slot and the other two in its bag.
+        /// </summary>
+        [Fact]
+        public void AReturningPlayerOpensEachViewAndSeesTheAcquiredItemsInTheArmory()
+        {
+            Play(FirstVictoryHome);
+            int sword = Acquire("SIMPLE_SWORD");
+            int[] bag = { Acquire("SIMPLE_BOW"), Acquire("SIMPLE_HAT") };
+            PlayerDataController.PDM.equipArtifactSaveInfoById(sword, (int)ItemSlot.Position.WEA1, PlayerDataController.PDM.currentPlayerData.selectedEquipmentSaveSlot);
+            Engine.Reset();
+
+            string[] views = { "Stats", "Atlas", "SkillTree", "SkillSetup", "DiceOfGreed", "Setting", "Achievement", "ChaosCrystal", "Waypoint", "Armory" };
+            string output = Play(new[] { "click SaveSlot0/saveSlotButton", "wait 5" }
+                .Concat(views.SelectMany(view => new[] { "call MenuUIManager.show" + view + "View", "wait 1", "screen", "key Escape", "wait 1" }))
+                .Concat(new[] { "call MenuUIManager.showArmoryView", "wait 1" })
+                .ToArray());
+
+            Assert.Contains("scene: 0_menu", output);
+            Assert.Contains("statsView/HPText: <color=#707070FF>Health: </color>", output);
+            Assert.Contains("skillSetupView/SpellInfoName: Lesser Heal", output);
+            Assert.False(Object.FindObjectOfType<StatsViewUIManager>(true).gameObject.activeSelf);
+            Inventory armory = Object.FindObjectOfType<Inventory>();
+            Assert.Equal(bag, armory.Bag.Items.Select(item => item.ArtifactSaveInfo.savedArtifactId).OrderBy(id => id));
+            Assert.Equal(bag.Length, armory.Bag.Grid.childCount);
+            Item equipped = armory.Equipment.FindItem(armory.Equipment.getItemSlotByPosition(ItemSlot.Position.WEA1));
+            Assert.Equal(sword, equipped.ArtifactSaveInfo.savedArtifactId);
+        }
+    }
+}
