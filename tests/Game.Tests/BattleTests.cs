@@ -8,20 +8,6 @@ namespace Game.Tests
     /// <summary>The first battle as the player plays it: the healer heals the party with its keys.</summary>
     public class BattleTests : TestScene
     {
-        /// <summary>A new game, into the first battle, until the tank's first wound pauses it with the select tutorial.</summary>
-        static readonly string[] ToTheFirstWound =
-        {
-            "click SaveSlot0/saveSlotButton",
-            "click StartButton",
-            "call DialogManager.nextDialog",
-            "wait 5",
-            "call DialogManager.nextDialog",
-            "call DialogManager.nextDialog",
-            "call DialogManager.nextDialog",
-            "wait 5",
-            "screen",
-        };
-
         /// <summary>Each value the screen showed at that path, in order.</summary>
         static int[] Shown(string output, string path)
         {
@@ -31,7 +17,7 @@ namespace Game.Tests
         [Fact]
         public void TheHealerSelectsTheWoundedTankAndHealsItWithTheFirstKey()
         {
-            string output = Play(ToTheFirstWound.Concat(new[] { "key Q", "key Alpha1", "wait 2", "screen" }).ToArray());
+            string output = Play(ToTheFirstWound.Concat(new[] { "screen", "key Q", "key Alpha1", "wait 2", "screen" }).ToArray());
 
             BattleManager battle = Object.FindObjectOfType<BattleManager>();
             int[] tank = Shown(output, "BattleManager/tankHealthBarText");

@@ -10,28 +10,6 @@ namespace Game.Tests
     /// <summary>The home menu's views as the start builds them, opened by a returning player.</summary>
     public class MenuTests : TestScene
     {
-        /// <summary>The README's new game, through the first battle and home.</summary>
-        static readonly string[] FirstVictoryHome =
-        {
-            "click SaveSlot0/saveSlotButton",
-            "click StartButton",
-            "call DialogManager.nextDialog",
-            "wait 5",
-            "call DialogManager.nextDialog",
-            "call DialogManager.nextDialog",
-            "call DialogManager.nextDialog",
-            "wait 5",
-            "call BattleManager.selectPlayer 0",
-            "call BattleScreenUIManager.hideLevelTutHealModal",
-            "wait 10",
-            "call BattleScreenUIManager.hideLevelTutRenewModal",
-            "wait 10",
-            "call BattleScreenUIManager.hideLevelTutDebuffModal",
-            "wait 60",
-            "call BattleSuccessUIManager.returntoHome",
-            "wait 5",
-        };
-
         static int Acquire(string key)
         {
             return PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = key }).savedArtifactId;

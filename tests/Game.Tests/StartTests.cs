@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,32 +31,14 @@ namespace Game.Tests
         [Fact]
         public void AfterTheFirstVictoryTheNextLevelsDoorStartsItsBattle()
         {
-            string output = Play(
-                // the README's new game, through the first battle to its success screen
-                "click SaveSlot0/saveSlotButton",
-                "click StartButton",
-                "call DialogManager.nextDialog",
-                "wait 5",
-                "call DialogManager.nextDialog",
-                "call DialogManager.nextDialog",
-                "call DialogManager.nextDialog",
-                "wait 5",
-                "call BattleManager.selectPlayer 0",
-                "call BattleScreenUIManager.hideLevelTutHealModal",
-                "wait 10",
-                "call BattleScreenUIManager.hideLevelTutRenewModal",
-                "wait 10",
-                "call BattleScreenUIManager.hideLevelTutDebuffModal",
-                "wait 60",
-                // home, the world map, the second level's door, its start button
-                "call BattleSuccessUIManager.returntoHome",
-                "wait 5",
+            string output = Play(FirstVictoryHome.Concat(new[] {
+                // the world map, the second level's door, its start button
                 "call ScreenManager.goToWorldView",
                 "wait 5",
                 "click LevelDoor2",
                 "screen",
                 "call LevelDescriptionModalController.startLevel",
-                "wait 5");
+                "wait 5" }).ToArray());
 
             Assert.Contains("scene: 1_0_world", output);
             string world = output.Substring(output.IndexOf("scene: 1_0_world", StringComparison.Ordinal));

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,33 @@ namespace Game.Tests
     public abstract class TestScene : IDisposable
     {
         protected readonly string saveFolder;
+
+        /// <summary>The README's new game in slot 0, into the first battle until the tank's first wound pauses it.</summary>
+        protected static readonly string[] ToTheFirstWound =
+        {
+            "click SaveSlot0/saveSlotButton",
+            "click StartButton",
+            "call DialogManager.nextDialog",
+            "wait 5",
+            "call DialogManager.nextDialog",
+            "call DialogManager.nextDialog",
+            "call DialogManager.nextDialog",
+            "wait 5",
+        };
+
+        /// <summary>The rest of the README's path: through the tutorials to the first victory, then home.</summary>
+        protected static readonly string[] FirstVictoryHome = ToTheFirstWound.Concat(new[]
+        {
+            "call BattleManager.selectPlayer 0",
+            "call BattleScreenUIManager.hideLevelTutHealModal",
+            "wait 10",
+            "call BattleScreenUIManager.hideLevelTutRenewModal",
+            "wait 10",
+            "call BattleScreenUIManager.hideLevelTutDebuffModal",
+            "wait 60",
+            "call BattleSuccessUIManager.returntoHome",
+            "wait 5",
+        }).ToArray();
 
         static readonly List<(FieldInfo field, object value, object[] items)> initialStatics = SnapshotStatics();
 
