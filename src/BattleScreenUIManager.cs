@@ -245,6 +245,8 @@ public class BattleScreenUIManager : MonoBehaviour {
 		yield return new WaitForSecondsRealtime(fadeTime);
 		// Fading is disabled before the load starts, once its fade time has passed.
 		this.BattleManager.GetComponent<Fading>().enabled = false;
+		// the pause of the defeat modal must not carry into the scene left for (its fades wait in game time)
+		Time.timeScale = 1;
 		this.ProgressSceneLoader.LoadScene(sceneName);
 	}
 

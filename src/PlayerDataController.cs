@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.InteropServices;
 public class PlayerDataController : MonoBehaviour {
@@ -1139,12 +1140,47 @@ public class PlayerDataController : MonoBehaviour {
         // source. Every type in the graph must be serializable.
         using (var ms = new MemoryStream()) {
             var formatter = new BinaryFormatter();
+            // .NET's formatter refuses delegates, which Mono's copied: each is carried over as it is
+            formatter.SurrogateSelector = new DelegateSurrogate();
+            formatter.Context = new StreamingContext(StreamingContextStates.Clone, new List<Delegate>());
             formatter.Serialize(ms, obj);
             ms.Position = 0;
 
             return (T)formatter.Deserialize(ms);
         }
     }
+
+    /// <summary>
+    /// Writes each delegate of a DeepClone as its place in the clone's list (the formatter's context), read back as the
+    /// same delegate.
+    /// </summary>
+    class DelegateSurrogate : SurrogateSelector, ISerializationSurrogate {
+        public override ISerializationSurrogate GetSurrogate(Type type, StreamingContext context, out ISurrogateSelector selector) {
+            selector = this;
+            return typeof(Delegate).IsAssignableFrom(type) ? this : null;
+        }
+
+        public void GetObjectData(object obj, SerializationInfo info, StreamingContext context) {
+            var delegates = (List<Delegate>)context.Context;
+            info.SetType(typeof(DelegateReference));
+            info.AddValue("index", delegates.Count);
+            delegates.Add((Delegate)obj);
+        }
+
+        public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector) {
+            return obj;
+        }
+    }
+
+    [Serializable]
+    class DelegateReference : IObjectReference {
+        int index;
+
+        public object GetRealObject(StreamingContext context) {
+            return ((List<Delegate>)context.Context)[index];
+        }
+    }
+
     /// <summary>
     /// Get Levelcompletion data by Level Id. return null if not found.
     /// </summary>

@@ -154,6 +154,10 @@ public static class Program
             Child(container, "Lock");
             Child(container, "Hotkey").AddComponent<Text>();
         }
+        // the pool of skills, where a bound skill dropped is unbound
+        skills.totalSkillListContainer = Child(menu.skillSetupView, "totalSkillListContainer");
+        skills.totalSkillListContainer.AddComponent<RectTransform>();
+        skills.totalSkillListContainer.AddComponent<SkillSetupReceiver>().type = SkillSetupReceiver.Type.POOL;
         menu.diceOfGreedView = View<DiceOfGreedUIManager>(menu, "diceOfGreedView");
         // the dice's own bag, set by the scene: one left unset would not be its own (the menu has several)
         menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>().Bag = Child(menu.diceOfGreedView, "Bag").AddComponent<ScrollInventory>();
@@ -223,6 +227,24 @@ public static class Program
         battle.Healer = healer;
         BattleScreenUIManager screen = Root<BattleScreenUIManager>();
         screen.BattleManager = battle.gameObject;
+        // the tutorial modals lie on the modal canvas (hideAllModal hides its children); they, the overlay and the
+        // defeat canvas start hidden, each shown by its own show* method
+        screen.ModalCanvas = Child(screen.gameObject, "ModalCanvas");
+        GameObject Modal(string name) { GameObject modal = Child(screen.ModalCanvas, name); modal.SetActive(false); return modal; }
+        screen.LevelTutSelect = Modal("LevelTutSelect");
+        screen.LevelTutHeal = Modal("LevelTutHeal");
+        screen.LevelTutCongraz = Modal("LevelTutCongraz");
+        screen.LevelTutRenew = Modal("LevelTutRenew");
+        screen.LevelTutNegate = Modal("LevelTutNegate");
+        screen.LevelTutSwitch = Modal("LevelTutSwitch");
+        screen.LevelTutElement = Modal("LevelTutElement");
+        screen.LevelTutMovement = Modal("LevelTutMovement");
+        screen.LevelTutDebuff = Modal("LevelTutDebuff");
+        screen.LevelTutEnvEffect = Modal("LevelTutEnvEffect");
+        screen.ModalDisabledOverlay = Child(screen.gameObject, "ModalDisabledOverlay");
+        screen.ModalDisabledOverlay.SetActive(false);
+        screen.LevelFailCanvas = Child(screen.gameObject, "LevelFailCanvas");
+        screen.LevelFailCanvas.SetActive(false);
         Root<BattleHotkeyManager>();
         // the floor the party stands on: the engage waits until each character is grounded
         new GameObject("Ground").AddComponent<BoxCollider2D>().size = new Vector2(1000f, 1f);
@@ -247,11 +269,18 @@ public static class Program
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
         world.LevelModal.gameObject.AddComponent<Fading>();
+        // the modal's views, one shown at a time: hideAllViews hides each child of the parent view
+        world.LevelModal.ParentView = Child(world.LevelModal.gameObject, "ParentView");
+        world.LevelModal.EmptyView = Child(world.LevelModal.ParentView, "EmptyView");
+        world.LevelModal.LootView = Child(world.LevelModal.ParentView, "LootView");
+        world.LevelModal.ChaosView = Child(world.LevelModal.ParentView, "ChaosView");
+        world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
         world.DepthModal = Child(world.ModalCanvas, "DepthModal").AddComponent<DepthLevelDescriptionModal>();
         world.DepthAbandonWealthModal = Child(world.ModalCanvas, "DepthAbandonWealthModal").AddComponent<DepthAbandonWealthUIManager>();
         world.ModalDisabledOverlay = Child(world.gameObject, "ModalDisabledOverlay");
         world.hideAllModal();
         Root<WorldHotKeyManager>().modalCanvas = world.ModalCanvas;
+        MessageModalUIManager.MMUIM.selectedModal = null;   // no message shows as the world opens
         foreach (Level level in LevelDataController.LDM.levelData.Levels)
         {
             LevelDoorUI door = new GameObject("LevelDoor" + level.Id).AddComponent<LevelDoorUI>();

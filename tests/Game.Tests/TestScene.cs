@@ -92,6 +92,16 @@ namespace Game.Tests
         /// <summary>Plays the lines from the first scene; what the game printed, failing on any exception it logged.</summary>
         protected static string Play(params string[] lines)
         {
+            return Continue(() =>
+            {
+                Program.RegisterScenes();
+                Engine.LoadScene(Program.FIRST_SCENE);
+            }, lines);
+        }
+
+        /// <summary>Runs first, then plays the lines; what the game printed, failing on any exception it logged.</summary>
+        protected static string Continue(Action first, params string[] lines)
+        {
             TextWriter console = Console.Out, errors = Console.Error;
             var output = new StringWriter();
             var logged = new StringWriter();
@@ -99,8 +109,7 @@ namespace Game.Tests
             Console.SetError(logged);
             try
             {
-                Program.RegisterScenes();
-                Engine.LoadScene(Program.FIRST_SCENE);
+                first?.Invoke();
                 foreach (string line in lines) Commands.Execute(line);
             }
             finally
