@@ -77,7 +77,6 @@ public static class Program
         Root<DepthCursedPotionDataManager>();
         Root<MidnightZoneManager>();
         Root<LevelGeneration>();
-        Root<IdleManager>();
         AudioManager audio = Root<AudioManager>();
         audio.gameObject.AddComponent<AudioSource>();   // the music
         audio.gameObject.AddComponent<AudioSource>();   // the effects
@@ -124,6 +123,8 @@ public static class Program
     {
         Root<ScreenManager>().gameObject.AddComponent<Fading>();
         Scene();
+        // the idle rewards: it reads the loaded player in its Awake, and stays from the first menu on
+        Root<IdleManager>();
         MenuUIManager menu = Root<MenuUIManager>();
         menu.MAIN_VIEW_CONTAINER = Child(menu.gameObject, "MAIN_VIEW_CONTAINER");
         menu.expView = Child(menu.MAIN_VIEW_CONTAINER, "expView");
