@@ -265,7 +265,20 @@ public static class Program
     static void BuildWorld()
     {
         Scene();
+        // the depth screen (the Lowmore's keys, floors and rooms), made first so the world and its modal point at it;
+        // it fades out on its own object as it changes floors
+        DepthUIManager depth = Root<DepthUIManager>();
+        depth.gameObject.AddComponent<Fading>();
         WorldUIManager world = Root<WorldUIManager>();
+        depth.WorldUIManager = world;
+        // the floor template: room cards lie in its ground floor's area, the entrance and the exit in their own
+        DepthFloorUIManager floor = new GameObject("DepthFloorTemplate").AddComponent<DepthFloorUIManager>();
+        GameObject groundFloor = Child(floor.gameObject, "DONOT_RENAME_GroundFloor");
+        RectTransform Area(string name) { RectTransform area = Child(groundFloor, name).AddComponent<RectTransform>(); area.sizeDelta = new Vector2(1000f, 200f); return area; }
+        floor.spawnAreaRTs.Add(Area("RoomArea"));
+        floor.entranceSpawnRTs.Add(Area("EntranceArea"));
+        floor.exitSpawnRTs.Add(Area("ExitArea"));
+        depth.DepthFloorTemplates.Add(floor.gameObject);
         world.gameObject.AddComponent<Fading>();
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();

@@ -325,6 +325,10 @@ public class UtilsManager : MonoBehaviour
             case "CURSE_OF_THE_MINDLESS": return BossDataController.getCursedOfTheMindlessEffect();
             case "ORRA_REQUEST": return BossDataController.getOrraRequestEnvEffect();
             case "MANAVOID": return OtherGameDataController.GDM.getManaVoidEffect();
+            case "MANA_VOID": return OtherGameDataController.GDM.getManaVoidEffect();
+            case "CORRUPTION": return BossDataController.BDM.getCorruptionEffect();
+            case "SOUL_LINK": return BossDataController.BDM.getSoulLinkEffect();
+            case "FRENZY": return BossDataController.BDM.getFrenzyEffect();
             case "NULL_MAGIC": return OtherGameDataController.GDM.getNullMagicEffect();
             case "SWAP": return OtherGameDataController.GDM.getSwapEffect();
             case "SOUL_REVENGE": return OtherGameDataController.GDM.getSoulRevengeEffect();

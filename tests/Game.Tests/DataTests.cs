@@ -26,7 +26,7 @@ namespace Game.Tests
             Assert.Equal("First Encounter", AchievementDataController.ACHIDM.getAchievementByKey("FIRST_ENCOUNTER").AchievementName);
             Assert.NotNull(QuestDataManager.getQuestByKey("QUEST_MAP_FRAG_SOUL_QUARTER"));
             Assert.Equal("Fortitude", BlessingManager.BLESSING_M.getBlessingByKey("FORTITUDE").Name);
-            Assert.Equal(2, DepthAbadonwealthDataManager.DAWM.WealthAttributesData.DepthWealthAttributes.Count);
+            Assert.Equal("Weapons", DepthAbadonwealthDataManager.DAWM.WealthAttributesData.DepthWealthAttributes[1].label);
             Assert.Equal("T_CHARIOT", TaroCardDataController.TARO_DM.taroCardsData.TaroCards[0].Key);
             Assert.NotNull(AudioManager.getSFXByKey("UI_MENU_BTN_CLICK"));
             Assert.Equal("The vault opens. Your party steps inside.", LocalizationManager.LOCM.enUSText["DIALOG_ENTER_VAULT"]);
