@@ -100,23 +100,20 @@ namespace UnityEngine
         // ---- screen ----
         static void Screen()
         {
-            var text = Type.GetType("UnityEngine.UI.Text");
-            var tmp = Type.GetType("TMPro.TMP_Text");
-            foreach (var root in Engine.roots.ToArray()) Print(root.transformRef, text, tmp);
+            foreach (var root in Engine.roots.ToArray()) Print(root.transformRef);
         }
 
-        static void Print(Transform t, Type text, Type tmp)
+        static void Print(Transform t)
         {
             if (t.destroyed || !t.go.activeInHierarchy) return;
             foreach (var c in t.go.components)
             {
                 if (c.destroyed || !(c is Behaviour b) || !b.enabledValue) continue;
-                if ((text == null || !text.IsInstanceOfType(c)) && (tmp == null || !tmp.IsInstanceOfType(c))) continue;
-                string s = c.GetType().GetProperty("text")?.GetValue(c) as string;
+                string s = c is UI.Text text ? text.text : c is TMPro.TMP_Text tmp ? tmp.text : null;
                 if (string.IsNullOrWhiteSpace(s)) continue;
                 Console.Out.WriteLine(PathOf(t) + ": " + s.Replace("\r", "").Replace("\n", " / "));
             }
-            foreach (var child in t.children.ToArray()) Print(child, text, tmp);
+            foreach (var child in t.children.ToArray()) Print(child);
         }
 
         static string PathOf(Transform t)
@@ -195,12 +192,8 @@ namespace UnityEngine
         {
             var target = FindObject(path, false);
             if (target == null) return;
-            foreach (var c in target.components)
-            {
-                var p = c.GetType().GetProperty("text");
-                if (c.GetType().Name.EndsWith("InputField") && p != null && p.CanWrite) { p.SetValue(c, text); return; }
-            }
-            Warn(path + " has no InputField");
+            if (target.FindComponent(typeof(UI.InputField)) is UI.InputField field) field.text = text;
+            else Warn(path + " has no InputField");
         }
 
         // ---- call ----

@@ -77,8 +77,10 @@ namespace UnityEngine
                     var live = Engine.FindAll(ft, true);
                     // a part points at the object it is part of (a character's own cast bar at that character)
                     for (Transform t = owner.go.transformRef.parentRef; t != null; t = t.parentRef)
-                        foreach (Component c in live)
-                            if (c.go == t.go) return c;
+                    {
+                        var whole = t.go.FindComponent(ft);
+                        if (whole != null) return whole;
+                    }
                     // of several the scene built, which one its own object held can't be told: none (a selection)
                     var built = live.FindAll(o => !IsPlaceholder(((Component)o).go));
                     if (built.Count > 1 && !IsPlaceholder(owner.go)) return null;
