@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The game data in src/Resources, loaded by each controller as the start's first scene wakes it.</summary>
-    public class DataTests : TestScene
+    public partial class DataTests : TestScene
     {
         [Fact]
         public void EveryControllerLoadsItsFileAtTheStart()
