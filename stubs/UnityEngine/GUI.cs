@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GUI and GUIUtility (immediate-mode drawing): nothing is drawn; colour and depth keep the
-// values set, and the clipboard is a string kept in memory (no system clipboard here).
+// values set, and the clipboard is a file, clipboard.txt in the save folder, as a system clipboard outlives the game.
 namespace UnityEngine
 {
     public static class GUI
@@ -11,6 +11,12 @@ namespace UnityEngine
 
     public static class GUIUtility
     {
-        public static string systemCopyBuffer { get; set; } = "";
+        public static string systemCopyBuffer
+        {
+            get => System.IO.File.Exists(ClipboardFile) ? System.IO.File.ReadAllText(ClipboardFile) : "";
+            set => System.IO.File.WriteAllText(ClipboardFile, value ?? "");
+        }
+
+        static string ClipboardFile => System.IO.Path.Combine(Application.persistentDataPath, "clipboard.txt");
     }
 }

@@ -2,15 +2,19 @@
 // running scene. Each command that acts (key, click, hover, call, type) is followed by one frame, as a real input
 // would land in a frame; wait runs frames for that much game time.
 //   key <KeyCode>                 the key is down on the next frame
-//   click <name-or-path> [right]  press the active Button/Toggle with that name, or send OnMouseDown/OnMouseUp and
-//                                 OnPointerClick to the object (or its nearest parent that handles the click)
+//   click <name-or-path> [right|double]  press the active Button/Toggle with that name, or send OnMouseDown/OnMouseUp
+//                                 and OnPointerClick to the object (or its nearest parent that handles the click);
+//                                 double clicks twice, the second click counted 2 (PointerEventData.clickCount)
+//   drag <from> <to>              OnBeginDrag/OnDrag to <from> (or its nearest parent that drags), then hover <to>,
+//                                 then OnEndDrag: the drop lands where the pointer is let go, and stays there
 //   hover <name-or-path>          OnMouseEnter/OnPointerEnter (and OnMouseExit/OnPointerExit to the last hovered)
 //   call <Type>.<method> [args]   a public method of the live component of that type (args: int, float, bool, string,
 //                                 enum names; "quoted text" for spaces)
 //   type <name-or-path> <text>    set an InputField's text
 //   wait <seconds>                run frames for that much game time
-//   screen                        print each active, non-empty Text/TMP text with its path
+//   screen                        print each active, non-empty Text/TMP text/InputField text with its path
 //   quit                          Application.Quit and stop; the end of the input does the same
+// A name or path ending in #N picks the Nth active object it names, in the hierarchy's order (name#2: the second).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -72,7 +76,13 @@ namespace UnityEngine
                         return true;
                     case "click":
                         if (words.Count < 2) { Warn("click needs an object"); return true; }
-                        Click(words[1], words.Count > 2 && words[2].Equals("right", StringComparison.OrdinalIgnoreCase));
+                        string how = words.Count > 2 ? words[2].ToLowerInvariant() : "";
+                        Click(words[1], how == "right", 1);
+                        if (how == "double") Click(words[1], false, 2);
+                        break;
+                    case "drag":
+                        if (words.Count < 3) { Warn("drag needs <from> <to>"); return true; }
+                        Drag(words[1], words[2]);
                         break;
                     case "hover":
                         if (words.Count < 2) { Warn("hover needs an object"); return true; }
@@ -109,7 +119,7 @@ namespace UnityEngine
             foreach (var c in t.go.components)
             {
                 if (c.destroyed || !(c is Behaviour b) || !b.enabledValue) continue;
-                string s = c is UI.Text text ? text.text : c is TMPro.TMP_Text tmp ? tmp.text : null;
+                string s = c is UI.Text text ? text.text : c is TMPro.TMP_Text tmp ? tmp.text : c is UI.InputField field ? field.text : null;
                 if (string.IsNullOrWhiteSpace(s)) continue;
                 Console.Out.WriteLine(PathOf(t) + ": " + s.Replace("\r", "").Replace("\n", " / "));
             }
@@ -124,14 +134,17 @@ namespace UnityEngine
         }
 
         // ---- finding objects ----
-        /// <summary>The active object whose path ends with that name or path; one that handles clicks first.</summary>
+        /// <summary>The active object whose path ends with that name or path; one that handles clicks first. A path
+        /// ending in #N names the Nth of them in the hierarchy's order.</summary>
         static GameObject FindObject(string path, bool preferClickable)
         {
+            int hash = path.LastIndexOf('#'), nth = 0;
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth) && nth > 0) path = path.Substring(0, hash);
             string[] parts = path.Trim('/').Split('/');
             var found = new List<GameObject>();
-            foreach (var g in Engine.objects.ToArray())
+            foreach (var g in Engine.roots.ToArray().SelectMany(r => InOrder(r.transformRef)))
             {
-                if (g.destroyed || !g.activeInHierarchy || g.name != parts[parts.Length - 1]) continue;
+                if (g.name != parts[parts.Length - 1]) continue;
                 Transform t = g.transformRef;
                 bool ok = true;
                 for (int i = parts.Length - 2; i >= 0 && ok; i--)
@@ -141,15 +154,36 @@ namespace UnityEngine
                 }
                 if (ok) found.Add(g);
             }
-            if (found.Count == 0) { Warn("no active object named " + path); return null; }
+            if (found.Count < Math.Max(nth, 1)) { Warn("no active object named " + path + (nth > 0 ? " #" + nth : "")); return null; }
+            if (nth > 0) return found[nth - 1];
             if (preferClickable)
                 foreach (var g in found)
                     if (g.components.Any(c => c is IPointerClickHandler && c is Behaviour b && b.isActiveAndEnabled)) return g;
             return found[0];
         }
 
+        static IEnumerable<GameObject> InOrder(Transform t)
+        {
+            if (t.destroyed || !t.go.activeInHierarchy) yield break;
+            yield return t.go;
+            foreach (var child in t.children.ToArray())
+                foreach (var g in InOrder(child)) yield return g;
+        }
+
+        /// <summary>As the EventSystem does: the event goes to the nearest object up the hierarchy that handles it;
+        /// that object, or null.</summary>
+        static GameObject Bubble<T>(GameObject target, PointerEventData data, ExecuteEvents.EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            for (Transform t = target == null || target.destroyed ? null : target.transformRef; t != null; t = t.parentRef)
+                if (ExecuteEvents.Execute(t.go, data, functor)) return t.go;
+            return null;
+        }
+
+        static PointerEventData Pointer(int clickCount = 0) =>
+            new PointerEventData(EventSystem.current) { clickCount = clickCount, position = new Vector2(Input.mousePosition.x, Input.mousePosition.y) };
+
         // ---- click / hover ----
-        static void Click(string path, bool right)
+        static void Click(string path, bool right, int clickCount)
         {
             var target = FindObject(path, true);
             if (target == null) return;
@@ -161,22 +195,16 @@ namespace UnityEngine
                 if (!target.destroyed) target.SendMessage("OnMouseUp");
                 if (!target.destroyed) target.SendMessage("OnMouseUpAsButton");
             }
-            var data = new PointerEventData(EventSystem.current)
-            {
-                button = right ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left,
-                clickCount = 1,
-                position = new Vector2(Input.mousePosition.x, Input.mousePosition.y)
-            };
-            // as the EventSystem does: the click goes to the nearest object up the hierarchy that handles it
-            for (Transform t = target.destroyed ? null : target.transformRef; t != null; t = t.parentRef)
-                if (ExecuteEvents.Execute(t.go, data, ExecuteEvents.pointerClickHandler)) return;
+            var data = Pointer(clickCount);
+            data.button = right ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left;
+            Bubble(target, data, ExecuteEvents.pointerClickHandler);
         }
 
         static void Hover(string path)
         {
             var target = FindObject(path, false);
             if (target == null) return;
-            var data = new PointerEventData(EventSystem.current) { position = new Vector2(Input.mousePosition.x, Input.mousePosition.y) };
+            var data = Pointer();
             if (hovered != null && hovered != target)
             {
                 hovered.SendMessage("OnMouseExit");
@@ -185,6 +213,17 @@ namespace UnityEngine
             hovered = target;
             target.SendMessage("OnMouseEnter");
             if (!target.destroyed) ExecuteEvents.Execute(target, data, ExecuteEvents.pointerEnterHandler);
+        }
+
+        // ---- drag ----
+        static void Drag(string fromPath, string toPath)
+        {
+            var data = Pointer();
+            var dragged = Bubble(FindObject(fromPath, false), data, ExecuteEvents.beginDragHandler);
+            if (dragged == null) { Warn(fromPath + " can't be dragged"); return; }
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
+            Hover(toPath);   // the pointer, dragging, moves over <to>: the drop is wherever it is let go
+            ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
         }
 
         // ---- type ----
