@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,31 @@ namespace Game.Tests
             Assert.Contains("scene: 0_menu", output);
             Assert.Equal(PlayerData.GameMode.Hardcore, PlayerDataController.PDM.currentPlayerData.gameMode);
             Assert.Equal(0, PlayerDataController.PDM.currentPlayerData.saveSlot);
+        }
+
+        /// <summary>
+        /// A save code exported to the clipboard in one run is pasted and imported in the next: after the renew skill
+        /// was unbound, the import brings back the exported player with renew bound.
+        /// </summary>
+        [Fact]
+        public void ASaveCodeExportedInOneRunIsImportedInTheNext()
+        {
+            Play(FirstVictoryHome.Concat(new[]
+            {
+                "call MenuUIManager.showSettingView", "call SettingViewController.showSaveCodeModal",
+                "call SettingViewController.copyToClipBoardCode", "quit"
+            }).ToArray());
+
+            NextRun("click SaveSlot0/saveSlotButton", "wait 5", "call MenuUIManager.showSkillSetupView", "wait 1",
+                "drag SkillSlot1/Container/SkillItem/skillItemPrefab(Clone) totalSkillListContainer");
+            Assert.Equal("NONE", PlayerDataController.PDM.getSkillBindingByIndex(1));
+            string output = Continue(null, "key Escape", "call MenuUIManager.showSettingView", "call SettingViewController.showImportSaveCodeModal",
+                "call SettingViewController.pastefromClipBoardCode", "call SettingViewController.LoadSave", "screen", "wait 5");
+
+            // the clipboard outlives the run, as the system's does: the code is kept in the save folder
+            Assert.Contains("settingView/SaveCodeInput: " + File.ReadAllText(Path.Combine(saveFolder, "clipboard.txt")), output);
+            Assert.Contains("settingView/ErrorText: Load Successful!", output);
+            Assert.Equal("RENEW", PlayerDataController.PDM.getSkillBindingByIndex(1));
         }
 
         [Fact]
