@@ -1,5 +1,5 @@
 // Stand-in for the player's hands and eyes (not Unity API): reads typed commands, one a line, and plays them on the
-// running scene. Each command that acts (key, click, hover, call, type) is followed by one frame, as a real input
+// running scene. Each command that acts (key, click, drag, hover, call, type) is followed by one frame, as a real input
 // would land in a frame; wait runs frames for that much game time.
 //   key <KeyCode>                 the key is down on the next frame
 //   click <name-or-path> [right|double]  press the active Button/Toggle with that name, or send OnMouseDown/OnMouseUp
