@@ -289,6 +289,12 @@ public static class Program
         world.LevelModal.LootView = Child(world.LevelModal.ParentView, "LootView");
         world.LevelModal.ChaosView = Child(world.LevelModal.ParentView, "ChaosView");
         world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
+        // each lock's text is on its lock, hidden with it
+        world.LevelModal.LevelLockBtn = Child(world.LevelModal.gameObject, "LevelLockBtn");
+        world.LevelModal.LevelLockBtnText = Child(world.LevelModal.LevelLockBtn, "LevelLockBtnText").AddComponent<Text>();
+        LevelDescriptionBossInfoViewController bossInfo = world.LevelModal.LevelDescriptionBossInfoViewController = Child(world.LevelModal.gameObject, "LevelDescriptionBossInfoViewController").AddComponent<LevelDescriptionBossInfoViewController>();
+        bossInfo.BossInfoViewlockedContainer = Child(bossInfo.gameObject, "BossInfoViewlockedContainer");
+        bossInfo.BossInfoLockedText = Child(bossInfo.BossInfoViewlockedContainer, "BossInfoLockedText").AddComponent<Text>();
         world.DepthModal = Child(world.ModalCanvas, "DepthModal").AddComponent<DepthLevelDescriptionModal>();
         world.DepthAbandonWealthModal = Child(world.ModalCanvas, "DepthAbandonWealthModal").AddComponent<DepthAbandonWealthUIManager>();
         world.ModalDisabledOverlay = Child(world.gameObject, "ModalDisabledOverlay");

@@ -46,6 +46,8 @@ public class StepControl : MonoBehaviour
         {
             LevelDescriptionModalController.showLevelModal();
             LevelDescriptionModalController.UpdateDifficultyBar();
+            LevelDescriptionModalController.updateEXPView();
+            LevelDescriptionModalController.LevelDescriptionBossInfoViewController.refreshCurrentView();
         }
     }
 }

@@ -1153,7 +1153,7 @@ namespace Assets.FantasyInventory.Scripts.Interface
                 // All augmentation attributes are cleared first, then the rebuilt list is written
                 // back in full. Adding without clearing would leave both the old and the new set
                 // on the item.
-                AttributesManager.ATRM.removeAugmentationAttribute(SelectedItemObj.ArtifactSaveInfo.savedArtifactId, ArtifactAttribute.AttriubteType.INCREASE_TANK_PHYSICAL_DAMAGE_FLAT);
+                AttributesManager.ATRM.removeAugmentationAttribute(SelectedItemObj.ArtifactSaveInfo.savedArtifactId, ArtifactAttribute.AttriubteType.INCREASE_TANK_PHYSICAL_DAMAGE_FLAT, true);
                 AttributesManager.ATRM.addAllAugAttributes(SelectedItemObj.ArtifactSaveInfo.savedArtifactId, tmpSavedAttri);
                 
             }
