@@ -798,7 +798,7 @@ public class BattleManager : MonoBehaviour
         foreach (string blessingKey in PlayerDataController.PDM.currentPlayerData.savedBlessingInfo)
         {
             Blessing blessing = BlessingManager.BLESSING_M.getBlessingByKey(blessingKey);
-            blessing.PreEngageHandler(blessing, this);
+            blessing.EquipHandler(blessing, this);
         }
 
         foreach (EnemyContainer enemyContainer in allEnemiesContainers)
