@@ -503,32 +503,35 @@ public class UtilsManager : MonoBehaviour
 
     #region Tooltips
     /// <summary>
-    /// Turns each talent name in the lines into a link, so hovering it shows the talent's level
-    /// (see checkTalentLevelItemInfoHover). With addToolTipHover false the lines are returned as
-    /// they are.
+    /// Turns each link token in the lines (a tooltip prefix of GlobalConfigManager and a key, e.g.
+    /// SKILL_RENEW) into the named talent's or skill's name, linked under the token so hovering it
+    /// shows its tooltip (see checkTalentLevelItemInfoHover). With addToolTipHover false the name
+    /// is shown without the link. A key with no talent or skill (and every OTHER_ key) shows as its
+    /// words: OTHER_GATHERED_WIND as "Gathered Wind".
     /// </summary>
     public static List<string> addHoverTooltip(List<string> lines, bool addToolTipHover = true)
     {
-        if (!addToolTipHover || TalentDataController.TDM == null)
+        Regex token = new Regex(string.Format(@"(?<!"")\b({0}|{1}|{2})([A-Z0-9_]+)", GlobalConfigManager.TOOLTIP_TALENT_TOOLTIP, GlobalConfigManager.TOOLTIP_SKILL_TOOLTIP, GlobalConfigManager.TOOLTIP_OTHER_TOOLTIP));
+        return lines.Select(line => token.Replace(line, match =>
         {
-            return lines;
-        }
-        List<string> result = new List<string>();
-        foreach (string line in lines)
+            string name = getLinkTokenName(match.Groups[1].Value, match.Groups[2].Value);
+            return addToolTipHover ? string.Format("<link=\"{0}\">{1}</link>", match.Value, name) : name;
+        })).ToList();
+    }
+
+    static string getLinkTokenName(string prefix, string key)
+    {
+        Talent talent = prefix == GlobalConfigManager.TOOLTIP_TALENT_TOOLTIP && TalentDataController.TDM != null ? TalentDataController.TDM.FindTalentByKey(key) : null;
+        Skill skill = prefix == GlobalConfigManager.TOOLTIP_SKILL_TOOLTIP && SkillDataController.SDM != null ? SkillDataController.SDM.getSkillByKey(key) : null;
+        if (talent != null)
         {
-            string linked = line;
-            foreach (Talent talent in TalentDataController.TDM.talentData.Talents)
-            {
-                if (string.IsNullOrEmpty(talent.TalentName) || !linked.Contains(talent.TalentName) || linked.Contains("<link=\"" + GlobalConfigManager.TOOLTIP_TALENT_TOOLTIP + talent.Key + "\">"))
-                {
-                    continue;
-                }
-                linked = Regex.Replace(linked, @"\b" + Regex.Escape(talent.TalentName) + @"\b",
-                    string.Format("<link=\"{0}{1}\">{2}</link>", GlobalConfigManager.TOOLTIP_TALENT_TOOLTIP, talent.Key, talent.TalentName));
-            }
-            result.Add(linked);
+            return talent.TalentName;
         }
-        return result;
+        if (skill != null)
+        {
+            return skill.SkillName;
+        }
+        return System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(key.ToLowerInvariant().Replace('_', ' '));
     }
 
     /// <summary>
