@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using EZCameraShake;
 using Assets.FantasyInventory.Scripts.Interface;
 using Assets.FantasyInventory.Scripts.Interface.Elements;
@@ -50,7 +51,14 @@ public static class Program
         // the scene's player data is a blank one, at level 0, which SavePlayerData never writes: no player is loaded
         // (nor saved on quit) until a slot is chosen
         Root<PlayerDataController>().currentPlayerData = new PlayerData { currentLevel = 0 };
-        Root<OtherGameDataController>();
+        OtherGameDataController data = Root<OtherGameDataController>();
+        // the colours the scene gave the elements and the heal power, read into <color=#...> tags
+        data.PhysicalElementColor = "C8C8C8FF";
+        data.FireElementColor = "FF6A3DFF";
+        data.IceElementColor = "6AC8FFFF";
+        data.LightningElementColor = "FFE14DFF";
+        data.NemesisElementColor = "B36BFFFF";
+        data.HealpowerAttributeColor = "6DFF74FF";
         Root<AttributesManager>();
         Root<MaterialDataController>();
         Root<ArtifactDataController>();
@@ -86,11 +94,18 @@ public static class Program
         Root<LightManager>();
         Root<CursorUIManager>();
         MessageModalUIManager messages = Root<MessageModalUIManager>();
-        // the overlay that blocks the clicks behind a message is one of the Canvas's children, which
-        // clearAllMessageModals hides: it starts hidden
+        // the overlay that blocks the clicks behind a message and the modals, each with the parts it fills, are the
+        // Canvas's children, which clearAllMessageModals hides: they start hidden
         messages.Canvas = Child(messages.gameObject, "Canvas");
         messages.ModalDisabledCanvas = Child(messages.Canvas, "ModalDisabledCanvas");
-        messages.ModalDisabledCanvas.SetActive(false);
+        Parts(messages, messages.Canvas, "SETTING_MODAL", "DONOT_RENAME_TUT_LEVEL_MODAL", "DONOT_RENAME_TUT_ARMORYINTRO_MODAL",
+            "DONOT_RENAME_TUT_SKILLINTRO_MODAL", "DONOT_RENAME_TUT_MASTERYNTRO_MODAL", "DONOT_RENAME_TUT_CHAOSCRYSTALINTRO_MODAL",
+            "DONOT_RENAME_TUT_MIDNIGHT_MODAL", "DONOT_RENAME_TUT_DICE_OF_GREED", "INFINITE_CORRIDOR_MODAL", "CURSED_SOUL_MODAL",
+            "ATLAS_UNLOCK_TUT_MODAL", "TUT_TRIO_UNLOCK_MODAL", "TUT_TRIO_UPGRADE_MODAL", "TUT_TRIO_ASTRAL_FRAGMENT_MODAL",
+            "MESSAGE_MODAL", "MESSAGE_WITH_ICON_MODAL", "INPUT_MODAL");
+        Parts(messages, messages.MESSAGE_MODAL, "MESSAGE_MODAL_MSG");
+        Parts(messages, messages.INPUT_MODAL, "INPUT_MODAL_MSG", "INPUT_MODAL_CONFIRM_BTN", "INPUT_MODAL_INPUT_FIELD");
+        foreach (Transform modal in messages.Canvas.transform) modal.gameObject.SetActive(false);
 
         Scene();
         WelcomeUIManager welcome = Root<WelcomeUIManager>();
@@ -127,7 +142,7 @@ public static class Program
         Root<IdleManager>();
         MenuUIManager menu = Root<MenuUIManager>();
         menu.MAIN_VIEW_CONTAINER = Child(menu.gameObject, "MAIN_VIEW_CONTAINER");
-        menu.expView = Child(menu.MAIN_VIEW_CONTAINER, "expView");
+        menu.expView = Child(menu.gameObject, "expView");   // not a view: the menu shows it as the views close
         menu.mapView = View<ExploreViewUIManager>(menu, "mapView");
         menu.armoryView = View<Inventory>(menu, "armoryView");
         Armory(menu.armoryView.GetComponent<Inventory>());
@@ -137,7 +152,35 @@ public static class Program
         stats.Dummy_Character_Berzerker = Dummy(menu.statsView, OtherGameDataController.CharacterType.Berzerker);
         stats.Dummy_Character_Ranger = Dummy(menu.statsView, OtherGameDataController.CharacterType.Ranger);
         stats.Dummy_Character_Healer = Dummy(menu.statsView, OtherGameDataController.CharacterType.Healer);
+        // its two tabs, the stats (offensive or defensive) and the FAQ, each with its own texts
+        Parts(stats, menu.statsView, "StatsView", "FAQView");
+        stats.FAQView.AddComponent<FAQUIManager>();
+        stats.FAQView.SetActive(false);
+        Parts(stats, stats.StatsView, "OffensiveStatsContainer", "DefensiveStatsContainer", "TotalHealpower", "TotalHealingDone",
+            "TotalMaxMana", "TotalManaRegen", "TotalAuraEffect", "TotalCastSpeed", "TotalShieldDone", "TotalDropRate", "TotalEXPRate",
+            "TotalGoldRate", "TotalHealCritChance", "TotalHealCritMulti");
+        Parts(stats, stats.OffensiveStatsContainer, "DamageText", "AttackSpeedText", "CritChanceText", "CritDamageText", "PhysDmgText",
+            "FireDmgText", "IceDmgText", "LightningDmgText", "NemesisDmgText");
+        Parts(stats, stats.DefensiveStatsContainer, "HPText", "HPRegenText", "BlockChanceText", "DodgeChanceText", "PhysResistText",
+            "FireResistText", "IceResistText", "LightningResistText", "NemesisResistText");
         menu.atlasView = View<AtlasViewUIManager>(menu, "atlasView");
+        // its two tabs: the item atlas (with the material its purchase costs and the cursed souls) and the rune atlas
+        AtlasViewUIManager atlas = menu.atlasView.GetComponent<AtlasViewUIManager>();
+        Parts(atlas, menu.atlasView, "ItemAtlasView", "RuneAtlasView");
+        ItemAtlasUIManager items = atlas.ItemAtlasView.AddComponent<ItemAtlasUIManager>();
+        items.purchaseMaterialDisplay = Child(atlas.ItemAtlasView, "purchaseMaterialDisplay").AddComponent<GlobalMaterialDisplay>();
+        items.CursedSoulDisplay = Material(atlas.ItemAtlasView, "CursedSoulDisplay", "CURSED_SOUL");
+        // the rune atlas's panel: a slot for each of the three runes a runeword has at most, with its icon and its name
+        RuneAtlasUIManager runes = atlas.RuneAtlasView.AddComponent<RuneAtlasUIManager>();
+        runes.itemInfoRunesIcon = new GameObject[3];
+        runes.itemInfoRunes = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            (runes.itemInfoRunesIcon[i] = Child(atlas.RuneAtlasView, "RuneIcon" + i)).AddComponent<Image>();
+            (runes.itemInfoRunes[i] = Child(atlas.RuneAtlasView, "Rune" + i)).AddComponent<Image>();
+            Child(runes.itemInfoRunes[i], "Desc").AddComponent<Text>();
+        }
+        atlas.RuneAtlasView.SetActive(false);
         menu.skillSetupView = View<SkillSetupUIMananger>(menu, "skillSetupView");
         SkillSetupUIMananger skills = menu.skillSetupView.GetComponent<SkillSetupUIMananger>();
         skills.Dummy_Character_Tank = Dummy(menu.skillSetupView, OtherGameDataController.CharacterType.Tank);
@@ -162,14 +205,98 @@ public static class Program
         menu.diceOfGreedView = View<DiceOfGreedUIManager>(menu, "diceOfGreedView");
         // the dice's own bag, set by the scene: one left unset would not be its own (the menu has several)
         menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>().Bag = Child(menu.diceOfGreedView, "Bag").AddComponent<ScrollInventory>();
+        Material(menu.diceOfGreedView, "GoldDisplay", "GOLD");
         menu.skillTreeView = View<SkillTreeViewUIManager>(menu, "skillTreeView");
         menu.settingView = View<SettingViewController>(menu, "settingView");
+        Settings(menu.settingView.GetComponent<SettingViewController>());
         menu.achievementView = View<V3AchievementUIManager>(menu, "achievementView");
         menu.chaosView = View<ChaosCrystalIdleUIManager>(menu, "chaosView");
-        menu.waypointView = Child(menu.MAIN_VIEW_CONTAINER, "waypointView");
-        menu.waypointView.SetActive(false);
-        Root<HomeHotKeyManager>().mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
+        menu.waypointView = View<WaypointUIManager>(menu, "waypointView");
+        // the overlay a view raises behind it starts hidden, as home objects are not clicked through it
+        menu.ModalDisabledOverlay = Child(menu.gameObject, "ModalDisabledOverlay");
+        menu.ModalDisabledOverlay.SetActive(false);
+        Material(menu.gameObject, "GoldDisplay", "GOLD");
+        GameObject modals = ModalCanvas(UnityEngine.Object.FindObjectOfType<ScreenManager>());
+        HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
+        hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
+        hotkeys.menuModalContainer = modals;   // and the modals
+        // the home's clickable objects, each named after the view it opens (or MUTZ, the quest giver); the waypoints'
+        // door is the Haven's, which the quest opens
+        foreach (string view in new[] { "MUTZ", "SETTINGS", "ATLAS", "ACHIEVEMENTS", "STATS", "ARMORY", "SKILLS", "TALENTS", "WORLD", "CHAOS", "DICE_OF_GREED" })
+        {
+            MenuButtonHoverOutline button = new GameObject(view).AddComponent<MenuButtonHoverOutline>();
+            button.view = view;
+            button.mainViewContainer = menu.MAIN_VIEW_CONTAINER;
+            button.menuModalContainer = modals;
+            if (view == "WORLD") menu.MonsterHavenDoor = button;
+        }
+        // the hover tooltips: the text one with its text inside it
+        TooltipUIManager tooltips = Root<TooltipUIManager>();
+        Parts(tooltips, tooltips.gameObject, "TextTooltip");
+        Parts(tooltips, tooltips.TextTooltip, "TextTooltipText");
         Root<ImageCollection>();   // the item panel's default icon
+    }
+
+    /// <summary>
+    /// The modal canvas, a root the idle manager finds by name: the screen manager's modals, its overlay and the
+    /// offline reward popup, each hidden (hideAllModal hides the children), with the parts the code finds in them.
+    /// </summary>
+    static GameObject ModalCanvas(ScreenManager screen)
+    {
+        GameObject modals = screen.ParentModalCanvas = new GameObject("ModalCanvas");
+        Parts(screen, modals, "ModalDisabledOverlay", "LevelModalCanvas", "LockedModalCanvas", "MessageModalCanvas",
+            "ItemDestoryConfirmModal", "TalentLoadoutDestoryConfirmModal", "LockAugmentModal", "UpgradeAugmentModal",
+            "TrioReAugModal", "TUT_LEVEL_MODAL", "TUT_TALENT_MODAL", "TUT_SKILLSETUP_MODAL", "TUT_MASTERY_MODAL",
+            "INFO_MASTERY_MODAL", "TUT_STATSINFO_MODAL", "TUT_SKILLINFO_MODAL", "TUT_ARMORY_MODAL", "TUT_ATLAS_MODAL",
+            "TUT_EssenceModal", "TUT_MutationModal", "TUT_AugmentationModal", "TUT_ExploreModal", "TUT_FavoriteItemModal",
+            "TUT_FavoriteTalentModal", "AtlasPossibleAugmentationsModal", "AtlasPossibleMutationsModal",
+            "IdleChaosCrystalModal", "TrioModalCanvas", "BlessingModal", "TalentsLoadoutModal", "TalentsResetModal", "InputModal");
+        foreach (GameObject confirm in new[] { screen.ItemDestoryConfirmModal, screen.TalentLoadoutDestoryConfirmModal })
+        {
+            Child(confirm, "Description").AddComponent<Text>();
+            Child(confirm, "BtnYes").AddComponent<Button>();
+        }
+        Child(screen.TalentsLoadoutModal, "LoadBtn").AddComponent<Button>();
+        Child(screen.TalentsLoadoutModal, "SaveBtn").AddComponent<Button>();
+        Child(screen.InputModal, "Title").AddComponent<Text>();
+        foreach (GameObject list in new[] { screen.AtlasPossibleAugmentationsModal, screen.AtlasPossibleMutationsModal })
+        {
+            GameObject desc = Child(Child(Child(list, "Scroll View"), "Viewport"), "Desc");
+            desc.AddComponent<RectTransform>();
+            desc.AddComponent<TMPro.TextMeshProUGUI>();
+        }
+        Child(Child(Child(modals, "IdleExploreModal"), "ChaosCrystalContainer"), "Text").AddComponent<Text>();
+        foreach (Transform modal in modals.transform) modal.gameObject.SetActive(false);
+        return modals;
+    }
+
+    /// <summary>
+    /// The settings' volume sliders (each VolumnControl on its slider, the effects' first as slideSFX reads its own)
+    /// and the two auto restart toggles, each pressed through its button.
+    /// </summary>
+    static void Settings(SettingViewController settings)
+    {
+        foreach (VolumnControl.VolumnControlType type in new[] { VolumnControl.VolumnControlType.SFX, VolumnControl.VolumnControlType.BGM })
+        {
+            VolumnControl volume = Child(settings.gameObject, type + "Volumn").AddComponent<VolumnControl>();
+            volume.type = type;
+            volume.slider = volume.gameObject.AddComponent<Slider>();
+        }
+        settings.AutoRestartContainer = Child(settings.gameObject, "AutoRestartContainer");
+        foreach (string key in new[] { OtherGameDataController.AUTO_RESTART_KEY, OtherGameDataController.AUTO_RESTART_WITH_CHAOS_KEY })
+        {
+            SettingToggle toggle = Child(settings.AutoRestartContainer, key).AddComponent<SettingToggle>();
+            toggle.key = key;
+            toggle.gameObject.AddComponent<Button>().onClick.AddListener(toggle.toggle);
+        }
+    }
+
+    /// <summary>Where the scene shows how much the player owns of a material.</summary>
+    static GlobalMaterialDisplay Material(GameObject parent, string name, string key)
+    {
+        GlobalMaterialDisplay display = Child(parent, name).AddComponent<GlobalMaterialDisplay>();
+        display.key = key;
+        return display;
     }
 
     /// <summary>
@@ -181,7 +308,9 @@ public static class Program
         armory.inventoryType = Inventory.InventoryType.Armory;
         armory.currentFilter = -1;
         armory.Bag = Child(armory.gameObject, "Bag").AddComponent<ScrollInventory>();
-        armory.CraftingManager = Child(armory.gameObject, "CraftingManager").AddComponent<CraftingManager>();
+        // the crafting panel lies in the craft view, which hides it with its texts
+        Parts(armory, armory.gameObject, "CraftView");
+        armory.CraftingManager = Child(armory.CraftView, "CraftingManager").AddComponent<CraftingManager>();
         armory.CraftingManager.Bag = Child(armory.CraftingManager.gameObject, "Bag").AddComponent<ScrollInventory>();
         armory.Equipment = Child(armory.gameObject, "Equipment").AddComponent<Equipment>();
         Artifact.ArtifactSlotType[] slotTypes =
@@ -198,6 +327,24 @@ public static class Program
             slot.slotType = slotType;
             armory.Equipment.Slots.Add(slot);
         }
+        // the buttons a material's selection shows lie in its container, which hides them once nothing is selected
+        Parts(armory, armory.gameObject, "craftNSellContainer_MATERIAL");
+        Parts(armory, armory.craftNSellContainer_MATERIAL, "craftNSellContainer_MATERIAL_SELL_ALL_BTN", "craftNSellContainer_MATERIAL_UPGRADE_BTN");
+        armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN.onClick.AddListener(() => armory.SellCurrentMats(true));
+        armory.craftNSellContainer_MATERIAL_UPGRADE_BTN.onClick.AddListener(armory.UpgradeCurrentMats);
+        foreach (Button button in new[] { armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN, armory.craftNSellContainer_MATERIAL_UPGRADE_BTN })
+        {
+            GameObject coins = Child(button.gameObject, "CoinContainer");
+            Child(coins, "Text").AddComponent<Text>();
+            Child(coins, "Icon").AddComponent<Image>();
+        }
+        // a tarot card's panel, shown as one is selected: the cards owned, the one chosen and its exchange
+        Parts(armory, armory.gameObject, "TarotCardInfoView");
+        TarotCardItemInfo tarot = armory.TarotCardInfoView.AddComponent<TarotCardItemInfo>();
+        tarot.TarotInventory = armory.TarotCardInfoView.AddComponent<TarotInventory>();
+        tarot.TarotInventory.tarotCardItemInfo = tarot;
+        armory.TarotCardInfoView.SetActive(false);
+        Material(armory.gameObject, "GoldDisplay", "GOLD");
     }
 
     /// <summary>One of the four characters a view reads its stats from, standing in no battle.</summary>
@@ -330,6 +477,17 @@ public static class Program
         view.AddComponent<T>();
         view.SetActive(false);
         return view;
+    }
+
+    /// <summary>The component's fields of those names, each a new child of the parent (or a component on one).</summary>
+    static void Parts(Component owner, GameObject parent, params string[] names)
+    {
+        foreach (string name in names)
+        {
+            FieldInfo field = owner.GetType().GetField(name);
+            GameObject part = Child(parent, name);
+            field.SetValue(owner, field.FieldType == typeof(GameObject) ? part : part.AddComponent(field.FieldType));
+        }
     }
 
     static T Root<T>() where T : Component

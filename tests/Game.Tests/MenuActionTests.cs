@@ -55,7 +55,7 @@ namespace Game.Tests
             Assert.Equal(1, PlayerDataController.PDM.getArtifactSaveInfoById(sword).AttributeUpgrade.Single().numUpgrade);
             string output = Go("call CraftingManager.showMutateView", "call CraftingManager.showAllPossibleAugmentionModal", "wait 1", "screen");
             Assert.Contains("MutateView/Viewport/Content/UpgradeRowPrefab(Clone)/TitleText: Cleanse Mutations", output);
-            Assert.Contains("ScreenManager/AtlasPossibleAugmentationsModal/Scroll View/Viewport/Desc: + ", output);
+            Assert.Contains("ModalCanvas/AtlasPossibleAugmentationsModal/Scroll View/Viewport/Desc: + ", output);
         }
 
         /// <summary>Plays more lines in the running scene; what the game printed, failing on any exception it logged.</summary>

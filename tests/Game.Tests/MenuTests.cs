@@ -36,7 +36,7 @@ namespace Game.Tests
                 .ToArray());
 
             Assert.Contains("scene: 0_menu", output);
-            Assert.Contains("statsView/HPText: <color=#707070FF>Health: </color>", output);
+            Assert.Contains("statsView/StatsView/OffensiveStatsContainer/FireDmgText: <color=#707070FF>Fire Damage:</color> / <color=#FF6A3DFF>0 (0)</color>", output);
             Assert.Contains("skillSetupView/SpellInfoName: Lesser Heal", output);
             Assert.False(Object.FindObjectOfType<StatsViewUIManager>(true).gameObject.activeSelf);
             Inventory armory = Object.FindObjectOfType<Inventory>();
