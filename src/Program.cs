@@ -169,7 +169,7 @@ public static class Program
         Parts(atlas, menu.atlasView, "ItemAtlasView", "RuneAtlasView");
         ItemAtlasUIManager items = atlas.ItemAtlasView.AddComponent<ItemAtlasUIManager>();
         items.purchaseMaterialDisplay = Child(atlas.ItemAtlasView, "purchaseMaterialDisplay").AddComponent<GlobalMaterialDisplay>();
-        items.CursedSoulDisplay = Material(atlas.ItemAtlasView, "CursedSoulDisplay", "CURSED_SOUL");
+        items.CursedSoulDisplay = MaterialDisplay(atlas.ItemAtlasView, "CursedSoulDisplay", "CURSED_SOUL");
         // the rune atlas's panel: a slot for each of the three runes a runeword has at most, with its icon and its name
         RuneAtlasUIManager runes = atlas.RuneAtlasView.AddComponent<RuneAtlasUIManager>();
         runes.itemInfoRunesIcon = new GameObject[3];
@@ -205,7 +205,7 @@ public static class Program
         menu.diceOfGreedView = View<DiceOfGreedUIManager>(menu, "diceOfGreedView");
         // the dice's own bag, set by the scene: one left unset would not be its own (the menu has several)
         menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>().Bag = Child(menu.diceOfGreedView, "Bag").AddComponent<ScrollInventory>();
-        Material(menu.diceOfGreedView, "GoldDisplay", "GOLD");
+        MaterialDisplay(menu.diceOfGreedView, "GoldDisplay", "GOLD");
         menu.skillTreeView = View<SkillTreeViewUIManager>(menu, "skillTreeView");
         menu.settingView = View<SettingViewController>(menu, "settingView");
         Settings(menu.settingView.GetComponent<SettingViewController>());
@@ -215,7 +215,7 @@ public static class Program
         // the overlay a view raises behind it starts hidden, as home objects are not clicked through it
         menu.ModalDisabledOverlay = Child(menu.gameObject, "ModalDisabledOverlay");
         menu.ModalDisabledOverlay.SetActive(false);
-        Material(menu.gameObject, "GoldDisplay", "GOLD");
+        MaterialDisplay(menu.gameObject, "GoldDisplay", "GOLD");
         GameObject modals = ModalCanvas(UnityEngine.Object.FindObjectOfType<ScreenManager>());
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
         hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
@@ -292,7 +292,7 @@ public static class Program
     }
 
     /// <summary>Where the scene shows how much the player owns of a material.</summary>
-    static GlobalMaterialDisplay Material(GameObject parent, string name, string key)
+    static GlobalMaterialDisplay MaterialDisplay(GameObject parent, string name, string key)
     {
         GlobalMaterialDisplay display = Child(parent, name).AddComponent<GlobalMaterialDisplay>();
         display.key = key;
@@ -344,7 +344,7 @@ public static class Program
         tarot.TarotInventory = armory.TarotCardInfoView.AddComponent<TarotInventory>();
         tarot.TarotInventory.tarotCardItemInfo = tarot;
         armory.TarotCardInfoView.SetActive(false);
-        Material(armory.gameObject, "GoldDisplay", "GOLD");
+        MaterialDisplay(armory.gameObject, "GoldDisplay", "GOLD");
     }
 
     /// <summary>One of the four characters a view reads its stats from, standing in no battle.</summary>
@@ -479,12 +479,13 @@ public static class Program
         return view;
     }
 
-    /// <summary>The component's fields of those names, each a new child of the parent (or a component on one).</summary>
+    /// <summary>The component's fields of those names still empty, each a new child of the parent (or a component on one).</summary>
     static void Parts(Component owner, GameObject parent, params string[] names)
     {
         foreach (string name in names)
         {
             FieldInfo field = owner.GetType().GetField(name);
+            if (field.GetValue(owner) != null) continue;
             GameObject part = Child(parent, name);
             field.SetValue(owner, field.FieldType == typeof(GameObject) ? part : part.AddComponent(field.FieldType));
         }

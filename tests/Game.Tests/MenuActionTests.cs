@@ -58,6 +58,78 @@ namespace Game.Tests
             Assert.Contains("ModalCanvas/AtlasPossibleAugmentationsModal/Scroll View/Viewport/Desc: + ", output);
         }
 
+        /// <summary>
+        /// At home Mutz hands out the Soul Quarter quest once its dialog ends, which unlocks the waypoints' door: a
+        /// click on it opens the waypoint view.
+        /// </summary>
+        [Fact]
+        public void MutzGivesTheQuestThatOpensTheWaypoints()
+        {
+            Play(FirstVictoryHome);
+            GameObject waypoints = Object.FindObjectOfType<MenuUIManager>().waypointView;
+            Go("click WORLD", "click MUTZ", "key Escape");
+            Assert.False(waypoints.activeSelf);
+            Assert.True(QuestDataManager.isQuestInProgress("QUEST_MAP_FRAG_SOUL_QUARTER"));
+
+            Go("click WORLD");
+            Assert.True(waypoints.activeSelf);
+        }
+
+        /// <summary>
+        /// In the armory a sword is sold through the confirmation, which then closes with its overlay; the ore is sold
+        /// whole with the sell-all button, which goes with the material's selection.
+        /// </summary>
+        [Fact]
+        public void TheArmorySellsTheSwordAndTheOre()
+        {
+            Play(FirstVictoryHome);
+            int sword = PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = "SIMPLE_SWORD" }).savedArtifactId;
+            Go("call MenuUIManager.showArmoryView", "wait 1", "call Inventory.SelectItemBySaveId " + sword,
+                "call ScreenManager.showItemDestroyConfirmModal", "click BtnYes");
+            ScreenManager screen = Object.FindObjectOfType<ScreenManager>();
+            Assert.Null(PlayerDataController.PDM.getArtifactSaveInfoById(sword));
+            Assert.False(screen.ItemDestoryConfirmModal.activeSelf || screen.ModalDisabledOverlay.activeSelf);
+
+            Inventory armory = Object.FindObjectOfType<Inventory>();
+            Go("call Inventory.filterBy 6");
+            armory.SelectItem(armory.Bag.Items.Single(item => item.StackableMaterial.Key == "O_HOSTI"));
+            Go("click craftNSellContainer_MATERIAL_SELL_ALL_BTN");
+            Assert.Equal(0, MaterialDataController.MATDM.getMaterialOwnedByKey("O_HOSTI"));
+            Assert.False(armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN.gameObject.activeInHierarchy);
+        }
+
+        /// <summary>
+        /// Five Chariot cards, selected in the armory's bag, open the tarot panel: the card chosen there is exchanged
+        /// for its reward.
+        /// </summary>
+        [Fact]
+        public void FiveChariotCardsAreExchangedInTheTarotPanel()
+        {
+            Play(FirstVictoryHome);
+            MaterialDataController.MATDM.acquireMaterial("T_CHARIOT", 5);
+            long crystals = MaterialDataController.MATDM.getMaterialOwnedByKey("MUTATION_CRYSTAL");
+            Go("call MenuUIManager.showArmoryView", "call Inventory.filterBy 6", "wait 1");
+            Inventory armory = Object.FindObjectOfType<Inventory>();
+            armory.SelectItem(armory.Bag.Items.Single(item => item.StackableMaterial.Key == "T_CHARIOT"));
+            string output = Go("click TarotCardPrefab(Clone)", "screen", "click ExchangeButton");
+
+            Assert.Contains("TarotCardInfoView/Name: The Chariot", output);
+            Assert.Equal(0, MaterialDataController.MATDM.getMaterialOwnedByKey("T_CHARIOT"));
+            Assert.Equal(crystals + 10, MaterialDataController.MATDM.getMaterialOwnedByKey("MUTATION_CRYSTAL"));
+        }
+
+        /// <summary>The atlas sells an artifact for the material its purchase costs.</summary>
+        [Fact]
+        public void TheAtlasSellsASwordForAlchemyShards()
+        {
+            Play(FirstVictoryHome);
+            MaterialDataController.MATDM.acquireMaterial("ALCHEMY_SHARD", 5);
+            Go("call MenuUIManager.showAtlasView", "call ItemAtlasUIManager.purchaseCursedItem SIMPLE_SWORD ALCHEMY_SHARD 5");
+
+            Assert.Equal(0, MaterialDataController.MATDM.getMaterialOwnedByKey("ALCHEMY_SHARD"));
+            Assert.Contains(PlayerDataController.PDM.currentPlayerData.ArtifactSaveData, saved => saved.ArtifactKey == "SIMPLE_SWORD");
+        }
+
         /// <summary>Plays more lines in the running scene; what the game printed, failing on any exception it logged.</summary>
         static string Go(params string[] lines)
         {

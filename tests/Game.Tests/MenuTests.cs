@@ -45,5 +45,49 @@ namespace Game.Tests
             Item equipped = armory.Equipment.FindItem(armory.Equipment.getItemSlotByPosition(ItemSlot.Position.WEA1));
             Assert.Equal(sword, equipped.ArtifactSaveInfo.savedArtifactId);
         }
+
+        /// <summary>
+        /// The first scene opens with no message: escape shows the settings. A slot's rename asks for the name in the
+        /// input modal, which closes once confirmed.
+        /// </summary>
+        [Fact]
+        public void TheFirstSceneOpensTheSettingsAndRenamesASlot()
+        {
+            Play(FirstVictoryHome);
+            Engine.Reset();
+            Play("key Escape");
+            Assert.True(MessageModalUIManager.MMUIM.SETTING_MODAL.activeSelf);
+
+            Continue(null, "click SaveSlot0/editButton", "type INPUT_MODAL_INPUT_FIELD Hero", "click INPUT_MODAL_CONFIRM_BTN");
+            Assert.False(MessageModalUIManager.MMUIM.INPUT_MODAL.activeSelf);
+            Assert.Equal("Hero", PlayerDataController.PDM.currentPlayerData.saveSlotName);
+        }
+
+        /// <summary>
+        /// Back after an hour away, with the Sanguine Province beaten on Insane, the player is shown the three chaos
+        /// crystals gained meanwhile.
+        /// </summary>
+        [Fact]
+        public void AnHourAwayShowsTheChaosCrystalsGained()
+        {
+            Play(FirstVictoryHome);
+            PlayerData player = PlayerDataController.PDM.currentPlayerData;
+            player.LevelSaveData.Add(new LevelCompleteionSaveInfo { LevelId = (int)Constants.LevelIds.SANGUINE_PROVINCE, InsaneDone = true });
+            player.lastTickDateTimeInt = "{\"value\":" + System.DateTime.UtcNow.AddHours(-1).ToFileTimeUtc() + "}";
+            PlayerDataController.PDM.SavePlayerData();
+            Engine.Reset();
+
+            string output = Play("click SaveSlot0/saveSlotButton", "wait 5", "screen");
+            Assert.Contains("ModalCanvas/IdleExploreModal/ChaosCrystalContainer/Text: 3", output);
+        }
+
+        /// <summary>The music slider keeps its level, which the audio manager plays the music at.</summary>
+        [Fact]
+        public void TheMusicSliderSetsTheMusicLevel()
+        {
+            Play(FirstVictoryHome);
+            Continue(null, "click SETTINGS", "call VolumnControl.slideBGM 0.5");
+            Assert.Equal(0.5f, PlayerPrefs.GetFloat(OtherGameDataController.BGM_LEVEL));
+        }
     }
 }
