@@ -220,11 +220,12 @@ public static class Program
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
         hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
         hotkeys.menuModalContainer = modals;   // and the modals
-        // the home's clickable objects, each named after the view it opens (or MUTZ, the quest giver); the waypoints'
-        // door is the Haven's, which the quest opens
+        // the home's clickable objects in their room (the hover tooltip scales with it), each named after the view it
+        // opens (or MUTZ, the quest giver); the waypoints' door is the Haven's, which the quest opens
+        GameObject home = new GameObject("Home");
         foreach (string view in new[] { "MUTZ", "SETTINGS", "ATLAS", "ACHIEVEMENTS", "STATS", "ARMORY", "SKILLS", "TALENTS", "WORLD", "CHAOS", "DICE_OF_GREED" })
         {
-            MenuButtonHoverOutline button = new GameObject(view).AddComponent<MenuButtonHoverOutline>();
+            MenuButtonHoverOutline button = Child(home, view).AddComponent<MenuButtonHoverOutline>();
             button.view = view;
             button.mainViewContainer = menu.MAIN_VIEW_CONTAINER;
             button.menuModalContainer = modals;
@@ -259,6 +260,9 @@ public static class Program
         Child(screen.TalentsLoadoutModal, "LoadBtn").AddComponent<Button>();
         Child(screen.TalentsLoadoutModal, "SaveBtn").AddComponent<Button>();
         Child(screen.InputModal, "Title").AddComponent<Text>();
+        Parts(screen, screen.LockedModalCanvas, "LevelLockModalText");
+        Parts(screen, screen.MessageModalCanvas, "MessageModalText");
+        Parts(screen, screen.BlessingModal, "BlessingModalTitle", "BlessingModalDescription", "BlessingModalIcon");
         foreach (GameObject list in new[] { screen.AtlasPossibleAugmentationsModal, screen.AtlasPossibleMutationsModal })
         {
             GameObject desc = Child(Child(Child(list, "Scroll View"), "Viewport"), "Desc");
