@@ -305,7 +305,8 @@ public static class Program
 
     /// <summary>
     /// The armory as the scene lays it out: showing every kind of item (no filter), its bag, the equipment's seven
-    /// slots and the crafting panel with its own bag. Each is set here: a bag or part left unset would not be its own.
+    /// slots, the crafting panel with its own bag, a material's buttons, the tarot panel and the gold. Each is set
+    /// here: a bag or part left unset would not be its own.
     /// </summary>
     static void Armory(Inventory armory)
     {
