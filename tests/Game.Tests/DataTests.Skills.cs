@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The skills and talents: every key the code names has its entry, and learned talents reach the battle.</summary>
+    public partial class DataTests
+    {
+        /// <summary>The keys a source file names in the given lookup, read from src/ beside the checkout.</summary>
+        static string[] Named(string file, string lookup)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "src", "Program.cs"))) dir = dir.Parent;
+            var files = file == "*" ? Directory.GetFiles(Path.Combine(dir.FullName, "src"), "*.cs") : new[] { Path.Combine(dir.FullName, "src", file) };
+            return files.SelectMany(f => Regex.Matches(File.ReadAllText(f), lookup + "\"([A-Z_!]+)\"").Select(m => m.Groups[1].Value)).Distinct().ToArray();
+        }
+
+        [Fact]
+        public void EverySkillAndTalentTheCodeNamesLoadsAndEachTalentLearns()
+        {
+            Program.RegisterScenes();
+            Engine.LoadScene(Program.FIRST_SCENE);
+            Engine.Step();
+
+            string[] skills = Named("*", @"getSkillByKey\(");
+            string[] talents = Named("SkillTreeViewUIManager.cs", "key == ");
+            Assert.Contains("AMPLE_HEAL", skills);
+            Assert.Contains("NEMESIS_INFUSION", talents);
+            Assert.DoesNotContain(skills, key => SkillDataController.SDM.getSkillByKey(key) == null);
+            Assert.DoesNotContain(talents, key => TalentDataController.TDM.FindTalentByKey(key) == null);
+
+            // every talent at its first level: each one's learn finds the skills it tunes
+            PlayerDataController.PDM.currentPlayerData.SkillTreeSaveData = talents
+                .Select(key => new SkillTreeSaveInfo { skillTreeNodekey = key, currentLevel = 1 }).ToList();
+            Continue(() => PlayerDataController.PDM.ResetCharacterStats(false));
+        }
+
+        [Fact]
+        public void TheSixTalentsThatTuneSkillsAreLearnedAndTheNextBattleRuns()
+        {
+            string[] six = { "NATURE_GIFT", "SPIRIT_RITUAL", "HOLY_SHIELD", "HOLY_HALO", "HOLY_FURY", "PATH_OF_LIGHT" };
+            Play(FirstVictoryHome.Concat(new[] { "call MenuUIManager.showSkillTreeView", "wait 1" }).ToArray());
+
+            string output = Continue(() => PlayerDataController.PDM.currentPlayerData.unspentSkillTreePoint = six.Length,
+                six.SelectMany(key => new[] { "call SkillTreeViewUIManager.SelectTalent " + key, "call SkillTreeViewUIManager.UpgradeTalent" })
+                .Take(4).Append("call SkillTreeViewUIManager.SelectClass 1") // the Priest tree after the two Druid talents
+                .Concat(six.Skip(2).SelectMany(key => new[] { "call SkillTreeViewUIManager.SelectTalent " + key, "call SkillTreeViewUIManager.UpgradeTalent" }))
+                .Concat(new[] { "key Escape", "wait 1", "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor2",
+                    "call LevelDescriptionModalController.startLevel", "wait 3", "key Space", "wait 20" }).ToArray());
+
+            Assert.All(six, key => Assert.Equal(1, PlayerDataController.PDM.getTalentCurrentLevel(key)));
+            Assert.Contains("scene: 1_battle", output);
+            BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+            Assert.NotNull(battle.Healer);
+            Character gump = battle.getEnemyContaineByBossKey("GUMP").BossCharacterObj;
+            Assert.True(gump.currentHealth < gump.maxHealth);
+        }
+    }
+}
