@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -43,12 +42,13 @@ namespace Game.Tests
         public void TheSixTalentsThatTuneSkillsAreLearnedAndTheNextBattleRuns()
         {
             string[] six = { "NATURE_GIFT", "SPIRIT_RITUAL", "HOLY_SHIELD", "HOLY_HALO", "HOLY_FURY", "PATH_OF_LIGHT" };
+            string[] Learn(params string[] keys) => keys.SelectMany(key => new[] {
+                "call SkillTreeViewUIManager.SelectTalent " + key, "call SkillTreeViewUIManager.UpgradeTalent" }).ToArray();
             Play(FirstVictoryHome.Concat(new[] { "call MenuUIManager.showSkillTreeView", "wait 1" }).ToArray());
 
+            // the two Druid talents in the tree the view opens on, then the Priest tree's four
             string output = Continue(() => PlayerDataController.PDM.currentPlayerData.unspentSkillTreePoint = six.Length,
-                six.SelectMany(key => new[] { "call SkillTreeViewUIManager.SelectTalent " + key, "call SkillTreeViewUIManager.UpgradeTalent" })
-                .Take(4).Append("call SkillTreeViewUIManager.SelectClass 1") // the Priest tree after the two Druid talents
-                .Concat(six.Skip(2).SelectMany(key => new[] { "call SkillTreeViewUIManager.SelectTalent " + key, "call SkillTreeViewUIManager.UpgradeTalent" }))
+                Learn(six.Take(2).ToArray()).Append("call SkillTreeViewUIManager.SelectClass 1").Concat(Learn(six.Skip(2).ToArray()))
                 .Concat(new[] { "key Escape", "wait 1", "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor2",
                     "call LevelDescriptionModalController.startLevel", "wait 3", "key Space", "wait 20" }).ToArray());
 
