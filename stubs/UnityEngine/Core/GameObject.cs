@@ -147,6 +147,7 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
+            if (list.Count == 0 && isPlaceholder && !destroyed && CanGrow(type)) list.Add(AddComponent(type));
             return list.ToArray();
         }
         public T[] GetComponents<T>() => Cast<T>(GetComponents(typeof(T)));
