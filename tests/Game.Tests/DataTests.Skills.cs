@@ -60,5 +60,20 @@ namespace Game.Tests
             Character gump = battle.getEnemyContaineByBossKey("GUMP").BossCharacterObj;
             Assert.True(gump.currentHealth < gump.maxHealth);
         }
+
+        [Fact]
+        public void ATalentThatActsInBattleDoesSoOnItsOwnCooldown()
+        {
+            Play(FirstVictoryHome.Concat(new[] { "call MenuUIManager.showSkillTreeView", "wait 1" }).ToArray());
+
+            // a point on Blossom, then the next battle until its first bloom
+            Continue(() => PlayerDataController.PDM.currentPlayerData.unspentSkillTreePoint = 1,
+                "call SkillTreeViewUIManager.SelectTalent BLOSSOM", "call SkillTreeViewUIManager.UpgradeTalent", "key Escape", "wait 1",
+                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor2", "call LevelDescriptionModalController.startLevel",
+                "wait 3", "key Space", "wait 8");
+
+            BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+            Assert.Contains(battle.currentCharacters, member => member.effectExist("BLOSSOM"));
+        }
     }
 }
