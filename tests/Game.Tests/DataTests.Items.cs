@@ -21,13 +21,6 @@ namespace Game.Tests
             return Regex.Matches(code, "(?:" + lookups + @")\(?\s*""([A-Z0-9_]+)""").Select(m => m.Groups[1].Value).Distinct();
         }
 
-        static void Start()
-        {
-            Program.RegisterScenes();
-            Engine.LoadScene(Program.FIRST_SCENE);
-            Engine.Step();
-        }
-
         [Fact]
         public void EveryMaterialAchievementAndRuneTheCodeNamesIsInTheData()
         {
@@ -142,9 +135,9 @@ namespace Game.Tests
         public void AnUnlockedAchievementsRewardShowsInTheStats()
         {
             Play(FirstVictoryHome);
-            string unlocked = Continue(null, "call MenuUIManager.showStatsView", "wait 1", "screen", "key Escape", "wait 1");
+            string unlocked = Continue(null, "call MenuUIManager.showStatsView", "call StatsViewUIManager.SelectInfoType 1", "wait 1", "screen", "key Escape", "wait 1");
             PlayerDataController.PDM.LockAchievement("FIRST_ENCOUNTER");
-            string locked = Continue(null, "call MenuUIManager.showStatsView", "wait 1", "screen");
+            string locked = Continue(null, "call MenuUIManager.showStatsView", "call StatsViewUIManager.SelectInfoType 1", "wait 1", "screen");
             Assert.Equal(Health(locked) + 10, Health(unlocked));
         }
 

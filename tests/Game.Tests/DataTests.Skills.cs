@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -10,24 +8,13 @@ namespace Game.Tests
     /// <summary>The skills and talents: every key the code names has its entry, and learned talents reach the battle.</summary>
     public partial class DataTests
     {
-        /// <summary>The keys a source file names in the given lookup, read from src/ beside the checkout.</summary>
-        static string[] Named(string file, string lookup)
-        {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "src", "Program.cs"))) dir = dir.Parent;
-            var files = file == "*" ? Directory.GetFiles(Path.Combine(dir.FullName, "src"), "*.cs") : new[] { Path.Combine(dir.FullName, "src", file) };
-            return files.SelectMany(f => Regex.Matches(File.ReadAllText(f), lookup + "\"([A-Z_!]+)\"").Select(m => m.Groups[1].Value)).Distinct().ToArray();
-        }
-
         [Fact]
         public void EverySkillAndTalentTheCodeNamesLoadsAndEachTalentLearns()
         {
-            Program.RegisterScenes();
-            Engine.LoadScene(Program.FIRST_SCENE);
-            Engine.Step();
+            Start();
 
-            string[] skills = Named("*", @"getSkillByKey\(");
-            string[] talents = Named("SkillTreeViewUIManager.cs", "key == ");
+            string[] skills = KeysNamed("getSkillByKey").ToArray();
+            string[] talents = KeysNamed("key ==", "SkillTreeViewUIManager.cs").ToArray();
             Assert.Contains("AMPLE_HEAL", skills);
             Assert.Contains("NEMESIS_INFUSION", talents);
             Assert.DoesNotContain(skills, key => SkillDataController.SDM.getSkillByKey(key) == null);
