@@ -860,6 +860,7 @@ public class BattleManager : MonoBehaviour
         LevelppedBossMidPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().position
         = Boss.Position.Mid;
         LevelppedBossMidPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().battleManager = this;
+        LevelppedBossMidPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().isEnemy = true;
 
         GameObject LevelppedMnionLeftPlace = Instantiate(EnemyUIPrefab, LevelMnionLeftPlaceModelContainer.transform.position, Quaternion.identity);
         LevelppedMnionLeftPlace.transform.SetParent(EnemyUIContainer.transform, false);
@@ -870,6 +871,7 @@ public class BattleManager : MonoBehaviour
         LevelModalMnionLeftPlace.Model = LevelMnionLeftPlaceModelContainer;
         LevelppedMnionLeftPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().position = Boss.Position.Left;
         LevelppedMnionLeftPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().battleManager = this;
+        LevelppedMnionLeftPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().isEnemy = true;
 
         GameObject LevelRightedMnionRightPlace = Instantiate(EnemyUIPrefab, LevelMnionRightPlaceModelContainer.transform.position, Quaternion.identity);
         LevelRightedMnionRightPlace.transform.SetParent(EnemyUIContainer.transform, false);
@@ -881,6 +883,7 @@ public class BattleManager : MonoBehaviour
         LevelModalMnionRightPlace.Model = LevelMnionRightPlaceModelContainer;
         LevelRightedMnionRightPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().position = Boss.Position.Right;
         LevelRightedMnionRightPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().battleManager = this;
+        LevelRightedMnionRightPlace.transform.Find("QuickCast").GetComponent<QuickcastManager>().isEnemy = true;
     }
 
     public void spawnMinion()

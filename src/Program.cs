@@ -123,6 +123,7 @@ public static class Program
     {
         Root<ScreenManager>().gameObject.AddComponent<Fading>();
         Scene();
+        DataCopies();
         // the idle rewards: it reads the loaded player in its Awake, and stays from the first menu on
         Root<IdleManager>();
         MenuUIManager menu = Root<MenuUIManager>();
@@ -210,22 +211,20 @@ public static class Program
     }
 
     /// <summary>
-    /// A battle: the manager (which fades out on its own object), the battle screen, the party of four, one of each
-    /// class, made before the manager as its Awake starts setting up the board with them, and the ground.
+    /// A battle: the data managers' copies, the manager (which fades out on its own object), the party of four, one
+    /// of each class, the battle screen and the ground. The manager wakes before the party: its Awake works out the
+    /// party's stats for the player now loaded, which each member reads in its own Awake.
     /// </summary>
     static void BuildBattle()
     {
-        Character tank = Party("Tank", OtherGameDataController.CharacterType.Tank);
-        Character dps1 = Party("DPS1", OtherGameDataController.CharacterType.Berzerker);
-        Character dps2 = Party("DPS2", OtherGameDataController.CharacterType.Ranger);
-        Character healer = Party("Healer", OtherGameDataController.CharacterType.Healer);
         Scene();
+        DataCopies();
         BattleManager battle = Root<BattleManager>();
         battle.gameObject.AddComponent<Fading>();
-        battle.Tank = tank;
-        battle.DPS1 = dps1;
-        battle.DPS2 = dps2;
-        battle.Healer = healer;
+        battle.Tank = Party("Tank", OtherGameDataController.CharacterType.Tank);
+        battle.DPS1 = Party("DPS1", OtherGameDataController.CharacterType.Berzerker);
+        battle.DPS2 = Party("DPS2", OtherGameDataController.CharacterType.Ranger);
+        battle.Healer = Party("Healer", OtherGameDataController.CharacterType.Healer);
         BattleScreenUIManager screen = Root<BattleScreenUIManager>();
         screen.BattleManager = battle.gameObject;
         // the tutorial modals lie on the modal canvas (hideAllModal hides its children); they, the overlay and the
@@ -254,6 +253,7 @@ public static class Program
     static void BuildBattleSuccess()
     {
         Scene();
+        DataCopies();
         Root<BattleSuccessUIManager>().gameObject.AddComponent<Fading>();
     }
 
@@ -265,6 +265,7 @@ public static class Program
     static void BuildWorld()
     {
         Scene();
+        DataCopies();
         // the depth screen (the Lowmore's keys, floors and rooms), made first so the world and its modal point at it;
         // it fades out on its own object as it changes floors
         DepthUIManager depth = Root<DepthUIManager>();
@@ -317,10 +318,26 @@ public static class Program
         dialog.DialogText = Child(dialog.DialogCanvas, "DialogText").AddComponent<Text>();
     }
 
+    /// <summary>
+    /// The copies of the data managers each later scene held: waking, a copy has the lasting one reload its data for
+    /// the player now loaded (the bosses scaled by the player's game mode), then goes. In the order the loads read each
+    /// other: the skills, the bosses (their skills), the levels (their bosses), the quests.
+    /// </summary>
+    static void DataCopies()
+    {
+        Root<OtherGameDataController>();
+        Root<SkillDataController>();
+        Root<BossDataController>();
+        Root<LevelDataController>();
+        Root<QuestDataManager>();
+    }
+
+    /// <summary>A party member, with the quick cast its prefab held: hovered, it selects that member.</summary>
     static Character Party(string name, OtherGameDataController.CharacterType type)
     {
         Character character = new GameObject(name).AddComponent<Character>();
         character.characterType = type;
+        character.gameObject.AddComponent<QuickcastManager>().characterType = type;
         return character;
     }
 

@@ -28,5 +28,34 @@ namespace Game.Tests
             Assert.Equal(mana[0] - SkillDataController.SDM.getSkillByKey("LESSER_HEAL").getTotalManaCost(true, null), mana[1]);
             Assert.False(battle.Healer.isCasting);
         }
+
+        /// <summary>
+        /// A saved game (level 2 after the first victory), loaded in a new run: its first battle's party has the health
+        /// the stats view shows for each member, not the numbers of a level-1 party.
+        /// </summary>
+        [Fact]
+        public void ASavedGamesFirstBattleHasTheHealthTheStatsViewShows()
+        {
+            Play(FirstVictoryHome);
+            string[] load = { "click SaveSlot0/saveSlotButton", "wait 5" };
+            NewRun();
+            string battle = Play(load.Concat(new[] { "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor1",
+                "call LevelDescriptionModalController.startLevel", "wait 5", "screen" }).ToArray());
+            NewRun();
+            string stats = Play(load.Concat(new[] { "call MenuUIManager.showStatsView", "screen" }).Concat(
+                new[] { 1, 2, 3 }.SelectMany(member => new[] { "call StatsViewUIManager.SelectCharacterType " + member, "screen" })).ToArray());
+
+            int[] party = new[] { "tank", "DPS1", "DPS2", "healer" }.Select(member => Shown(battle, "BattleManager/" + member + "HealthBarText")[0]).ToArray();
+            int[] shown = Regex.Matches(stats, @"statsView/HPText: .*Health: </color>(\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(2, PlayerDataController.PDM.currentPlayerData.currentLevel);
+            Assert.Equal(shown, party);
+        }
+
+        /// <summary>The next run of the program over the same save folder: a fresh engine and the game's first statics.</summary>
+        static void NewRun()
+        {
+            Engine.Reset();
+            RestoreStatics();
+        }
     }
 }

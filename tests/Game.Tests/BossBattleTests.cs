@@ -59,11 +59,11 @@ namespace Game.Tests
             Assert.DoesNotContain(iqsior.getOngoingEffects(), effect => effect.ParentSkill.Key == "ICE_ARMOR");
         }
 
-        /// <summary>Level 2 unhealed: the party dies, the defeat modal pauses the game; leaving for the world, the next door starts a battle.</summary>
+        /// <summary>Level 5 unhealed: the party dies, the defeat modal pauses the game; leaving for the world, the next door starts a battle.</summary>
         [Fact]
         public void AfterADefeatThePlayerLeavesForTheWorldAndStartsALevelAgain()
         {
-            PlayLevel(2, "wait 3", "key Space", "wait 20", "call BattleScreenUIManager.hideLevelTutDebuffModal", "wait 90");
+            PlayLevel(5, "wait 3", "key Space", "wait 20", "call BattleScreenUIManager.hideLevelTutDebuffModal", "wait 90");
             BattleScreenUIManager screen = UnityEngine.Object.FindObjectOfType<BattleScreenUIManager>();
             Assert.True(screen.BattleManagerObj.playerDefeated);
             Assert.True(screen.LevelFailCanvas.activeSelf);

@@ -32,7 +32,7 @@ namespace Game.Tests
             "wait 5",
         };
 
-        /// <summary>The rest of the README's path: through the tutorials to the first victory, then home.</summary>
+        /// <summary>The rest of the README's path: through the tutorials, healing the tank, to the first victory, then home.</summary>
         protected static readonly string[] FirstVictoryHome = ToTheFirstWound.Concat(new[]
         {
             "call BattleManager.selectPlayer 0",
@@ -41,7 +41,15 @@ namespace Game.Tests
             "call BattleScreenUIManager.hideLevelTutRenewModal",
             "wait 10",
             "call BattleScreenUIManager.hideLevelTutDebuffModal",
-            "wait 60",
+            "key Alpha1",
+            "wait 5",
+            "call BattleScreenUIManager.hideLevelTutCongrazModal",
+            "key Alpha1",
+            "wait 10",
+            "key Alpha1",
+            "wait 10",
+            "key Alpha1",
+            "wait 30",
             "call BattleSuccessUIManager.returntoHome",
             "wait 5",
         }).ToArray();
@@ -66,7 +74,7 @@ namespace Game.Tests
             return statics;
         }
 
-        static void RestoreStatics()
+        protected static void RestoreStatics()
         {
             foreach (var (field, value, items) in initialStatics)
             {
