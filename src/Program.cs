@@ -259,26 +259,22 @@ public static class Program
 
     /// <summary>
     /// The world map: its modals (hidden, as a shown one or the overlay blocks the door clicks) under the manager,
-    /// which fades out on its own object, the escape key, and one door per level, each opened by clearing the level
-    /// before it.
+    /// which fades out on its own object, the escape key, one door per level, each opened by clearing the level
+    /// before it, one per dungeon likewise, and Orra, Mevor and Edwin with their portals.
     /// </summary>
     static void BuildWorld()
     {
         Scene();
         // the depth screen (the Lowmore's keys, floors and rooms), made first so the world and its modal point at it;
-        // it fades out on its own object as it changes floors
+        // it fades out on its own object as it changes floors, and its exit button leaves the depth
         DepthUIManager depth = Root<DepthUIManager>();
         depth.gameObject.AddComponent<Fading>();
         WorldUIManager world = Root<WorldUIManager>();
         depth.WorldUIManager = world;
-        // the floor template: room cards lie in its ground floor's area, the entrance and the exit in their own
-        DepthFloorUIManager floor = new GameObject("DepthFloorTemplate").AddComponent<DepthFloorUIManager>();
-        GameObject groundFloor = Child(floor.gameObject, "DONOT_RENAME_GroundFloor");
-        RectTransform Area(string name) { RectTransform area = Child(groundFloor, name).AddComponent<RectTransform>(); area.sizeDelta = new Vector2(1000f, 200f); return area; }
-        floor.spawnAreaRTs.Add(Area("RoomArea"));
-        floor.entranceSpawnRTs.Add(Area("EntranceArea"));
-        floor.exitSpawnRTs.Add(Area("ExitArea"));
-        depth.DepthFloorTemplates.Add(floor.gameObject);
+        if (depthPrefabs == null) DepthPrefabs();
+        depth.DepthFloorTemplates.Add(depthPrefabs.transform.Find("DepthFloorTemplate").gameObject);
+        depth.ExitDepthBtn = Child(depth.gameObject, "ExitDepthBtn").AddComponent<Button>();
+        depth.ExitDepthBtn.onClick.AddListener(depth.ExitDepth);
         world.gameObject.AddComponent<Fading>();
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
@@ -290,18 +286,80 @@ public static class Program
         world.LevelModal.ChaosView = Child(world.LevelModal.ParentView, "ChaosView");
         world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
         world.DepthModal = Child(world.ModalCanvas, "DepthModal").AddComponent<DepthLevelDescriptionModal>();
+        // the Infinite Corridor's tiers, which the modal shows from tier 3 on
+        world.DepthModal.InfiniteLevelSelect = Child(world.DepthModal.gameObject, "InfiniteLevelSelect");
+        world.DepthModal.InfiniteLevelSelect.AddComponent<DepthInfiniteLevelSelect>();
+        world.DepthModal.InfiniteLevelSelect.SetActive(false);
         world.DepthAbandonWealthModal = Child(world.ModalCanvas, "DepthAbandonWealthModal").AddComponent<DepthAbandonWealthUIManager>();
         world.ModalDisabledOverlay = Child(world.gameObject, "ModalDisabledOverlay");
         world.hideAllModal();
         Root<WorldHotKeyManager>().modalCanvas = world.ModalCanvas;
         MessageModalUIManager.MMUIM.selectedModal = null;   // no message shows as the world opens
-        foreach (Level level in LevelDataController.LDM.levelData.Levels)
+        void Door(string name, int id, int[] required, bool isDungeon)
         {
-            LevelDoorUI door = new GameObject("LevelDoor" + level.Id).AddComponent<LevelDoorUI>();
-            door.levelId = level.Id;
-            door.requiredLevelIds = level.Id > 1 ? new int[] { level.Id - 1 } : new int[] { };
+            LevelDoorUI door = new GameObject(name + id).AddComponent<LevelDoorUI>();
+            door.levelId = id;
+            door.isDungeon = isDungeon;
+            if (isDungeon) door.requiredDungeonIds = required; else door.requiredLevelIds = required;
             door.modalContainer = world.ModalCanvas;
         }
+        foreach (Level level in LevelDataController.LDM.levelData.Levels)
+            Door("LevelDoor", level.Id, level.Id > 1 ? new int[] { level.Id - 1 } : new int[] { }, false);
+        foreach (Dungeon dungeon in LevelDataController.LDM.levelData.Dungeons)
+            Door("DungeonDoor", dungeon.Id, dungeon.Id > 1 ? new int[] { dungeon.Id - 1 } : new int[] { }, true);
+        // the trio, each giving the quests whose fights their portal holds
+        TrioPortal Portal(TrioPortal.Type type)
+        {
+            TrioPortal portal = new GameObject(type + "Portal").AddComponent<TrioPortal>();
+            portal.portalType = type;
+            return portal;
+        }
+        Orra orra = Root<Orra>();
+        orra.questGiver = Quest.Giver.ORRA;
+        orra.heartlessPortal = Portal(TrioPortal.Type.Heartlessness);
+        Mevor mevor = Root<Mevor>();
+        mevor.questGiver = Quest.Giver.MEVOR;
+        mevor.hopelessPortal = Portal(TrioPortal.Type.Hopelessness);
+        Edwin edwin = Root<Edwin>();
+        edwin.questGiver = Quest.Giver.EDWIN;
+        edwin.mindlessPortal = Portal(TrioPortal.Type.Mindlessness);
+    }
+
+    static GameObject depthPrefabs;
+
+    /// <summary>
+    /// The depth's prefabs, which outlive the scenes in Unity: made once, under a lasting holder that is never active
+    /// (no frame reaches them, a clone placed in a scene is active). The floor template lays its room cards in its
+    /// ground floor's area, the entrance and the exit in their own; each room card holds the part that draws its kind.
+    /// </summary>
+    static void DepthPrefabs()
+    {
+        depthPrefabs = new GameObject("DepthPrefabs");
+        depthPrefabs.SetActive(false);
+        DepthFloorUIManager floor = Child(depthPrefabs, "DepthFloorTemplate").AddComponent<DepthFloorUIManager>();
+        GameObject groundFloor = Child(floor.gameObject, "DONOT_RENAME_GroundFloor");
+        RectTransform Area(string name, float width) { RectTransform area = Child(groundFloor, name).AddComponent<RectTransform>(); area.sizeDelta = new Vector2(width, 200f); return area; }
+        // the rooms' area holds the most rooms a floor rolls (seven cards, each keeping the slots beside it free)
+        floor.spawnAreaRTs.Add(Area("RoomArea", 5000f));
+        floor.entranceSpawnRTs.Add(Area("EntranceArea", 1000f));
+        floor.exitSpawnRTs.Add(Area("ExitArea", 1000f));
+        GameObject Card(string name)
+        {
+            RectTransform card = Child(depthPrefabs, name).AddComponent<RectTransform>();
+            card.sizeDelta = new Vector2(200f, 200f);
+            card.gameObject.AddComponent<DepthRoomCardUI>();
+            return card.gameObject;
+        }
+        // the part that draws a card's kind lies in the card, and so points at it
+        GameObject Drawn<T>(string name) where T : Component { GameObject card = Card(name); Child(card, typeof(T).Name).AddComponent<T>(); return card; }
+        DepthDataManager data = DepthDataManager.DDM;
+        data.depthRoomPrefab = Drawn<DepthMonsterRoomUI>("depthRoomPrefab");
+        data.depthAltarPrefab = Drawn<DepthAltarUI>("depthAltarPrefab");
+        data.depthAbandonedWealthPrefab = Drawn<AbandonedWealthUI>("depthAbandonedWealthPrefab");
+        data.depthCursedPoitionPrefab = Drawn<DepthCursedPotion>("depthCursedPoitionPrefab");
+        data.depthExitPrefab = Drawn<DepthExitUI>("depthExitPrefab");
+        data.depthEntrancePrefab = Card("depthEntrancePrefab");
+        UnityEngine.Object.DontDestroyOnLoad(depthPrefabs);
     }
 
     // ---- helpers ----

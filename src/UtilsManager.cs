@@ -332,6 +332,8 @@ public class UtilsManager : MonoBehaviour
             case "NULL_MAGIC": return OtherGameDataController.GDM.getNullMagicEffect();
             case "SWAP": return OtherGameDataController.GDM.getSwapEffect();
             case "SOUL_REVENGE": return OtherGameDataController.GDM.getSoulRevengeEffect();
+            // day first, turning to night and back every 20 seconds
+            case "DAYNIGHT": return OtherGameDataController.GDM.getDayEnvironmentEffect(20);
             default: return null;
         }
     }
