@@ -170,6 +170,19 @@ public static class Program
         menu.waypointView.SetActive(false);
         Root<HomeHotKeyManager>().mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
         Root<ImageCollection>();   // the item panel's default icon
+        TrioModal(UnityEngine.Object.FindObjectOfType<ScreenManager>());
+    }
+
+    /// <summary>
+    /// The modal of Orra's, Mevor's or Edwin's request (the one the level controller's altar type names), which fills
+    /// itself as it shows: it starts hidden, one of the modals that hideAllModal hides (each show* hides them first).
+    /// </summary>
+    static void TrioModal(ScreenManager screen)
+    {
+        if (screen.ParentModalCanvas == null) screen.ParentModalCanvas = Child(screen.gameObject, "ParentModalCanvas");
+        screen.TrioModalCanvas = Child(screen.ParentModalCanvas, "TrioModalCanvas");
+        screen.TrioModalCanvas.AddComponent<TrioDescriptionController>();
+        screen.TrioModalCanvas.SetActive(false);
     }
 
     /// <summary>

@@ -1,9 +1,13 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The world map after the first victory: a level's door, its modal's views and the escape key.</summary>
+    /// <summary>
+    /// The world map after the first victory: a level's door, its modal's views and the escape key, a dungeon's door;
+    /// the trio's request modal at home.
+    /// </summary>
     public class WorldTests : TestScene
     {
         static readonly string[] ToTheFirstDoor = FirstVictoryHome.Concat(new[] {
@@ -32,6 +36,31 @@ namespace Game.Tests
             Assert.True(modal.BossSkillView.activeSelf);
             Assert.False(modal.LootView.activeSelf);
             Assert.False(modal.EmptyView.activeSelf);
+        }
+
+        [Fact]
+        public void ADungeonOfTheDataHasADoorThatOpensItsModal()
+        {
+            Play(FirstVictoryHome);
+            Dungeon zone = new Dungeon { Id = 1, Title = "Midnight Zone", containedLevels = new List<int> { 1, 2 }, Loot = new List<string>() };
+            LevelDataController.LDM.levelData.Dungeons = new[] { zone };
+            Continue(null, "call ScreenManager.goToWorldView", "wait 5", "click DungeonDoor1");
+
+            Assert.Same(zone, LevelDataController.LDM.CurrentDungeon);
+            Assert.True(UnityEngine.Object.FindObjectOfType<WorldUIManager>().LevelModal.gameObject.activeSelf);
+        }
+
+        /// <summary>Each show* hides the modal first, so the next one fills it for its own hero.</summary>
+        [Fact]
+        public void TheTrioModalShowsTheRequestOfTheHeroAsked()
+        {
+            string output = Play(FirstVictoryHome.Concat(new[] {
+                "call ScreenManager.showMevorModal",
+                "call ScreenManager.showOrraModal",
+                "screen" }).ToArray());
+
+            Assert.Contains("TrioModalCanvas/Title: Orra Hammerstone's Request", output);
+            Assert.DoesNotContain("TrioModalCanvas/Title: Mevor", output);
         }
     }
 }
