@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -7,14 +8,14 @@ namespace Game.Tests
     /// <summary>The Lowmore: entered from the world map with its key, its first floor's battle room.</summary>
     public class DepthTests : TestScene
     {
-        static readonly string[] ToTheFirstRoom = FirstVictoryHome.Concat(new[] {
+        static readonly string[] IntoTheDepth = FirstVictoryHome.Concat(new[] {
             "call ScreenManager.goToWorldView",
             "wait 5",
             "call DepthUIManager.SelectDepthTier 1",   // the Lowmore's key picked in the bag
             "click LevelStartBtn",
-            "wait 3",
-            "click depthRoomPrefab(Clone)",
-            "wait 5" }).ToArray();
+            "wait 3" }).ToArray();
+
+        static readonly string[] ToTheFirstRoom = IntoTheDepth.Concat(new[] { "click depthRoomPrefab(Clone)", "wait 5" }).ToArray();
 
         [Fact]
         public void EnteringTheDepthFromTheWorldStartsItsFirstFloorsBattle()
@@ -46,6 +47,20 @@ namespace Game.Tests
             Assert.False(exit.DepthRoomCardUI.room.locked);
             Continue("click depthExitPrefab(Clone)", "wait 5");
             Assert.Equal(1, DepthDataManager.currentDepth.currentDepthFloor);
+        }
+
+        /// <summary>A room of Solaria and Lunaria names the day and night cycle: its card tells of it, its battle starts by day.</summary>
+        [Fact]
+        public void TheDayAndNightRoomsBattleStartsByDay()
+        {
+            Play(IntoTheDepth);
+            DepthRoom room = DepthDataManager.getCurrentDepthFloor().spawnedObject[0].depthRoom;
+            foreach (LevelDifficultyData difficulty in room.level.Difficulties) difficulty.EnvironmentalEffects = new List<string> { "DAYNIGHT" };
+
+            Continue(() => UnityEngine.Object.FindObjectOfType<DepthUIManager>().DisplayCurrentFloor(),
+                "click depthRoomPrefab(Clone)", "wait 5", "call BattleScreenUIManager.hideLevelTutEnvEffectModal", "wait 5");
+
+            Assert.True(UnityEngine.Object.FindObjectOfType<BattleManager>().isDay);
         }
 
         static string Continue(params string[] lines) => Continue(null, lines);
