@@ -286,6 +286,9 @@ public static class Program
         depth.WorldUIManager = world;
         if (depthPrefabs == null) DepthPrefabs();
         depth.DepthFloorTemplates.Add(depthPrefabs.transform.Find("DepthFloorTemplate").gameObject);
+        // the floor counter shows only in a run
+        depth.InDepthContainer = Child(depth.gameObject, "InDepthContainer");
+        depth.monsterSoulFillAmountText = Child(depth.InDepthContainer, "monsterSoulFillAmountText").AddComponent<Text>();
         depth.ExitDepthBtn = Child(depth.gameObject, "ExitDepthBtn").AddComponent<Button>();
         depth.ExitDepthBtn.onClick.AddListener(depth.ExitDepth);
         world.gameObject.AddComponent<Fading>();
