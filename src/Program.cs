@@ -355,10 +355,10 @@ public static class Program
         DepthFloorUIManager floor = Child(depthPrefabs, "DepthFloorTemplate").AddComponent<DepthFloorUIManager>();
         GameObject groundFloor = Child(floor.gameObject, "DONOT_RENAME_GroundFloor");
         RectTransform Area(string name, float width) { RectTransform area = Child(groundFloor, name).AddComponent<RectTransform>(); area.sizeDelta = new Vector2(width, 200f); return area; }
-        // the rooms' area holds the most rooms a floor rolls (seven cards, each keeping the slots beside it free)
-        floor.spawnAreaRTs.Add(Area("RoomArea", 5000f));
-        floor.entranceSpawnRTs.Add(Area("EntranceArea", 1000f));
-        floor.exitSpawnRTs.Add(Area("ExitArea", 1000f));
+        // a room's spot each, for the most rooms a floor rolls (seven), one card wide: RoomArea<n>/<card> names a room
+        for (int i = 1; i <= 7; i++) floor.spawnAreaRTs.Add(Area("RoomArea" + i, 300f));
+        floor.entranceSpawnRTs.Add(Area("EntranceArea", 300f));
+        floor.exitSpawnRTs.Add(Area("ExitArea", 300f));
         GameObject Card(string name)
         {
             RectTransform card = Child(depthPrefabs, name).AddComponent<RectTransform>();
