@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -7,17 +8,19 @@ namespace Game.Tests
     /// <summary>The Lowmore: entered from the world map with its key, its first floor's battle room.</summary>
     public class DepthTests : TestScene
     {
+        static readonly string[] IntoTheDepth = FirstVictoryHome.Concat(new[] {
+            "call ScreenManager.goToWorldView",
+            "wait 5",
+            "call DepthUIManager.SelectDepthTier 1",   // the Lowmore's key picked in the bag
+            "click LevelStartBtn",
+            "wait 3" }).ToArray();
+
+        static readonly string[] ToTheFirstRoom = IntoTheDepth.Concat(new[] { "click depthRoomPrefab(Clone)", "wait 5" }).ToArray();
+
         [Fact]
         public void EnteringTheDepthFromTheWorldStartsItsFirstFloorsBattle()
         {
-            string output = Play(FirstVictoryHome.Concat(new[] {
-                "call ScreenManager.goToWorldView",
-                "wait 5",
-                "call DepthUIManager.SelectDepthTier 1",   // the Lowmore's key picked in the bag
-                "click LevelStartBtn",
-                "wait 3",
-                "click depthRoomPrefab(Clone)",
-                "wait 5" }).ToArray());
+            string output = Play(ToTheFirstRoom);
 
             string world = output.Substring(output.IndexOf("scene: 1_0_world", StringComparison.Ordinal));
             Assert.Contains("scene: 1_battle", world);
@@ -25,5 +28,41 @@ namespace Game.Tests
             Assert.Equal(DepthDataManager.currentDepth.currentRoom.level, LevelDataController.LDM.CurrentLevel);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<BattleManager>());
         }
+
+        /// <summary>The room won, back on the map the floor shows again, the room closed and the exit open to the next floor.</summary>
+        [Fact]
+        public void ARunSurvivesItsFirstBattleAndGoesDownAFloor()
+        {
+            Play(ToTheFirstRoom);
+            BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+            DepthRoom room = DepthDataManager.currentDepth.currentRoom;
+            Continue(() =>
+            {
+                foreach (EnemyContainer enemy in battle.allEnemiesContainers.Where(enemy => enemy.BossCharacterObj != null))
+                    enemy.BossCharacterObj.damage(new DamageData { Amount = (int)enemy.BossCharacterObj.maxHealth * 10, isBlockable = false, isDodgeable = false });
+            }, "wait 20", "call BattleSuccessUIManager.returntoWorld", "wait 5");
+
+            Assert.True(room.completed);
+            DepthExitUI exit = UnityEngine.Object.FindObjectOfType<DepthExitUI>();
+            Assert.False(exit.DepthRoomCardUI.room.locked);
+            Continue("click depthExitPrefab(Clone)", "wait 5");
+            Assert.Equal(1, DepthDataManager.currentDepth.currentDepthFloor);
+        }
+
+        /// <summary>A room of Solaria and Lunaria names the day and night cycle: its card tells of it, its battle starts by day.</summary>
+        [Fact]
+        public void TheDayAndNightRoomsBattleStartsByDay()
+        {
+            Play(IntoTheDepth);
+            DepthRoom room = DepthDataManager.getCurrentDepthFloor().spawnedObject[0].depthRoom;
+            foreach (LevelDifficultyData difficulty in room.level.Difficulties) difficulty.EnvironmentalEffects = new List<string> { "DAYNIGHT" };
+
+            Continue(() => UnityEngine.Object.FindObjectOfType<DepthUIManager>().DisplayCurrentFloor(),
+                "click depthRoomPrefab(Clone)", "wait 5", "call BattleScreenUIManager.hideLevelTutEnvEffectModal", "wait 5");
+
+            Assert.True(UnityEngine.Object.FindObjectOfType<BattleManager>().isDay);
+        }
+
+        static string Continue(params string[] lines) => Continue(null, lines);
     }
 }
