@@ -326,7 +326,6 @@ public class UtilsManager : MonoBehaviour
             case "ORRA_REQUEST": return BossDataController.getOrraRequestEnvEffect();
             case "MANAVOID": return OtherGameDataController.GDM.getManaVoidEffect();
             case "MANA_VOID": return OtherGameDataController.GDM.getManaVoidEffect();
-            case "DAYNIGHT": return OtherGameDataController.GDM.getDayEnvironmentEffect(20);
             case "CORRUPTION": return BossDataController.BDM.getCorruptionEffect();
             case "SOUL_LINK": return BossDataController.BDM.getSoulLinkEffect();
             case "FRENZY": return BossDataController.BDM.getFrenzyEffect();

@@ -42,11 +42,11 @@ namespace Game.Tests
             string battle = Play(load.Concat(new[] { "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor1",
                 "call LevelDescriptionModalController.startLevel", "wait 5", "screen" }).ToArray());
             NewRun();
-            string stats = Play(load.Concat(new[] { "call MenuUIManager.showStatsView", "screen" }).Concat(
+            string stats = Play(load.Concat(new[] { "call MenuUIManager.showStatsView", "call StatsViewUIManager.SelectInfoType 1", "screen" }).Concat(
                 new[] { 1, 2, 3 }.SelectMany(member => new[] { "call StatsViewUIManager.SelectCharacterType " + member, "screen" })).ToArray());
 
             int[] party = new[] { "tank", "DPS1", "DPS2", "healer" }.Select(member => Shown(battle, "BattleManager/" + member + "HealthBarText")[0]).ToArray();
-            int[] shown = Regex.Matches(stats, @"statsView/HPText: .*Health: </color>(\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            int[] shown = Regex.Matches(stats, @"DefensiveStatsContainer/HPText: .*Health: </color>(\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
             Assert.Equal(2, PlayerDataController.PDM.currentPlayerData.currentLevel);
             Assert.Equal(shown, party);
         }

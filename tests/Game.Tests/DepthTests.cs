@@ -54,8 +54,9 @@ namespace Game.Tests
         public void TheDayAndNightRoomsBattleStartsByDay()
         {
             Play(IntoTheDepth);
-            DepthRoom room = DepthDataManager.getCurrentDepthFloor().spawnedObject[0].depthRoom;
-            foreach (LevelDifficultyData difficulty in room.level.Difficulties) difficulty.EnvironmentalEffects = new List<string> { "DAYNIGHT" };
+            // each monster room of the floor gets the day and night rooms' effect, whichever the click finds first
+            foreach (SpawnInfo spawn in DepthDataManager.getCurrentDepthFloor().spawnedObject.Where(spawn => spawn.depthRoom.level != null))
+                foreach (LevelDifficultyData difficulty in spawn.depthRoom.level.Difficulties) difficulty.EnvironmentalEffects = new List<string> { "DAYNIGHT" };
 
             Continue(() => UnityEngine.Object.FindObjectOfType<DepthUIManager>().DisplayCurrentFloor(),
                 "click depthRoomPrefab(Clone)", "wait 5", "call BattleScreenUIManager.hideLevelTutEnvEffectModal", "wait 5");

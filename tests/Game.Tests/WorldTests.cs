@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -42,11 +41,9 @@ namespace Game.Tests
         public void ADungeonOfTheDataHasADoorThatOpensItsModal()
         {
             Play(FirstVictoryHome);
-            Dungeon zone = new Dungeon { Id = 1, Title = "Midnight Zone", containedLevels = new List<int> { 1, 2 }, Loot = new List<string>() };
-            LevelDataController.LDM.levelData.Dungeons = new[] { zone };
             Continue(null, "call ScreenManager.goToWorldView", "wait 5", "click DungeonDoor1");
 
-            Assert.Same(zone, LevelDataController.LDM.CurrentDungeon);
+            Assert.Equal(1, LevelDataController.LDM.CurrentDungeon.Id);
             Assert.True(UnityEngine.Object.FindObjectOfType<WorldUIManager>().LevelModal.gameObject.activeSelf);
         }
 
