@@ -29,12 +29,13 @@ namespace Game.Tests
             boss.damage(new DamageData { Amount = (int)boss.maxHealth * 10, isBlockable = false, isDodgeable = false });
         }
 
-        /// <summary>Level 4: when Solaria falls, night quickens Lunaria's sweep; when Lunaria falls too, the level is won.</summary>
+        /// <summary>Level 4: when Solaria falls by night (by day Lunaria keeps her safe), night quickens Lunaria's sweep; when Lunaria falls too, the level is won.</summary>
         [Fact]
         public void SolariaThenLunariaFallAndTheLevelIsWon()
         {
-            PlayLevel(4, "wait 3", "call BattleScreenUIManager.hideLevelTutMovmentModal", "key Space", "wait 10");
+            PlayLevel(4, "wait 3", "call BattleScreenUIManager.hideLevelTutMovmentModal", "key Space", "wait 25");
             BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+            Assert.True(battle.isNight);   // the level's day has turned to night
 
             Continue(() => Fell(battle, "SOLARIA"), new[] { "wait 5" });
             Assert.True(battle.isNight);

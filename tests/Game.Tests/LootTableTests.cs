@@ -51,5 +51,39 @@ namespace Game.Tests
             Assert.Contains(MaterialDataController.MATDM.materialData.Materials, m => m.isDroppable && m.monsterLevelMIN > suggested);
             Assert.DoesNotContain(table.lootDropItems, d => MaterialDataController.MATDM.getMaterialByKey(d.item).monsterLevelMIN > suggested);
         }
+
+        /// <summary>The first scene's managers, as a new game has them loaded.</summary>
+        static void Start()
+        {
+            Program.RegisterScenes();
+            Engine.LoadScene(Program.FIRST_SCENE);
+            Engine.Step();
+        }
+
+        /// <summary>Each key a level drops is an artifact of the data, and each unique artifact drops from a level.</summary>
+        [Fact]
+        public void EveryLootKeyLoadsAndEveryUniqueArtifactDropsFromALevel()
+        {
+            Start();
+            foreach (Level level in LevelDataController.LDM.levelData.Levels)
+                foreach (LevelDifficultyData difficulty in level.Difficulties)
+                    foreach (string key in difficulty.Loot)
+                        Assert.True(ArtifactDataController.ADM.getArtifactByKey(key) != null, level.Id + ": " + key);
+            foreach (Artifact artifact in ArtifactDataController.ADM.artifactData.Artifacts.Where(a => a.isDiscoverable && !a.isDepth))
+                Assert.True(LevelDataController.LDM.getLevelContainingArtifact(artifact.Key) != null, artifact.Key);
+        }
+
+        /// <summary>The Inner Courtyard's rolled drops (its floor level 21 current) reach item level 20, so sockets roll.</summary>
+        [Fact]
+        public void AHighDungeonsRolledDropCanCarryASocket()
+        {
+            Start();
+            LevelDataController.LDM.CurrentDungeon = LevelDataController.LDM.getDungeonbyId(5);
+            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(21);
+            Random.InitState(3);
+            var drops = Enumerable.Range(0, 10).SelectMany(i => LootTableManager.LTM.rollArtifactByLevelId(5, Level.DifficultyData.Normal, 1, 10, true))
+                .Select(drop => SocketDataController.addSocketToArtifact(new Artifact(drop)));
+            Assert.Contains(drops, drop => drop.tempRolledSockets.Count > 0);
+        }
     }
 }
