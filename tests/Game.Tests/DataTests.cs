@@ -110,5 +110,17 @@ namespace Game.Tests
                     Assert.True(LocalizationManager.LOCM.enUSText.ContainsKey(text), key + ": " + text);
             }
         }
+
+        /// <summary>The zone titles the item atlas's travel button names for each level's zone, and the trio modal's texts, in en_US.</summary>
+        [Fact]
+        public void EveryZoneTitleAndTrioModalTextIsInEnUs()
+        {
+            Start();
+            var keys = LevelDataController.LDM.levelData.Levels.Select(level => UtilsManager.getZoneTitleByZoneType((Zone.ZoneType)level.Zone))
+                .Concat(new[] { "ORRA", "MEVOR", "EDWIN" }.SelectMany(giver => new[] { "TUT_" + giver + "_INTRO", "TUT_" + giver + "_ATTRIBUTES" }))
+                .Concat(new[] { "TUT_TRIO_CHAOS_COLLECT", "TUT_TRIO_CHAOS_MORE", "TUT_TRIO_CHAOS_DONE" });
+            foreach (string key in keys)
+                Assert.True(LocalizationManager.LOCM.enUSText.ContainsKey(key), key);
+        }
     }
 }
