@@ -139,6 +139,7 @@ public static class Program
         Root<ScreenManager>().gameObject.AddComponent<Fading>();
         Scene();
         DataCopies();
+        Root<DataManager>();   // the artifacts' search texts, which the item atlas's search reads
         // the idle rewards: it reads the loaded player in its Awake, and stays from the first menu on
         Root<IdleManager>();
         MenuUIManager menu = Root<MenuUIManager>();
