@@ -453,6 +453,9 @@ public static class Program
         world.LevelModal.EmptyView = Child(world.LevelModal.ParentView, "EmptyView");
         world.LevelModal.LootView = Child(world.LevelModal.ParentView, "LootView");
         world.LevelModal.ChaosView = Child(world.LevelModal.ParentView, "ChaosView");
+        // the level's chaos mods listed in the chaos view's corrupted panel, hidden with it once cleansed
+        world.LevelModal.ChaosCorruptedView = Child(world.LevelModal.ChaosView, "ChaosCorruptedView");
+        (world.LevelModal.ChaosCorruptedViewScrollViewContent = Child(world.LevelModal.ChaosCorruptedView, "ChaosCorruptedViewScrollViewContent")).AddComponent<RectTransform>();
         world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
         // each lock's text is on its lock, hidden with it
         world.LevelModal.LevelLockBtn = Child(world.LevelModal.gameObject, "LevelLockBtn");
