@@ -26,7 +26,7 @@ public class BattleTutorialManager : MonoBehaviour
 
         // Every flag is true only on level 1 when no save entry exists for it yet, meaning a first
         // play-through.
-        hasInitialTutorial = this.shouldShowSelectTutorial = this.shouldShowSpellCastTutorial = this.shouldShowContrazTutorial = LevelDataController.LDM.CurrentLevel.Id == 1 && PlayerDataController.PDM.getLevelSaveInfoByid(1) == null;
+        hasInitialTutorial = this.shouldShowSelectTutorial = this.shouldShowSpellCastTutorial = this.shouldShowContrazTutorial = !BattleManager.isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && PlayerDataController.PDM.getLevelSaveInfoByid(1) == null;
     }
 
     public void showInitalTutorial()
@@ -40,7 +40,7 @@ public class BattleTutorialManager : MonoBehaviour
         // opens.
         yield return new WaitForSeconds(1);
 
-        if (LevelDataController.LDM.CurrentLevel.Id == 1 && PlayerDataController.PDM.getLevelSaveInfoByid(1) == null)
+        if (!BattleManager.isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && PlayerDataController.PDM.getLevelSaveInfoByid(1) == null)
         {
             DialogManager.DDM.showDialog("DIALOG_BONE_KNIGHT");
             // Engagement waits for the dialog to close; on level 1 without a save, the battle does
@@ -54,11 +54,11 @@ public class BattleTutorialManager : MonoBehaviour
         }
         // Each modal shows only the first time its level is played, judged by the absence of a
         // save entry.
-        if (LevelDataController.LDM.CurrentLevel.Id == 3 && PlayerDataController.PDM.getLevelSaveInfoByid(3) == null)
+        if (!BattleManager.isDungeon && LevelDataController.LDM.CurrentLevel.Id == 3 && PlayerDataController.PDM.getLevelSaveInfoByid(3) == null)
         {
             BattleScreenUIManagerObj.showLevelTutEnvEffectModal();
         }
-        else if(LevelDataController.LDM.CurrentLevel.Id == 4 && PlayerDataController.PDM.getLevelSaveInfoByid(4) == null)
+        else if(!BattleManager.isDungeon && LevelDataController.LDM.CurrentLevel.Id == 4 && PlayerDataController.PDM.getLevelSaveInfoByid(4) == null)
         {
             BattleScreenUIManagerObj.showLevelTutMovmentModal();
         }
@@ -122,7 +122,7 @@ public class BattleTutorialManager : MonoBehaviour
     /// </summary>
     public bool hasInitalTutorial()
     {
-        bool has_inital_tut = LevelDataController.LDM.CurrentLevel.Id == 1 && PlayerDataController.PDM.getLevelSaveInfoByid(1) == null;
+        bool has_inital_tut = !BattleManager.isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && PlayerDataController.PDM.getLevelSaveInfoByid(1) == null;
         return has_inital_tut;
     }
 }

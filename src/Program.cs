@@ -424,8 +424,8 @@ public static class Program
 
     /// <summary>
     /// The world map: its modals (hidden, as a shown one or the overlay blocks the door clicks) under the manager,
-    /// which fades out on its own object, the escape key, one door per level, each opened by clearing the level
-    /// before it, one per dungeon likewise, and Orra, Mevor and Edwin with their portals.
+    /// which fades out on its own object, the escape key, one door per level but the training dummy's, each opened by
+    /// clearing the level before it, one per dungeon likewise, and Orra, Mevor and Edwin with their portals.
     /// </summary>
     static void BuildWorld()
     {
@@ -478,11 +478,13 @@ public static class Program
             if (isDungeon) door.requiredDungeonIds = required; else door.requiredLevelIds = required;
             door.modalContainer = world.ModalCanvas;
         }
+        // the training dummy's level has no door: the Stone Golem starts it (Golem.cs)
         foreach (Level level in LevelDataController.LDM.levelData.Levels)
-            Door("LevelDoor", level.Id, level.Id > 1 ? new int[] { level.Id - 1 } : new int[] { }, false);
+            if (!level.isTrainingDummy) Door("LevelDoor", level.Id, level.Id > 1 ? new int[] { level.Id - 1 } : new int[] { }, false);
         foreach (Dungeon dungeon in LevelDataController.LDM.levelData.Dungeons)
             Door("DungeonDoor", dungeon.Id, dungeon.Id > 1 ? new int[] { dungeon.Id - 1 } : new int[] { }, true);
-        // the trio, each giving the quests whose fights their portal holds
+        // the trio, each giving the quests whose fights their portal holds, and the Stone Golem by the depth, giving its
+        // quests and the training dummy's fight (its dialog's action button); with no quest to give, each says a line
         TrioPortal Portal(TrioPortal.Type type)
         {
             TrioPortal portal = new GameObject(type + "Portal").AddComponent<TrioPortal>();
@@ -498,6 +500,10 @@ public static class Program
         Edwin edwin = Root<Edwin>();
         edwin.questGiver = Quest.Giver.EDWIN;
         edwin.mindlessPortal = Portal(TrioPortal.Type.Mindlessness);
+        Golem golem = Root<Golem>();
+        golem.questGiver = Quest.Giver.STONE_GOLEM;
+        depth.NPCs.Add(golem);
+        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem }) npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
     }
 
     static GameObject depthPrefabs;

@@ -4,8 +4,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The world map after the first victory: a level's door, its modal's views and the escape key, a dungeon's door;
-    /// the trio's request modal at home.
+    /// The world map after the first victory: a level's door, its modal's views and the escape key, a dungeon's door and
+    /// its floors' battles, Orra's quest and her portal's fight, the Stone Golem's training fight; the trio's request
+    /// modal at home.
     /// </summary>
     public class WorldTests : TestScene
     {
@@ -45,6 +46,51 @@ namespace Game.Tests
 
             Assert.Equal(1, LevelDataController.LDM.CurrentDungeon.Id);
             Assert.True(UnityEngine.Object.FindObjectOfType<WorldUIManager>().LevelModal.gameObject.activeSelf);
+        }
+
+        /// <summary>The Midnight zone's first floor is fought from its door (the engage key), and its win moves on to the next floor.</summary>
+        [Fact]
+        public void ADungeonFloorsBattleStartsFromItsDoorAndItsWinMovesOn()
+        {
+            Play(FirstVictoryHome.Concat(new[] {
+                "call ScreenManager.goToWorldView", "wait 5", "click DungeonDoor1",
+                "call LevelDescriptionModalController.startLevel", "wait 5", "key Space", "wait 3" }).ToArray());
+            BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+            string Boss() => battle.allEnemiesContainers.Single(container => container.BossObj != null).BossObj.Key;
+
+            Assert.True(battle.isDungeon && battle.engaged);
+            Assert.Equal(LevelDataController.LDM.getLevelbyId(1).Difficulties[2].Bosses.Single(), Boss());
+            Continue(null, "call BattleManager.allBossesDefeated", "wait 5");
+            Assert.Equal(1, battle.currentFloor);
+            Assert.Equal(LevelDataController.LDM.getLevelbyId(2).Difficulties[2].Bosses.Single(), Boss());
+        }
+
+        /// <summary>Orra has a line until the player reaches her quest's level; then she gives it, and her portal opens its fight.</summary>
+        [Fact]
+        public void ATrioQuestTakenFromOrraOpensThePortalsFight()
+        {
+            string idle = Play(FirstVictoryHome.Concat(new[] { "call ScreenManager.goToWorldView", "wait 5", "click Orra", "screen" }).ToArray());
+            Assert.Contains("DialogText: Orra: I have no request for you now, healer.", idle);
+
+            Continue(() => PlayerDataController.PDM.currentPlayerData.currentLevel = GlobalConfigManager.TRIO_QUEST_1_LEVEL,
+                "call DialogManager.nextDialog", "call WorldUIManager.backToHome", "wait 5", "call ScreenManager.goToWorldView", "wait 5", "click Orra", "call DialogManager.nextDialog",
+                "click HeartlessnessPortal", "call LevelDescriptionModalController.startLevel", "wait 5");
+
+            Assert.True(QuestDataManager.isQuestInProgress("QUEST_ORRA_1"));
+            Assert.Equal("Anomalous Bone Knight", LevelDataController.LDM.CurrentLevel.Title);
+            Assert.Contains(UnityEngine.Object.FindObjectOfType<BattleManager>().allEnemiesContainers, container => container.BossObj?.Key == "SKELETON_KING");
+        }
+
+        /// <summary>The training dummy's level has no door; the Stone Golem's dialog starts its fight.</summary>
+        [Fact]
+        public void TheStoneGolemStartsTheTrainingDummysFight()
+        {
+            Play(FirstVictoryHome.Concat(new[] { "call ScreenManager.goToWorldView", "wait 5" }).ToArray());
+            Assert.Null(UnityEngine.GameObject.Find("LevelDoor99"));
+
+            Continue(null, "click Golem", "call DialogManager.actionButton1", "wait 5");
+            Assert.True(LevelDataController.LDM.CurrentLevel.isTrainingDummy);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<BattleManager>());
         }
 
         /// <summary>Each show* hides the modal first, so the next one fills it for its own hero.</summary>
