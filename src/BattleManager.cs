@@ -3931,9 +3931,13 @@ public class BattleManager : MonoBehaviour
 
         //achievement logic here 
         bool isDungeon = LevelDataController.LDM.CurrentDungeon != null && LevelDataController.LDM.CurrentDungeon.Id != 0;
-        int levelId = isDungeon ? LevelDataController.LDM.CurrentDungeon.Id : LevelDataController.LDM.CurrentLevel.Id;
+        int levelId = LevelDataController.LDM.CurrentLevel.Id;
+        if (isDungeon)
+        {
+            levelId = LevelDataController.LDM.CurrentDungeon.Id;
+        }
         int chaosTier = MonsterModManager.MMC.getChaosTierByLevelId(levelId, isDungeon);
-        if (!isDungeon && !LevelDataController.LDM.CurrentLevel.isHoK && !LevelDataController.LDM.CurrentLevel.isGuardian
+        if (!LevelDataController.LDM.CurrentLevel.isHoK && !LevelDataController.LDM.CurrentLevel.isGuardian
             && LevelDataController.LDM.getCurrentDifficulty() == Level.DifficultyData.Insane)
         {
             if (levelId == 2 && hasGumpHealed == false)

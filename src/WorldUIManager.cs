@@ -36,14 +36,13 @@ public class WorldUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the level modal for a dungeon. A null current level is how the modal tells a dungeon
-    /// run apart.
+    /// Opens the level modal for a dungeon. The current dungeon is how the modal tells a dungeon
+    /// run apart; the current level stays, as the dungeon's battle, rewards and loot read it too.
     /// </summary>
     public void showDungeonModal(Dungeon dungeon)
     {
         hideAllModal();
         LevelDataController.LDM.CurrentDungeon = dungeon;
-        LevelDataController.LDM.CurrentLevel = null;
 
         LevelModal.gameObject.SetActive(true);
         LevelModal.showDungeonModal();

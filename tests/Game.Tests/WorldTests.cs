@@ -48,7 +48,7 @@ namespace Game.Tests
             Assert.True(UnityEngine.Object.FindObjectOfType<WorldUIManager>().LevelModal.gameObject.activeSelf);
         }
 
-        /// <summary>The Midnight zone's first floor is fought from its door (the engage key), and its win moves on to the next floor.</summary>
+        /// <summary>The Midnight zone's first floor is fought from its door (the engage key); each win moves on to the next floor, the last to the success screen.</summary>
         [Fact]
         public void ADungeonFloorsBattleStartsFromItsDoorAndItsWinMovesOn()
         {
@@ -57,12 +57,23 @@ namespace Game.Tests
                 "call LevelDescriptionModalController.startLevel", "wait 5", "key Space", "wait 3" }).ToArray());
             BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
             string Boss() => battle.allEnemiesContainers.Single(container => container.BossObj != null).BossObj.Key;
+            void Win() => Continue(() =>
+            {
+                foreach (EnemyContainer enemy in battle.allEnemiesContainers.Where(enemy => enemy.BossCharacterObj != null))
+                    enemy.BossCharacterObj.damage(new DamageData { Amount = (int)enemy.BossCharacterObj.maxHealth * 10, isBlockable = false, isDodgeable = false });
+            }, "wait 10");
 
             Assert.True(battle.isDungeon && battle.engaged);
             Assert.Equal(LevelDataController.LDM.getLevelbyId(1).Difficulties[2].Bosses.Single(), Boss());
-            Continue(null, "call BattleManager.allBossesDefeated", "wait 5");
+            Win();
             Assert.Equal(1, battle.currentFloor);
             Assert.Equal(LevelDataController.LDM.getLevelbyId(2).Difficulties[2].Bosses.Single(), Boss());
+
+            // the last floor's win goes to the success screen, which saves the dungeon as cleared
+            Win();
+            Win();
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<BattleSuccessUIManager>());
+            Assert.True(PlayerDataController.PDM.getLevelSaveInfoByid(1, true).NormalDone);
         }
 
         /// <summary>Orra has a line until the player reaches her quest's level; then she gives it, and her portal opens its fight.</summary>
