@@ -83,8 +83,8 @@ namespace Game.Tests
             string idle = Play(FirstVictoryHome.Concat(new[] { "call ScreenManager.goToWorldView", "wait 5", "click Orra", "screen" }).ToArray());
             Assert.Contains("DialogText: Orra: I have no request for you now, healer.", idle);
 
-            Continue(() => PlayerDataController.PDM.currentPlayerData.currentLevel = GlobalConfigManager.TRIO_QUEST_1_LEVEL,
-                "call DialogManager.nextDialog", "call WorldUIManager.backToHome", "wait 5", "call ScreenManager.goToWorldView", "wait 5", "click Orra", "call DialogManager.nextDialog",
+            Continue(null, "call DialogManager.nextDialog", "call WorldUIManager.backToHome", "wait 5",
+                "call PlayerDataController.rewardExperience 150000", "call ScreenManager.goToWorldView", "wait 5", "click Orra", "call DialogManager.nextDialog",
                 "click HeartlessnessPortal", "call LevelDescriptionModalController.startLevel", "wait 5");
 
             Assert.True(QuestDataManager.isQuestInProgress("QUEST_ORRA_1"));
