@@ -76,6 +76,18 @@ namespace Game.Tests
             Assert.True(PlayerDataController.PDM.getLevelSaveInfoByid(1, true).NormalDone);
         }
 
+        /// <summary>Level 3's first-play tutorial is its own: a dungeon entered while level 3 is the current level doesn't show it.</summary>
+        [Fact]
+        public void ADungeonShowsNoLevelsTutorial()
+        {
+            Play(FirstVictoryHome.Concat(new[] {
+                "call PlayerDataController.updateLevelSaveData 2 0 Normal 30", "call ScreenManager.goToWorldView", "wait 5",
+                "click LevelDoor3", "key Escape", "click DungeonDoor1", "call LevelDescriptionModalController.startLevel", "wait 5" }).ToArray());
+
+            Assert.Equal(3, LevelDataController.LDM.CurrentLevel.Id);
+            Assert.False(UnityEngine.Object.FindObjectOfType<BattleScreenUIManager>().LevelTutEnvEffect.activeSelf);
+        }
+
         /// <summary>Orra has a line until the player reaches her quest's level; then she gives it, and her portal opens its fight.</summary>
         [Fact]
         public void ATrioQuestTakenFromOrraOpensThePortalsFight()
