@@ -507,7 +507,10 @@ public static class Program
         Golem golem = Root<Golem>();
         golem.questGiver = Quest.Giver.STONE_GOLEM;
         depth.NPCs.Add(golem);
-        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem }) npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
+        // Aurdon, the guardian whose body the guardians' quest asks for, gives that quest
+        NPC aurdon = new GameObject("Aurdon").AddComponent<NPC>();
+        aurdon.questGiver = Quest.Giver.AURDON;
+        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem, aurdon }) npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
     }
 
     static GameObject depthPrefabs;
