@@ -11,7 +11,8 @@ namespace Game.Tests
         static readonly string[] IntoTheDepth = FirstVictoryHome.Concat(new[] {
             "call ScreenManager.goToWorldView",
             "wait 5",
-            "call DepthUIManager.SelectDepthTier 1",   // the Lowmore's key picked in the bag
+            "call QuestDataManager.acquireQuest QUEST_FINISH_LOWMORE",   // taking the quest gives the Lowmore's key
+            "click ItemPrefab(Clone)#2",   // the key picked in the depth's bag, after the Haven's map fragment
             "click LevelStartBtn",
             "wait 3" }).ToArray();
 
