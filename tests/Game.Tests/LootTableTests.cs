@@ -73,17 +73,19 @@ namespace Game.Tests
                 Assert.True(LevelDataController.LDM.getLevelContainingArtifact(artifact.Key) != null, artifact.Key);
         }
 
-        /// <summary>The Inner Courtyard's rolled drops (its floor level 21 current) reach item level 20, so sockets roll.</summary>
+        /// <summary>The last guardian's and the Inner Courtyard's rolled drops reach item level 20, so sockets roll.</summary>
         [Fact]
-        public void AHighDungeonsRolledDropCanCarryASocket()
+        public void AGuardiansAndAHighDungeonsRolledDropsCanCarryASocket()
         {
             Start();
-            LevelDataController.LDM.CurrentDungeon = LevelDataController.LDM.getDungeonbyId(5);
-            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(21);
+            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(33);
             Random.InitState(3);
-            var drops = Enumerable.Range(0, 10).SelectMany(i => LootTableManager.LTM.rollArtifactByLevelId(5, Level.DifficultyData.Normal, 1, 10, true))
-                .Select(drop => SocketDataController.addSocketToArtifact(new Artifact(drop)));
-            Assert.Contains(drops, drop => drop.tempRolledSockets.Count > 0);
+            bool Socketed(int id, bool isDungeon) => Enumerable.Range(0, 10)
+                .SelectMany(i => LootTableManager.LTM.rollArtifactByLevelId(id, Level.DifficultyData.Normal, 1, 10, isDungeon))
+                .Any(drop => SocketDataController.addSocketToArtifact(new Artifact(drop)).tempRolledSockets.Count > 0);
+            Assert.True(Socketed(33, false));
+            LevelDataController.LDM.CurrentDungeon = LevelDataController.LDM.getDungeonbyId(5);
+            Assert.True(Socketed(5, true));
         }
     }
 }
