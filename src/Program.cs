@@ -319,7 +319,7 @@ public static class Program
     }
 
     /// <summary>
-    /// The armory as the scene lays it out: showing every kind of item (no filter), its bag, the equipment's seven
+    /// The armory as the scene lays it out: showing every kind of item (no filter), its bag (a drop target), the equipment's seven
     /// slots, the crafting panel with its own bag, a material's buttons, the tarot panel and the gold. Each is set
     /// here: a bag or part left unset would not be its own.
     /// </summary>
@@ -332,6 +332,9 @@ public static class Program
         Parts(armory, armory.gameObject, "CraftView");
         armory.CraftingManager = Child(armory.CraftView, "CraftingManager").AddComponent<CraftingManager>();
         armory.CraftingManager.Bag = Child(armory.CraftingManager.gameObject, "Bag").AddComponent<ScrollInventory>();
+        // each bag takes drops: an equipped artifact dropped on it is unequipped, a socketed material unsocketed
+        armory.Bag.gameObject.AddComponent<DragReceiver>();
+        armory.CraftingManager.Bag.gameObject.AddComponent<DragReceiver>();
         armory.Equipment = Child(armory.gameObject, "Equipment").AddComponent<Equipment>();
         Artifact.ArtifactSlotType[] slotTypes =
         {

@@ -98,6 +98,18 @@ namespace Game.Tests
             Assert.False(armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN.gameObject.activeInHierarchy);
         }
 
+        /// <summary>A sword equipped by double click, then dragged from its slot onto the bag, is unequipped.</summary>
+        [Fact]
+        public void AnEquippedSwordDraggedOntoTheBagIsUnequipped()
+        {
+            Play(FirstVictoryHome);
+            int sword = PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = "SIMPLE_SWORD" }).savedArtifactId;
+            Go("call MenuUIManager.showArmoryView", "wait 1", "click armoryView/Bag/Grid/ItemPrefab(Clone) double");
+            Assert.True(PlayerDataController.PDM.getCurrentlyEquippedArtifactSaveIds().Contains(sword));
+            Go("drag Equipment/WEA1/ItemPrefab(Clone) armoryView/Bag");
+            Assert.False(PlayerDataController.PDM.getCurrentlyEquippedArtifactSaveIds().Contains(sword));
+        }
+
         /// <summary>
         /// Five Chariot cards, selected in the armory's bag, open the tarot panel: the card chosen there is exchanged
         /// for its reward.
