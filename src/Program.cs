@@ -460,6 +460,10 @@ public static class Program
         // the level's chaos mods listed in the chaos view's corrupted panel, hidden with it once cleansed
         world.LevelModal.ChaosCorruptedView = Child(world.LevelModal.ChaosView, "ChaosCorruptedView");
         (world.LevelModal.ChaosCorruptedViewScrollViewContent = Child(world.LevelModal.ChaosCorruptedView, "ChaosCorruptedViewScrollViewContent")).AddComponent<RectTransform>();
+        // the chaos view's lock, with its text, and the count of crystals owned lie in the chaos view, hidden with it
+        world.LevelModal.ChaosViewLocked = Child(world.LevelModal.ChaosView, "ChaosViewLocked");
+        Child(world.LevelModal.ChaosViewLocked, "Description").AddComponent<Text>();
+        world.LevelModal.ChaosViewCurrentCrystal.Add(Child(world.LevelModal.ChaosView, "ChaosViewCurrentCrystal").AddComponent<Text>());
         world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
         // each lock's text is on its lock, hidden with it
         world.LevelModal.LevelLockBtn = Child(world.LevelModal.gameObject, "LevelLockBtn");
