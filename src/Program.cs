@@ -136,7 +136,8 @@ public static class Program
     /// </summary>
     static void BuildMenu()
     {
-        Root<ScreenManager>().gameObject.AddComponent<Fading>();
+        ScreenManager screen = Root<ScreenManager>();
+        screen.gameObject.AddComponent<Fading>();
         Scene();
         DataCopies();
         Root<DataManager>();   // the artifacts' search texts, which the item atlas's search reads
@@ -218,7 +219,7 @@ public static class Program
         menu.ModalDisabledOverlay = Child(menu.gameObject, "ModalDisabledOverlay");
         menu.ModalDisabledOverlay.SetActive(false);
         MaterialDisplay(menu.gameObject, "GoldDisplay", "GOLD");
-        GameObject modals = ModalCanvas(UnityEngine.Object.FindObjectOfType<ScreenManager>());
+        GameObject modals = ModalCanvas(screen);
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
         hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
         hotkeys.menuModalContainer = modals;   // and the modals
@@ -238,19 +239,6 @@ public static class Program
         Parts(tooltips, tooltips.gameObject, "TextTooltip");
         Parts(tooltips, tooltips.TextTooltip, "TextTooltipText");
         Root<ImageCollection>();   // the item panel's default icon
-        TrioModal(UnityEngine.Object.FindObjectOfType<ScreenManager>());
-    }
-
-    /// <summary>
-    /// The modal of Orra's, Mevor's or Edwin's request (the one the level controller's altar type names), which fills
-    /// itself as it shows: it starts hidden, one of the modals that hideAllModal hides (each show* hides them first).
-    /// </summary>
-    static void TrioModal(ScreenManager screen)
-    {
-        if (screen.ParentModalCanvas == null) screen.ParentModalCanvas = Child(screen.gameObject, "ParentModalCanvas");
-        screen.TrioModalCanvas = Child(screen.ParentModalCanvas, "TrioModalCanvas");
-        screen.TrioModalCanvas.AddComponent<TrioDescriptionController>();
-        screen.TrioModalCanvas.SetActive(false);
     }
 
     /// <summary>
@@ -272,6 +260,8 @@ public static class Program
             Child(confirm, "Description").AddComponent<Text>();
             Child(confirm, "BtnYes").AddComponent<Button>();
         }
+        // Orra's, Mevor's or Edwin's request (the one the level controller's altar type names), which fills itself as it shows
+        screen.TrioModalCanvas.AddComponent<TrioDescriptionController>();
         Child(screen.TalentsLoadoutModal, "LoadBtn").AddComponent<Button>();
         Child(screen.TalentsLoadoutModal, "SaveBtn").AddComponent<Button>();
         Child(screen.InputModal, "Title").AddComponent<Text>();
