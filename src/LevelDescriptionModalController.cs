@@ -537,14 +537,14 @@ public class LevelDescriptionModalController : MonoBehaviour
         var expEarnedBonus = OtherGameDataController.expMulti;
         // Chaos bonuses are percentages added on top of the global multiplier. Example: a
         // multiplier of 1 with a 50% bonus gives 1.5, so 1,000 EXP shows as 1,500.
-        expEarnedBonus += chaosEXPEarnedBonus / 100;
+        expEarnedBonus += chaosEXPEarnedBonus / 100f;
         EXPReward = Convert.ToInt64(EXPReward * expEarnedBonus);
 
         var chaosGoldEarnedBonus = MonsterModManager.MMC.getTotalGoldIncreaseBySaveAttributes(
             MonsterModManager.MMC.getChaosAttributesByLevelId(selectedLevelId, isDungeon)
             );
         var goldEarnedBonus = OtherGameDataController.goldMulti;
-        goldEarnedBonus += chaosGoldEarnedBonus / 100;
+        goldEarnedBonus += chaosGoldEarnedBonus / 100f;
         // Gold is truncated through a long, so fractional gold is dropped from the shown value.
         goldReward = Convert.ToInt64(goldReward * goldEarnedBonus);
         LootGoldReward.GetComponent<Text>().text = goldReward.ToString("n0");

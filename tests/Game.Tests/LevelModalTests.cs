@@ -23,5 +23,20 @@ namespace Game.Tests
             Assert.Contains("LevelModal/LootEXPReward: 176", normal);
             Assert.DoesNotContain("to unlock", normal);
         }
+
+        /// <summary>A chaos crystal fed to level 1 (won on Insane) adds its gold bonus to the window's reward, as the win does.</summary>
+        [Fact]
+        public void AFedLevelsWindowShowsTheChaosGoldBonus()
+        {
+            string[] door = { "key Escape", "wait 1", "click LevelDoor1", "call StepControl.Insane", "screen" };
+            string unfed = Play(FirstVictoryHome.Concat(new[] {
+                "call PlayerDataController.updateLevelSaveData 1 0 Insane 60", "call MaterialDataController.acquireMaterial CHAOS_CRYSTAL 1",
+                "call ScreenManager.goToWorldView", "wait 5" }).Concat(door.Skip(2)).ToArray());
+            string fed = Continue(null, new[] { "call LevelDescriptionModalController.displayChaosView", "call LevelDescriptionModalController.feedCrystal", "wait 3" }.Concat(door).ToArray());
+            long Gold(string screen) => long.Parse(screen.Split('\n').Last(line => line.Contains("LevelModal/LootGoldReward: ")).Split(": ")[1].Replace(",", ""));
+            int bonus = MonsterModManager.MMC.getTotalGoldIncreaseBySaveAttributes(MonsterModManager.MMC.getChaosAttributesByLevelId(1, false));
+            Assert.True(bonus > 0);
+            Assert.Equal((long)(Gold(unfed) * (1 + bonus / 100f)), Gold(fed));
+        }
     }
 }

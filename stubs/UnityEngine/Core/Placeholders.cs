@@ -1,6 +1,7 @@
 // Part of the stand-in for Unity's engine: what the scene would have put in a component's Inspector fields.
-// When a project component is added, each serialized field still null gets: a project component type -> the one on
-// an object it is part of; else the live instance of that type on an object a scene built (not on a placeholder;
+// When a project component is added, each serialized field still null gets: a project component type -> for a
+// placeholder's pointer-event part (a hover tooltip), one on its own object; the one on an object it is part of;
+// else the live instance of that type on an object a scene built (not on a placeholder;
 // none when the scene built several and the field's object is the scene's own); else nothing for a type a scene holds
 // (Engine.RegisterScene's list); else, for a placeholder's field, any live one; else a placeholder GameObject
 // holding one. GameObject/Transform/another component -> a blank placeholder named after the field (a child of the
@@ -75,6 +76,9 @@ namespace UnityEngine
                 {
                     // the object a scene built of that type (a manager it holds), not another field's placeholder
                     var live = Engine.FindAll(ft, true);
+                    // a part's pointer-event component (its hover tooltip) acts on the part's own object, as the prefab held it
+                    if (IsPlaceholder(owner.go) && ft.GetMethod("OnMouseEnter", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+                        return owner.go.FindComponent(ft) ?? owner.go.AddComponent(ft);
                     // a part points at the object it is part of (a character's own cast bar at that character)
                     for (Transform t = owner.go.transformRef.parentRef; t != null; t = t.parentRef)
                     {
