@@ -332,6 +332,7 @@ public class UtilsManager : MonoBehaviour
             case "NULL_MAGIC": return OtherGameDataController.GDM.getNullMagicEffect();
             case "SWAP": return OtherGameDataController.GDM.getSwapEffect();
             case "SOUL_REVENGE": return OtherGameDataController.GDM.getSoulRevengeEffect();
+            case "TOGETHER_WE_STAND": return BossDataController.BDM.getTogetherEffect();
             // day first, turning to night and back every 20 seconds
             case "DAYNIGHT": return OtherGameDataController.GDM.getDayEnvironmentEffect(20);
             default: return null;
