@@ -93,19 +93,10 @@ public static class Program
         Root<CameraManager>();
         Root<LightManager>();
         Root<CursorUIManager>();
-        MessageModalUIManager messages = Root<MessageModalUIManager>();
-        // the overlay that blocks the clicks behind a message and the modals, each with the parts it fills, are the
-        // Canvas's children, which clearAllMessageModals hides: they start hidden
-        messages.Canvas = Child(messages.gameObject, "Canvas");
-        messages.ModalDisabledCanvas = Child(messages.Canvas, "ModalDisabledCanvas");
-        Parts(messages, messages.Canvas, "SETTING_MODAL", "DONOT_RENAME_TUT_LEVEL_MODAL", "DONOT_RENAME_TUT_ARMORYINTRO_MODAL",
-            "DONOT_RENAME_TUT_SKILLINTRO_MODAL", "DONOT_RENAME_TUT_MASTERYNTRO_MODAL", "DONOT_RENAME_TUT_CHAOSCRYSTALINTRO_MODAL",
-            "DONOT_RENAME_TUT_MIDNIGHT_MODAL", "DONOT_RENAME_TUT_DICE_OF_GREED", "INFINITE_CORRIDOR_MODAL", "CURSED_SOUL_MODAL",
-            "ATLAS_UNLOCK_TUT_MODAL", "TUT_TRIO_UNLOCK_MODAL", "TUT_TRIO_UPGRADE_MODAL", "TUT_TRIO_ASTRAL_FRAGMENT_MODAL",
-            "MESSAGE_MODAL", "MESSAGE_WITH_ICON_MODAL", "INPUT_MODAL");
-        Parts(messages, messages.MESSAGE_MODAL, "MESSAGE_MODAL_MSG");
-        Parts(messages, messages.INPUT_MODAL, "INPUT_MODAL_MSG", "INPUT_MODAL_CONFIRM_BTN", "INPUT_MODAL_INPUT_FIELD");
-        foreach (Transform modal in messages.Canvas.transform) modal.gameObject.SetActive(false);
+        // the first screen's messages and settings, which have no way home and no save's export or import
+        SettingViewController settings = MessageModals().SETTING_MODAL.GetComponent<SettingViewController>();
+        settings.showReturnToMenuBtn = false;
+        settings.showExportImportBtn = false;
 
         Scene();
         WelcomeUIManager welcome = Root<WelcomeUIManager>();
@@ -215,10 +206,13 @@ public static class Program
         menu.achievementView = View<V3AchievementUIManager>(menu, "achievementView");
         menu.chaosView = View<ChaosCrystalIdleUIManager>(menu, "chaosView");
         menu.waypointView = View<WaypointUIManager>(menu, "waypointView");
+        // the view's way out: its button to the world map, the one way there from home
+        Child(menu.waypointView, "WorldMapBtn").AddComponent<Button>().onClick.AddListener(screen.goToWorldView);
         // the overlay a view raises behind it starts hidden, as home objects are not clicked through it
         menu.ModalDisabledOverlay = Child(menu.gameObject, "ModalDisabledOverlay");
         menu.ModalDisabledOverlay.SetActive(false);
         MaterialDisplay(menu.gameObject, "GoldDisplay", "GOLD");
+        QuestLog();
         GameObject modals = ModalCanvas(screen);
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
         hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
@@ -290,6 +284,9 @@ public static class Program
             VolumnControl volume = Child(settings.gameObject, type + "Volumn").AddComponent<VolumnControl>();
             volume.type = type;
             volume.slider = volume.gameObject.AddComponent<Slider>();
+            // moved, it sets its level: the effects' reads the slider, the music's takes the value
+            if (type == VolumnControl.VolumnControlType.SFX) volume.slider.onValueChanged.AddListener(value => volume.slideSFX());
+            else volume.slider.onValueChanged.AddListener(volume.slideBGM);
         }
         settings.AutoRestartContainer = Child(settings.gameObject, "AutoRestartContainer");
         foreach (string key in new[] { OtherGameDataController.AUTO_RESTART_KEY, OtherGameDataController.AUTO_RESTART_WITH_CHAOS_KEY })
@@ -470,7 +467,9 @@ public static class Program
         world.ModalDisabledOverlay = Child(world.gameObject, "ModalDisabledOverlay");
         world.hideAllModal();
         Root<WorldHotKeyManager>().modalCanvas = world.ModalCanvas;
-        MessageModalUIManager.MMUIM.selectedModal = null;   // no message shows as the world opens
+        // the world's messages, which replace those carried here, and its settings, whose way home is the world's
+        MessageModalUIManager messages = MessageModals();
+        messages.SETTING_MODAL.GetComponent<SettingViewController>().WorldUIManager = world;
         void Door(string name, int id, int[] required, bool isDungeon)
         {
             LevelDoorUI door = new GameObject(name + id).AddComponent<LevelDoorUI>();
@@ -508,6 +507,8 @@ public static class Program
         NPC aurdon = new GameObject("Aurdon").AddComponent<NPC>();
         aurdon.questGiver = Quest.Giver.AURDON;
         foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem, aurdon }) npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
+        // a message shown blocks their clicks
+        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem, aurdon }) npc.MessageModalUIManager = messages;
     }
 
     static GameObject depthPrefabs;
@@ -613,5 +614,63 @@ public static class Program
         GameObject child = new GameObject(name);
         child.transform.SetParent(parent.transform, false);
         return child;
+    }
+
+    /// <summary>
+    /// A scene's messages (the first screen and the world map each held its own: a newer copy replaces the older).
+    /// The overlay that blocks the clicks behind a message and the modals, each with the parts it fills and the button
+    /// that closes it, are the Canvas's children, which clearAllMessageModals hides: they start hidden. The settings
+    /// modal holds the scene's settings, with the buttons back home and out of the game.
+    /// </summary>
+    static MessageModalUIManager MessageModals()
+    {
+        MessageModalUIManager messages = Root<MessageModalUIManager>();
+        messages.Canvas = Child(messages.gameObject, "Canvas");
+        messages.ModalDisabledCanvas = Child(messages.Canvas, "ModalDisabledCanvas");
+        Parts(messages, messages.Canvas, "SETTING_MODAL", "DONOT_RENAME_TUT_LEVEL_MODAL", "DONOT_RENAME_TUT_ARMORYINTRO_MODAL",
+            "DONOT_RENAME_TUT_SKILLINTRO_MODAL", "DONOT_RENAME_TUT_MASTERYNTRO_MODAL", "DONOT_RENAME_TUT_CHAOSCRYSTALINTRO_MODAL",
+            "DONOT_RENAME_TUT_MIDNIGHT_MODAL", "DONOT_RENAME_TUT_DICE_OF_GREED", "INFINITE_CORRIDOR_MODAL", "CURSED_SOUL_MODAL",
+            "ATLAS_UNLOCK_TUT_MODAL", "TUT_TRIO_UNLOCK_MODAL", "TUT_TRIO_UPGRADE_MODAL", "TUT_TRIO_ASTRAL_FRAGMENT_MODAL",
+            "MESSAGE_MODAL", "MESSAGE_WITH_ICON_MODAL", "INPUT_MODAL");
+        Parts(messages, messages.MESSAGE_MODAL, "MESSAGE_MODAL_MSG");
+        Parts(messages, messages.INPUT_MODAL, "INPUT_MODAL_MSG", "INPUT_MODAL_CONFIRM_BTN", "INPUT_MODAL_INPUT_FIELD");
+        foreach (Transform modal in messages.Canvas.transform)
+            if (modal.gameObject != messages.ModalDisabledCanvas)
+                Child(modal.gameObject, "CloseBtn").AddComponent<Button>().onClick.AddListener(messages.clearAllMessageModals);
+        SettingViewController settings = messages.SETTING_MODAL.AddComponent<SettingViewController>();
+        Settings(settings);
+        Parts(settings, settings.gameObject, "ReturnToMenuBtn", "ExitGameBtn");
+        settings.ReturnToMenuBtn.onClick.AddListener(settings.returnToMenu);
+        settings.ExitGameBtn.onClick.AddListener(settings.exitGame);
+        foreach (Transform modal in messages.Canvas.transform) modal.gameObject.SetActive(false);
+        // the scene selected no modal: the stand-in's blank for that field (the manager's own child, where no modal
+        // lies) goes on the scene's first frame, as no message shows
+        void NoneSelected()
+        {
+            Engine.FrameTick -= NoneSelected;
+            if (messages.selectedModal != null && messages.selectedModal.transform.parent == messages.transform) messages.selectedModal = null;
+        }
+        Engine.FrameTick += NoneSelected;
+        return messages;
+    }
+
+    /// <summary>
+    /// The home's quest log: its title, shown while a quest is taken, and the list its rows fill, each made from the
+    /// row prefab (kept under a holder that is never active) with the quest's title and description.
+    /// </summary>
+    static void QuestLog()
+    {
+        QuestUIManager log = Root<QuestUIManager>();
+        log.Title = Child(log.gameObject, "Title");
+        (log.QuestUIScrollViewContent = Child(log.gameObject, "QuestUIScrollViewContent")).AddComponent<RectTransform>();
+        GameObject prefabs = Child(log.gameObject, "Prefabs");
+        prefabs.SetActive(false);
+        log.QuestUIRowPrefab = Child(prefabs, "QuestUIRowPrefab");
+        foreach (string part in new[] { "Title", "Description" })
+        {
+            GameObject text = Child(log.QuestUIRowPrefab, part);
+            text.AddComponent<Text>();
+            text.AddComponent<LocalizedText>();
+        }
     }
 }

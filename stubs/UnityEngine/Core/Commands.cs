@@ -1,6 +1,6 @@
 // Stand-in for the player's hands and eyes (not Unity API): reads typed commands, one a line, and plays them on the
-// running scene. Each command that acts (key, click, drag, hover, call, type) is followed by one frame, as a real input
-// would land in a frame; wait runs frames for that much game time.
+// running scene. Each command that acts (key, click, drag, hover, call, type, slide) is followed by one frame, as a
+// real input would land in a frame; wait runs frames for that much game time.
 //   key <KeyCode>                 the key is down on the next frame
 //   click <name-or-path> [right|double]  press the active Button/Toggle with that name, or send OnMouseDown/OnMouseUp
 //                                 and OnPointerClick to the object (or its nearest parent that handles the click);
@@ -11,6 +11,7 @@
 //   call <Type>.<method> [args]   a public method of the live component of that type (args: int, float, bool, string,
 //                                 enum names; "quoted text" for spaces)
 //   type <name-or-path> <text>    set an InputField's text
+//   slide <name-or-path> <value>  move a Slider to that value (0..1): its onValueChanged fires, as a drag does
 //   wait <seconds>                run frames for that much game time
 //   screen                        print each active, non-empty Text/TMP text/InputField text with its path
 //   quit                          Application.Quit and stop; the end of the input does the same
@@ -95,6 +96,10 @@ namespace UnityEngine
                     case "type":
                         if (words.Count < 2) { Warn("type needs an object"); return true; }
                         TypeText(words[1], string.Join(" ", words.Skip(2)));
+                        break;
+                    case "slide":
+                        if (words.Count < 3) { Warn("slide needs <name-or-path> <value>"); return true; }
+                        Slide(words[1], float.Parse(words[2], CultureInfo.InvariantCulture));
                         break;
                     default:
                         Warn("unknown command: " + words[0]);
@@ -233,6 +238,15 @@ namespace UnityEngine
             if (target == null) return;
             if (target.FindComponent(typeof(UI.InputField)) is UI.InputField field) field.text = text;
             else Warn(path + " has no InputField");
+        }
+
+        // ---- slide ----
+        static void Slide(string path, float value)
+        {
+            var target = FindObject(path, false);
+            if (target == null) return;
+            if (target.FindComponent(typeof(UI.Slider)) is UI.Slider slider) slider.value = value;
+            else Warn(path + " has no Slider");
         }
 
         // ---- call ----
