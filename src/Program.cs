@@ -217,6 +217,7 @@ public static class Program
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
         hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
         hotkeys.menuModalContainer = modals;   // and the modals
+        hotkeys.SettingViewController = menu.settingView.GetComponent<SettingViewController>();   // the home's, not the first screen's
         // the home's clickable objects in their room (the hover tooltip scales with it), each named after the view it
         // opens (or MUTZ, the quest giver); the waypoints' door is the Haven's, which the quest opens
         GameObject home = new GameObject("Home");
