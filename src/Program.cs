@@ -416,8 +416,9 @@ public static class Program
 
     /// <summary>
     /// The world map: its modals (hidden, as a shown one or the overlay blocks the door clicks) under the manager,
-    /// which fades out on its own object, the escape key, one door per level but the training dummy's, each opened by
-    /// clearing the level before it, one per dungeon likewise, and Orra, Mevor and Edwin with their portals.
+    /// which fades out on its own object, the escape key, its own messages and settings, one door per level but the
+    /// training dummy's, each opened by clearing the level before it, one per dungeon likewise, and Orra, Mevor and
+    /// Edwin with their portals.
     /// </summary>
     static void BuildWorld()
     {
@@ -507,9 +508,11 @@ public static class Program
         // Aurdon, the guardian whose body the guardians' quest asks for, gives that quest
         NPC aurdon = new GameObject("Aurdon").AddComponent<NPC>();
         aurdon.questGiver = Quest.Giver.AURDON;
-        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem, aurdon }) npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
-        // a message shown blocks their clicks
-        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem, aurdon }) npc.MessageModalUIManager = messages;
+        foreach (NPC npc in new NPC[] { orra, mevor, edwin, golem, aurdon })
+        {
+            npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
+            npc.MessageModalUIManager = messages;   // a message shown blocks its clicks
+        }
     }
 
     static GameObject depthPrefabs;
