@@ -173,6 +173,7 @@ public static class Program
         ItemAtlasUIManager items = atlas.ItemAtlasView.AddComponent<ItemAtlasUIManager>();
         items.purchaseMaterialDisplay = Child(atlas.ItemAtlasView, "purchaseMaterialDisplay").AddComponent<GlobalMaterialDisplay>();
         items.CursedSoulDisplay = MaterialDisplay(atlas.ItemAtlasView, "CursedSoulDisplay", "CURSED_SOUL");
+        ItemAtlas(items);
         // the rune atlas's panel: a slot for each of the three runes a runeword has at most, with its icon and its name
         RuneAtlasUIManager runes = atlas.RuneAtlasView.AddComponent<RuneAtlasUIManager>();
         runes.itemInfoRunesIcon = new GameObject[3];
@@ -209,9 +210,12 @@ public static class Program
         // the dice's own bag, set by the scene: one left unset would not be its own (the menu has several)
         menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>().Bag = Child(menu.diceOfGreedView, "Bag").AddComponent<ScrollInventory>();
         MaterialDisplay(menu.diceOfGreedView, "GoldDisplay", "GOLD");
+        DiceOfGreed(menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>());
         menu.skillTreeView = View<SkillTreeViewUIManager>(menu, "skillTreeView");
+        TalentTree(menu.skillTreeView.GetComponent<SkillTreeViewUIManager>());
         menu.settingView = View<SettingViewController>(menu, "settingView");
         Settings(menu.settingView.GetComponent<SettingViewController>());
+        SaveCodes(menu.settingView.GetComponent<SettingViewController>());
         menu.achievementView = View<V3AchievementUIManager>(menu, "achievementView");
         menu.chaosView = View<ChaosCrystalIdleUIManager>(menu, "chaosView");
         menu.waypointView = View<WaypointUIManager>(menu, "waypointView");
@@ -264,6 +268,7 @@ public static class Program
         screen.TrioModalCanvas.AddComponent<TrioDescriptionController>();
         Child(screen.TalentsLoadoutModal, "LoadBtn").AddComponent<Button>();
         Child(screen.TalentsLoadoutModal, "SaveBtn").AddComponent<Button>();
+        TalentLoadouts(screen);
         Child(screen.InputModal, "Title").AddComponent<Text>();
         Parts(screen, screen.LockedModalCanvas, "LevelLockModalText");
         Parts(screen, screen.MessageModalCanvas, "MessageModalText");
@@ -342,10 +347,17 @@ public static class Program
         }
         // the buttons a material's selection shows lie in its container, which hides them once nothing is selected
         Parts(armory, armory.gameObject, "craftNSellContainer_MATERIAL");
-        Parts(armory, armory.craftNSellContainer_MATERIAL, "craftNSellContainer_MATERIAL_SELL_ALL_BTN", "craftNSellContainer_MATERIAL_UPGRADE_BTN");
+        Parts(armory, armory.craftNSellContainer_MATERIAL, "craftNSellContainer_MATERIAL_SELL_ALL_BTN", "craftNSellContainer_MATERIAL_UPGRADE_BTN", "craftNSellContainer_MATERIAL_SELL_BTN");
         armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN.onClick.AddListener(() => armory.SellCurrentMats(true));
         armory.craftNSellContainer_MATERIAL_UPGRADE_BTN.onClick.AddListener(armory.UpgradeCurrentMats);
-        foreach (Button button in new[] { armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN, armory.craftNSellContainer_MATERIAL_UPGRADE_BTN })
+        armory.craftNSellContainer_MATERIAL_SELL_BTN.onClick.AddListener(() => armory.SellCurrentMats());
+        // an artifact's sell button, in the container its selection shows (the view shows the button only for one that
+        // sells for gold), asks before selling
+        Parts(armory, armory.gameObject, "craftNSellContainer_ARTIFACT");
+        Parts(armory, armory.craftNSellContainer_ARTIFACT, "craftNSellContainer_ARTIFACT_SELL_BTN");
+        armory.craftNSellContainer_ARTIFACT_SELL_BTN.onClick.AddListener(() => armory.ScreenManager.showItemDestroyConfirmModal());
+        foreach (Button button in new[] { armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN, armory.craftNSellContainer_MATERIAL_UPGRADE_BTN,
+            armory.craftNSellContainer_MATERIAL_SELL_BTN, armory.craftNSellContainer_ARTIFACT_SELL_BTN })
         {
             GameObject coins = Child(button.gameObject, "CoinContainer");
             Child(coins, "Text").AddComponent<Text>();
@@ -358,6 +370,32 @@ public static class Program
         tarot.TarotInventory.tarotCardItemInfo = tarot;
         armory.TarotCardInfoView.SetActive(false);
         MaterialDisplay(armory.gameObject, "GoldDisplay", "GOLD");
+        // the sorts (each with the image the view colours as it is chosen), the filters by kind (a second click on one
+        // shows all again) and by trait (each narrows the list until clicked again), the seven equipment loadouts
+        armory.Sort_ItemLevel = Wired(armory.gameObject, "Sort_ItemLevel", () => armory.sort((int)Inventory.SortType.ItemLevel));
+        armory.Sort_RarityBtn = Wired(armory.gameObject, "Sort_RarityBtn", () => armory.sort((int)Inventory.SortType.Rarity));
+        armory.Sort_Latest = Wired(armory.gameObject, "Sort_Latest", () => armory.sort((int)Inventory.SortType.Time));
+        armory.Filter_WeaponBtn = Wired(armory.gameObject, "Filter_WeaponBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.WEAPON));
+        armory.Filter_ArmorBtn = Wired(armory.gameObject, "Filter_ArmorBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.ARMOR));
+        armory.Filter_AccessoryBtn = Wired(armory.gameObject, "Filter_AccessoryBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.ACCESSORY));
+        armory.Filter_MapBtn = Wired(armory.gameObject, "Filter_MapBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.MAP));
+        armory.Filter_TarotCardBtn = Wired(armory.gameObject, "Filter_TarotCardBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.TAROT));
+        armory.Filter_GemBtn = Wired(armory.gameObject, "Filter_GemBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.GEM));
+        armory.Filter_OtherBtn = Wired(armory.gameObject, "Filter_OtherBtn", () => armory.filterBy((int)Artifact.ArtifactSlotType.OTHER));
+        armory.Filter_CurrencyBtn = Wired(armory.gameObject, "Filter_CurrencyBtn", () => armory.filterBy(-99));
+        armory.Filter_AugmentedBtn = Wired(armory.gameObject, "Filter_AugmentedBtn", armory.filterAllAugmented);
+        armory.Filter_HasSocketBtn = Wired(armory.gameObject, "Filter_HasSocketBtn", armory.filterHasSocket);
+        armory.Filter_UpgradedBtn = Wired(armory.gameObject, "Filter_UpgradedBtn", armory.filterAllUpgraded);
+        armory.Filter_MutatedBtn = Wired(armory.gameObject, "Filter_MutatedBtn", armory.filterAllMutated);
+        armory.Filter_CorruptedBtn = Wired(armory.gameObject, "Filter_CorruptedBtn", armory.filterAllCorrupted);
+        for (int i = 0; i < 7; i++)
+        {
+            int index = i;
+            typeof(Inventory).GetField("Equipmentslot" + (i + 1) + "Btn").SetValue(armory,
+                Wired(armory.gameObject, "Equipmentslot" + (i + 1) + "Btn", () => armory.SelectEquipmentSlot(index)).gameObject);
+        }
+        // the search over the artifacts' texts
+        Child(armory.gameObject, "SearchInputField").AddComponent<InputField>();
     }
 
     /// <summary>One of the four characters a view reads its stats from, standing in no battle.</summary>
@@ -613,5 +651,114 @@ public static class Program
         GameObject child = new GameObject(name);
         child.transform.SetParent(parent.transform, false);
         return child;
+    }
+
+    /// <summary>A button (with the image it shows) that calls the listener the scene gave it.</summary>
+    static Button Wired(GameObject parent, string name, UnityEngine.Events.UnityAction onClick)
+    {
+        GameObject button = Child(parent, name);
+        button.AddComponent<Image>();
+        Button pressed = button.AddComponent<Button>();
+        pressed.onClick.AddListener(onClick);
+        return pressed;
+    }
+
+    /// <summary>
+    /// The settings' save code export and import, each button opening its modal (hidden until then, each text on its
+    /// button): the export's copy button puts the code on the clipboard, the import's paste and load buttons read it
+    /// and load it. In Hardcore the view makes the two buttons non-interactable, so neither modal opens.
+    /// </summary>
+    static void SaveCodes(SettingViewController settings)
+    {
+        Parts(settings, settings.gameObject, "GeneralSettingView", "ShowSaveCodeModal", "LoadSaveCodeModal");
+        settings.ExportSaveBtn = Wired(settings.GeneralSettingView, "ExportSaveBtn", settings.showSaveCodeModal).gameObject;
+        settings.ImportSaveBtn = Wired(settings.GeneralSettingView, "ImportSaveBtn", settings.showImportSaveCodeModal).gameObject;
+        Child(settings.ExportSaveBtn, "Text").AddComponent<Text>();
+        Child(settings.ImportSaveBtn, "Text").AddComponent<Text>();
+        Parts(settings, settings.ShowSaveCodeModal, "ShowSaveCodeModalSuccessMsg");
+        Wired(settings.ShowSaveCodeModal, "CopyBtn", settings.copyToClipBoardCode);
+        Wired(settings.LoadSaveCodeModal, "PasteBtn", settings.pastefromClipBoardCode);
+        Wired(settings.LoadSaveCodeModal, "LoadSaveBtn", settings.LoadSave);
+        settings.hideAllModal();
+    }
+
+    /// <summary>
+    /// The Dice of Greed's buttons, each with its own text: refresh rolls a new offer, purchase all buys every masked
+    /// item (the view makes it non-interactable while the gold owned is short of their total), sell all sells the
+    /// bought ones not favourited. The single purchase and sell buttons get their listeners from the view.
+    /// </summary>
+    static void DiceOfGreed(DiceOfGreedUIManager dice)
+    {
+        dice.refreshButton = Wired(dice.gameObject, "refreshButton", dice.Refresh);
+        dice.purchaseAllButton = Wired(dice.gameObject, "purchaseAllButton", dice.purchaseAll);
+        dice.sellAllButton = Wired(dice.gameObject, "sellAllButton", dice.sellAll);
+        Parts(dice, dice.gameObject, "purchaseButton", "sellButton");
+        Parts(dice, dice.purchaseButton.gameObject, "purchaseText");
+        Parts(dice, dice.sellButton.gameObject, "sellText");
+        Parts(dice, dice.purchaseAllButton.gameObject, "purchaseAllText");
+        Parts(dice, dice.sellAllButton.gameObject, "sellAllText");
+    }
+
+    /// <summary>
+    /// The talent tree's upgrade and refund buttons, which the view shows only while the selected talent's tier gate is
+    /// met (the upgrade below the talent's top level, the refund while a point can be taken back).
+    /// </summary>
+    static void TalentTree(SkillTreeViewUIManager tree)
+    {
+        tree.UpgradeBtn = Wired(tree.gameObject, "UpgradeBtn", tree.UpgradeTalent).gameObject;
+        tree.DownGradeBtn = Wired(tree.gameObject, "DownGradeBtn", tree.DownGradeTalent).gameObject;
+    }
+
+    /// <summary>
+    /// The talent loadouts modal's slots, LoadoutContainer_1 ... _7 (as many as the equipment's loadouts): a click
+    /// selects one, for the modal's save button (and load button, once it holds one); a saved one shows its name, its
+    /// points in each class and its skills, with its edit and remove buttons.
+    /// </summary>
+    static void TalentLoadouts(ScreenManager screen)
+    {
+        screen.TalentsLoadoutContainer = Child(screen.TalentsLoadoutModal, "TalentsLoadoutContainer");
+        for (int i = 1; i <= 7; i++)
+        {
+            int index = i;
+            GameObject slot = Wired(screen.TalentsLoadoutContainer, "LoadoutContainer_" + i, () => screen.selectLoadOutContainer(index)).gameObject;
+            Child(slot, "NewContainer");
+            GameObject existing = Child(slot, "ExistingContainer");
+            Child(existing, "Name").AddComponent<InputField>();
+            foreach (string icon in new[] { "DruidSkillIcon", "PriestSkillIcon", "OcctSkillIcon" })
+                Child(Child(existing, icon), "Level").AddComponent<Text>();
+            Child(existing, "SkillSetupListContainer");
+            Child(existing, "RemoveBtn").AddComponent<Button>();
+            Child(existing, "EditBtn").AddComponent<Button>();
+        }
+    }
+
+    /// <summary>
+    /// The item atlas's grid in its scroll view (which hides it when nothing matches), each cell a button with its icon
+    /// and its rarity's shadow, made from a cell kept under a holder never active; and the selected artifact's panel:
+    /// its texts, and the buttons shown with a selection, the purchase button carrying its price and its lock, the
+    /// cursed soul purchase and the divine version.
+    /// </summary>
+    static void ItemAtlas(ItemAtlasUIManager items)
+    {
+        items.ScrollRect = Child(items.gameObject, "ScrollRect").AddComponent<ScrollRect>();
+        items.Grid = Child(items.ScrollRect.gameObject, "Grid").AddComponent<GridLayoutGroup>();
+        GameObject prefabs = Child(items.gameObject, "AtlasPrefabs");
+        prefabs.SetActive(false);
+        items.ItemAtlasItemPreab = Child(prefabs, "ItemAtlasItemPreab");
+        items.ItemAtlasItemPreab.AddComponent<Image>();
+        items.ItemAtlasItemPreab.AddComponent<Button>();
+        Child(items.ItemAtlasItemPreab, "Icon").AddComponent<Image>();
+        Child(items.ItemAtlasItemPreab, "Shadow").AddComponent<Image>();
+        Parts(items, items.gameObject, "itemInfoEmptyContainer", "itemInfoContainer", "itemInfoControlButtonsContainer");
+        items.itemInfoEmptyContainer.AddComponent<Text>();
+        Parts(items, items.itemInfoContainer, "Name", "UniqueText", "ExtraInfoText");
+        GameObject description = Child(items.itemInfoContainer, "DescriptionTextMeshPro");
+        description.AddComponent<RectTransform>();
+        items.DescriptionTextMeshPro = description.AddComponent<TMPro.TextMeshProUGUI>();
+        Parts(items, items.itemInfoControlButtonsContainer, "DivineBtn", "CursedPurchaseBtn", "SoulPurchaseContainer");
+        Parts(items, items.DivineBtn.gameObject, "DivineBtnText");
+        Parts(items, items.CursedPurchaseBtn.gameObject, "CursedPurchaseBtnCostText", "PurchaseBtnUnlocked", "PurchaseBtnLocked", "PurchaseBtnImg");
+        Parts(items, items.SoulPurchaseContainer, "SoulPurchaseBtn");
+        Parts(items, items.SoulPurchaseBtn.gameObject, "SoulPurchaseBtnText");
     }
 }
