@@ -394,7 +394,8 @@ public static class Program
             typeof(Inventory).GetField("Equipmentslot" + (i + 1) + "Btn").SetValue(armory,
                 Wired(armory.gameObject, "Equipmentslot" + (i + 1) + "Btn", () => armory.SelectEquipmentSlot(index)).gameObject);
         }
-        // the search over the artifacts' texts
+        // the search field over the artifacts' texts: its changes go to filterArtifactBySearchString once the stand-in's
+        // InputField passes them on (it has no onValueChanged yet)
         Child(armory.gameObject, "SearchInputField").AddComponent<InputField>();
     }
 
