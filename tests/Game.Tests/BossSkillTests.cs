@@ -1,0 +1,44 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The bosses' own skills, cast from their SkillLists.</summary>
+    public class BossSkillTests : TestScene
+    {
+        /// <summary>
+        /// Level 9 from the world's door with a strong party: Tolmon engages behind his barrier and takes no damage until
+        /// his own Static Field goes off and lifts it; then the party beats him.
+        /// </summary>
+        [Fact]
+        public void TolmonsStaticFieldLiftsHisBarrierAndHeIsBeaten()
+        {
+            Play(FirstVictoryHome.Concat(new[]
+            {
+                "call PlayerDataController.rewardExperience 30000",
+                "call PlayerDataController.updateLevelSaveData 8 0 Normal 30",
+                "call ScreenManager.goToWorldView",
+                "wait 5",
+                "click LevelDoor9",
+                "call LevelDescriptionModalController.startLevel",
+                "wait 5",
+                "key Space",
+                "wait 4",
+            }).ToArray());
+            BattleManager battle = Object.FindObjectOfType<BattleManager>();
+            Character tolmon = battle.getEnemyContaineByBossKey("TOLMON").BossCharacterObj;
+            Assert.True(tolmon.effectExist("BARRIER"));
+            Assert.Equal(tolmon.maxHealth, tolmon.currentHealth);
+
+            string output = Continue(null, "screen");
+            Assert.Contains("EnemyUIPrefab(Clone)/CastBar/skillName: Static Field", output);
+
+            Continue(null, "wait 5");
+            Assert.False(tolmon.effectExist("BARRIER"));
+            Assert.True(tolmon.currentHealth < tolmon.maxHealth);
+
+            Assert.Contains("scene: 2_battle_success", Continue(null, "wait 60"));
+        }
+    }
+}
