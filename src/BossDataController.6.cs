@@ -579,6 +579,8 @@ public partial class BossDataController : MonoBehaviour
     /// </summary>
     public void OnPostEngage_Albert(Character character, BattleManager battlemanager, MonsterModSaveAttribute modSaveAttribute = null)
     {
+        // The board's setup runs the post-engage handlers once before the engage too: the age is given on the engage only.
+        if (!battlemanager.engaged) { return; }
         foreach (Character currentCharacter in battlemanager.currentCharacters)
         {
             battlemanager.StartCoroutine(BDM.addInitalAgeDebuff(currentCharacter));
