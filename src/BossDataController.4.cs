@@ -666,6 +666,8 @@ public partial class BossDataController : MonoBehaviour
         // each phase fires once as his health climbs past it.
         float currentHealthPercent = (float)character.currentHealth / (float)character.maxHealth;
         EnemyContainer aurdon = battlemanager.getEnemyContaineByBossKey("AURDON");
+        // Once Aurdon has died (the win), a heal over time the seal gave him still ticks: no container is found.
+        if (aurdon == null) { return; }
 
         // Aurdon reaching zero health is a loss: every living party member is killed outright.
         if (currentHealthPercent <= 0.0f)
