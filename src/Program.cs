@@ -414,6 +414,14 @@ public static class Program
     {
         Scene();
         DataCopies();
+        // the five spots of the ground the party moves between (Bragon's geysers rise on them)
+        BattlePartyPositionManager positions = Root<BattlePartyPositionManager>();
+        positions.MovementSpots = new GameObject[5];
+        for (int i = 0; i < positions.MovementSpots.Length; i++)
+        {
+            positions.MovementSpots[i] = Child(positions.gameObject, "MovementSpot" + i);
+            positions.MovementSpots[i].transform.position = new Vector3(2f * i - 4f, 0f, 0f);
+        }
         BattleManager battle = Root<BattleManager>();
         battle.gameObject.AddComponent<Fading>();
         battle.Tank = Party("Tank", OtherGameDataController.CharacterType.Tank);
