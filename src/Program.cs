@@ -498,6 +498,9 @@ public static class Program
         // the chaos view's lock, with its text, and the count of crystals owned lie in the chaos view, hidden with it
         world.LevelModal.ChaosViewLocked = Child(world.LevelModal.ChaosView, "ChaosViewLocked");
         Child(world.LevelModal.ChaosViewLocked, "Description").AddComponent<Text>();
+        // the panel of a level with no chaos yet, with its feed button, hidden while the view is locked
+        world.LevelModal.ChaosNoCorruptionView = Child(world.LevelModal.ChaosView, "ChaosNoCorruptionView");
+        world.LevelModal.ChaosViewFeedCrystalBtn = Wired(world.LevelModal.ChaosNoCorruptionView, "ChaosViewFeedCrystalBtn", world.LevelModal.feedCrystal).gameObject;
         world.LevelModal.ChaosViewCurrentCrystal.Add(Child(world.LevelModal.ChaosView, "ChaosViewCurrentCrystal").AddComponent<Text>());
         world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
         // each lock's text is on its lock, hidden with it
@@ -832,5 +835,10 @@ public static class Program
         Parts(items, items.CursedPurchaseBtn.gameObject, "CursedPurchaseBtnCostText", "PurchaseBtnUnlocked", "PurchaseBtnLocked", "PurchaseBtnImg");
         Parts(items, items.SoulPurchaseContainer, "SoulPurchaseBtn");
         Parts(items, items.SoulPurchaseBtn.gameObject, "SoulPurchaseBtnText");
+        // the quick travel button, its text naming the artifact's zone
+        Parts(items, items.itemInfoControlButtonsContainer, "QuickTravelBtn");
+        GameObject quickTravelText = Child(items.QuickTravelBtn.gameObject, "QuickTravelBtnText");
+        quickTravelText.AddComponent<Text>();
+        items.QuickTravelBtnText = quickTravelText.AddComponent<LocalizedText>();
     }
 }

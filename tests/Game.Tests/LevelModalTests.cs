@@ -30,9 +30,9 @@ namespace Game.Tests
         {
             string[] door = { "key Escape", "wait 1", "click LevelDoor1", "call StepControl.Insane", "screen" };
             string unfed = Play(FirstVictoryHome.Concat(new[] {
-                "call PlayerDataController.updateLevelSaveData 1 0 Insane 60", "call MaterialDataController.acquireMaterial CHAOS_CRYSTAL 1",
+                "call PlayerDataController.updateLevelSaveData 1 0 Insane 60", "call PlayerDataController.addChaosCrystal 1",
                 "call ScreenManager.goToWorldView", "wait 5" }).Concat(door.Skip(2)).ToArray());
-            string fed = Continue(null, new[] { "call LevelDescriptionModalController.displayChaosView", "call LevelDescriptionModalController.feedCrystal", "wait 3" }.Concat(door).ToArray());
+            string fed = Continue(null, new[] { "call LevelDescriptionModalController.displayChaosView", "click ChaosViewFeedCrystalBtn", "wait 3" }.Concat(door).ToArray());
             long Gold(string screen) => long.Parse(screen.Split('\n').Last(line => line.Contains("LevelModal/LootGoldReward: ")).Split(": ")[1].Replace(",", ""));
             int bonus = MonsterModManager.MMC.getTotalGoldIncreaseBySaveAttributes(MonsterModManager.MMC.getChaosAttributesByLevelId(1, false));
             Assert.True(bonus > 0);
