@@ -64,6 +64,7 @@ public static class Program
         Root<ArtifactDataController>();
         Root<SocketDataController>();
         Root<TalentDataController>();
+        Root<SpriteManager>();
         Root<SkillDataController>();
         Root<BossDataController>();
         Root<LevelDataController>();
@@ -88,7 +89,6 @@ public static class Program
         AudioManager audio = Root<AudioManager>();
         audio.gameObject.AddComponent<AudioSource>();   // the music
         audio.gameObject.AddComponent<AudioSource>();   // the effects
-        Root<SpriteManager>();
         Root<EmotesManager>();
         Root<CameraManager>();
         Root<LightManager>();
