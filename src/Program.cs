@@ -211,7 +211,7 @@ public static class Program
         menu.chaosView = View<ChaosCrystalIdleUIManager>(menu, "chaosView");
         menu.waypointView = View<WaypointUIManager>(menu, "waypointView");
         // the view's way out: its button to the world map, the one way there from home
-        Child(menu.waypointView, "WorldMapBtn").AddComponent<Button>().onClick.AddListener(screen.goToWorldView);
+        Wired(menu.waypointView, "WorldMapBtn", screen.goToWorldView);
         // the overlay a view raises behind it starts hidden, as home objects are not clicked through it
         menu.ModalDisabledOverlay = Child(menu.gameObject, "ModalDisabledOverlay");
         menu.ModalDisabledOverlay.SetActive(false);
@@ -690,12 +690,11 @@ public static class Program
         Parts(messages, messages.INPUT_MODAL, "INPUT_MODAL_MSG", "INPUT_MODAL_CONFIRM_BTN", "INPUT_MODAL_INPUT_FIELD");
         foreach (Transform modal in messages.Canvas.transform)
             if (modal.gameObject != messages.ModalDisabledCanvas)
-                Child(modal.gameObject, "CloseBtn").AddComponent<Button>().onClick.AddListener(messages.clearAllMessageModals);
+                Wired(modal.gameObject, "CloseBtn", messages.clearAllMessageModals);
         SettingViewController settings = messages.SETTING_MODAL.AddComponent<SettingViewController>();
         Settings(settings);
-        Parts(settings, settings.gameObject, "ReturnToMenuBtn", "ExitGameBtn");
-        settings.ReturnToMenuBtn.onClick.AddListener(settings.returnToMenu);
-        settings.ExitGameBtn.onClick.AddListener(settings.exitGame);
+        settings.ReturnToMenuBtn = Wired(settings.gameObject, "ReturnToMenuBtn", settings.returnToMenu);
+        settings.ExitGameBtn = Wired(settings.gameObject, "ExitGameBtn", settings.exitGame);
         foreach (Transform modal in messages.Canvas.transform) modal.gameObject.SetActive(false);
         // the scene selected no modal: the stand-in's blank for that field (the manager's own child, where no modal
         // lies) goes on the scene's first frame, as no message shows
@@ -830,13 +829,12 @@ public static class Program
         GameObject description = Child(items.itemInfoContainer, "DescriptionTextMeshPro");
         description.AddComponent<RectTransform>();
         items.DescriptionTextMeshPro = description.AddComponent<TMPro.TextMeshProUGUI>();
-        Parts(items, items.itemInfoControlButtonsContainer, "DivineBtn", "CursedPurchaseBtn", "SoulPurchaseContainer");
+        Parts(items, items.itemInfoControlButtonsContainer, "DivineBtn", "CursedPurchaseBtn", "SoulPurchaseContainer", "QuickTravelBtn");
         Parts(items, items.DivineBtn.gameObject, "DivineBtnText");
         Parts(items, items.CursedPurchaseBtn.gameObject, "CursedPurchaseBtnCostText", "PurchaseBtnUnlocked", "PurchaseBtnLocked", "PurchaseBtnImg");
         Parts(items, items.SoulPurchaseContainer, "SoulPurchaseBtn");
         Parts(items, items.SoulPurchaseBtn.gameObject, "SoulPurchaseBtnText");
-        // the quick travel button, its text naming the artifact's zone
-        Parts(items, items.itemInfoControlButtonsContainer, "QuickTravelBtn");
+        // the quick travel button's text, naming the artifact's zone
         GameObject quickTravelText = Child(items.QuickTravelBtn.gameObject, "QuickTravelBtnText");
         quickTravelText.AddComponent<Text>();
         items.QuickTravelBtnText = quickTravelText.AddComponent<LocalizedText>();
