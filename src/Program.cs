@@ -101,9 +101,11 @@ public static class Program
         Scene();
         WelcomeUIManager welcome = Root<WelcomeUIManager>();
         welcome.gameObject.AddComponent<Fading>();
-        // loadFromSaveSlot ignores slot clicks while the delete confirmation shows: it starts hidden
+        // loadFromSaveSlot ignores slot clicks while the delete confirmation shows: it starts hidden; its Yes deletes
+        // (wired as it shows), its No cancels
         welcome.DeleteSaveSlotModel = Child(welcome.gameObject, "DeleteSaveSlotModel");
         Child(welcome.DeleteSaveSlotModel, "YesButton").AddComponent<Button>();
+        Wired(welcome.DeleteSaveSlotModel, "NoButton", welcome.hideDeleteConfirmation);
         welcome.DeleteSaveSlotModel.SetActive(false);
         welcome.SaveSlotsModel = Child(welcome.gameObject, "SaveSlotsModel");
         welcome.SaveSlots = new PlayerSaveSlotUI[SAVE_SLOT_COUNT];
@@ -218,6 +220,8 @@ public static class Program
         MaterialDisplay(menu.gameObject, "GoldDisplay", "GOLD");
         QuestLog();
         GameObject modals = ModalCanvas(screen);
+        // the talent reset's confirmation (showTalentResetModal opens it) resets the tree's talents
+        Wired(screen.TalentsResetModal, "BtnYes", menu.skillTreeView.GetComponent<SkillTreeViewUIManager>().ResetTalents);
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
         hotkeys.mainViewContainer = menu.MAIN_VIEW_CONTAINER;   // the views the escape key closes
         hotkeys.menuModalContainer = modals;   // and the modals
@@ -361,12 +365,16 @@ public static class Program
             Child(coins, "Text").AddComponent<Text>();
             Child(coins, "Icon").AddComponent<Image>();
         }
-        // a tarot card's panel, shown as one is selected: the cards owned, the one chosen and its exchange
-        Parts(armory, armory.gameObject, "TarotCardInfoView");
-        TarotCardItemInfo tarot = armory.TarotCardInfoView.AddComponent<TarotCardItemInfo>();
-        tarot.TarotInventory = armory.TarotCardInfoView.AddComponent<TarotInventory>();
-        tarot.TarotInventory.tarotCardItemInfo = tarot;
-        armory.TarotCardInfoView.SetActive(false);
+        // a tarot card's panel, shown as one is selected, and the tarot filter's view in the bag's place: each the cards
+        // owned, the one chosen and its exchange
+        Parts(armory, armory.gameObject, "TarotCardInfoView", "TarotCardsView");
+        foreach (GameObject view in new[] { armory.TarotCardInfoView, armory.TarotCardsView })
+        {
+            TarotCardItemInfo tarot = view.AddComponent<TarotCardItemInfo>();
+            tarot.TarotInventory = view.AddComponent<TarotInventory>();
+            tarot.TarotInventory.tarotCardItemInfo = tarot;
+            view.SetActive(false);
+        }
         MaterialDisplay(armory.gameObject, "GoldDisplay", "GOLD");
         // the sorts (each with the image the view colours as it is chosen), the filters by kind (a second click on one
         // shows all again) and by trait (each narrows the list until clicked again), the seven equipment loadouts
@@ -392,6 +400,10 @@ public static class Program
             typeof(Inventory).GetField("Equipmentslot" + (i + 1) + "Btn").SetValue(armory,
                 Wired(armory.gameObject, "Equipmentslot" + (i + 1) + "Btn", () => armory.SelectEquipmentSlot(index)).gameObject);
         }
+        // the sell-alls of the artifacts not favourited, not perfect, corrupted: each asks first
+        Wired(armory.gameObject, "SellAllNoneFavoritedBtn", () => armory.ScreenManager.showSellAllNoneFavorited());
+        Wired(armory.gameObject, "SellAllNonePerfectBtn", () => armory.ScreenManager.showSellAllNonePerfectModal());
+        Wired(armory.gameObject, "SellAllCorruptedBtn", () => armory.ScreenManager.showSellAllCorrupted());
         // the search field over the artifacts' texts: its changes go to filterArtifactBySearchString
         Child(armory.gameObject, "SearchInputField").AddComponent<InputField>().onValueChanged.AddListener(armory.filterArtifactBySearchString);
     }
