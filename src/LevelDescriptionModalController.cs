@@ -601,7 +601,7 @@ public class LevelDescriptionModalController : MonoBehaviour
         this.LootViewEmpty.SetActive(false);
         // Checked after the lock status is set: the empty view only replaces the unlocked view, so
         // a locked view stays locked even with no loot.
-        if (this.LootViewUnlocked.activeInHierarchy && lootKeys.Count == 0)
+        if (this.LootViewUnlocked.activeSelf && lootKeys.Count == 0)
         {
             this.LootViewEmpty.SetActive(true);
             this.LootViewUnlocked.SetActive(false);

@@ -491,10 +491,22 @@ public static class Program
         world.LevelModal.ParentView = Child(world.LevelModal.gameObject, "ParentView");
         world.LevelModal.EmptyView = Child(world.LevelModal.ParentView, "EmptyView");
         world.LevelModal.LootView = Child(world.LevelModal.ParentView, "LootView");
+        // the loot view's panels: the level's loot once won at that difficulty (its items' buttons, the chaotic ones in
+        // their own column, and the selected item's overview), else the lock with its text, or the empty panel
+        Parts(world.LevelModal, world.LevelModal.LootView, "LootViewUnlocked", "LootViewLocked", "LootViewEmpty");
+        Parts(world.LevelModal, world.LevelModal.LootViewLocked, "LootViewLockedText");
+        world.LevelModal.LootViewLockedText.text = "Defeat the boss at this difficulty to unlock";
+        Parts(world.LevelModal, world.LevelModal.LootViewUnlocked, "LootItemContainer", "ChaosLootItemContainer", "LootItemIcon",
+            "LootItemTypeIcon", "LootItemName", "LootUltraRareDescritpion", "DivineIconContainer", "LootDropChanceText");
+        GameObject lootDescription = Child(world.LevelModal.LootViewUnlocked, "DescriptionTextMeshPro");
+        lootDescription.AddComponent<RectTransform>();
+        world.LevelModal.DescriptionTextMeshPro = lootDescription.AddComponent<TMPro.TextMeshProUGUI>();
         world.LevelModal.ChaosView = Child(world.LevelModal.ParentView, "ChaosView");
         // the level's chaos mods listed in the chaos view's corrupted panel, hidden with it once cleansed
         world.LevelModal.ChaosCorruptedView = Child(world.LevelModal.ChaosView, "ChaosCorruptedView");
         (world.LevelModal.ChaosCorruptedViewScrollViewContent = Child(world.LevelModal.ChaosCorruptedView, "ChaosCorruptedViewScrollViewContent")).AddComponent<RectTransform>();
+        // with its button feeding one more crystal, shown while the level's chaos is below its top tier
+        world.LevelModal.ChaosViewContinueFeedCrystalBtn = Wired(world.LevelModal.ChaosCorruptedView, "ChaosViewContinueFeedCrystalBtn", world.LevelModal.feedCrystal).gameObject;
         // the chaos view's lock, with its text, and the count of crystals owned lie in the chaos view, hidden with it
         world.LevelModal.ChaosViewLocked = Child(world.LevelModal.ChaosView, "ChaosViewLocked");
         Child(world.LevelModal.ChaosViewLocked, "Description").AddComponent<Text>();
@@ -503,7 +515,9 @@ public static class Program
         world.LevelModal.ChaosViewFeedCrystalBtn = Wired(world.LevelModal.ChaosNoCorruptionView, "ChaosViewFeedCrystalBtn", world.LevelModal.feedCrystal).gameObject;
         world.LevelModal.ChaosViewCurrentCrystal.Add(Child(world.LevelModal.ChaosView, "ChaosViewCurrentCrystal").AddComponent<Text>());
         world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
-        // each lock's text is on its lock, hidden with it
+        // the start button, hidden while the difficulty is locked, where its lock shows instead; each lock's text is on
+        // its lock, hidden with it
+        world.LevelModal.LevelStartBtn = Wired(world.LevelModal.gameObject, "LevelStartBtn", world.LevelModal.startLevel).gameObject;
         world.LevelModal.LevelLockBtn = Child(world.LevelModal.gameObject, "LevelLockBtn");
         world.LevelModal.LevelLockBtnText = Child(world.LevelModal.LevelLockBtn, "LevelLockBtnText").AddComponent<Text>();
         LevelDescriptionBossInfoViewController bossInfo = world.LevelModal.LevelDescriptionBossInfoViewController = Child(world.LevelModal.gameObject, "LevelDescriptionBossInfoViewController").AddComponent<LevelDescriptionBossInfoViewController>();
@@ -518,9 +532,11 @@ public static class Program
         world.ModalDisabledOverlay = Child(world.gameObject, "ModalDisabledOverlay");
         world.hideAllModal();
         Root<WorldHotKeyManager>().modalCanvas = world.ModalCanvas;
-        // the world's messages, which replace those carried here, and its settings, whose way home is the world's
+        // the world's messages, which replace those carried here, and its settings, whose way home is the world's, with
+        // the save code's export and import as at home
         MessageModalUIManager messages = MessageModals();
         messages.SETTING_MODAL.GetComponent<SettingViewController>().WorldUIManager = world;
+        SaveCodes(messages.SETTING_MODAL.GetComponent<SettingViewController>());
         void Door(string name, int id, int[] required, bool isDungeon)
         {
             LevelDoorUI door = new GameObject(name + id).AddComponent<LevelDoorUI>();
