@@ -19,7 +19,6 @@ public class Artifact
         Rare,
         Epic,
         Legendary,
-        MUTATED,
     }
 
     /// <summary>

@@ -145,11 +145,11 @@ public partial class AttributesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Allowed only on MUTATED artifacts that have at least one rune socket.
+    /// Allowed only on mutated artifacts that have at least one rune socket.
     /// </summary>
     public static bool OnTrioCraftGetIsValid_RUNE_TO_JEWEL(ArtifactAttribute baseAttribute, Artifact artifact, ArtifactSaveInfo artifactSaveInfo)
     {
-        if (artifact.getRarity(artifactSaveInfo) != Artifact.RarityType.MUTATED)
+        if (ATRM.getNumberofMutationBySaveInfo(artifactSaveInfo) <= 0)
             return false;
 
         bool hasRune = false;
@@ -172,11 +172,11 @@ public partial class AttributesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Allowed only on MUTATED artifacts that have at least one jewel socket.
+    /// Allowed only on mutated artifacts that have at least one jewel socket.
     /// </summary>
     public static bool OnTrioCraftGetIsValid_JEWEL_TO_RUNE(ArtifactAttribute baseAttribute, Artifact artifact, ArtifactSaveInfo artifactSaveInfo)
     {
-        if (artifact.getRarity(artifactSaveInfo) != Artifact.RarityType.MUTATED)
+        if (ATRM.getNumberofMutationBySaveInfo(artifactSaveInfo) <= 0)
             return false;
 
         bool hasJewel = false;
