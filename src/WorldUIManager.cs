@@ -37,12 +37,15 @@ public class WorldUIManager : MonoBehaviour
 
     /// <summary>
     /// Opens the level modal for a dungeon. The current dungeon is how the modal tells a dungeon
-    /// run apart; the current level stays, as the dungeon's battle, rewards and loot read it too.
+    /// run apart; the current level becomes a blank one (Id 0, as the scene starts with it), which
+    /// the dungeon's battle, rewards and loot read too, so no level or depth room left from before
+    /// takes the dungeon's branches.
     /// </summary>
     public void showDungeonModal(Dungeon dungeon)
     {
         hideAllModal();
         LevelDataController.LDM.CurrentDungeon = dungeon;
+        LevelDataController.LDM.CurrentLevel = new Level();
 
         LevelModal.gameObject.SetActive(true);
         LevelModal.showDungeonModal();

@@ -76,7 +76,7 @@ namespace Game.Tests
             Assert.True(PlayerDataController.PDM.getLevelSaveInfoByid(1, true).NormalDone);
         }
 
-        /// <summary>Level 3's first-play tutorial is its own: a dungeon entered while level 3 is the current level doesn't show it.</summary>
+        /// <summary>Level 3's first-play tutorial is its own: a dungeon entered after level 3's window (the dungeon's level a blank one) doesn't show it.</summary>
         [Fact]
         public void ADungeonShowsNoLevelsTutorial()
         {
@@ -84,7 +84,7 @@ namespace Game.Tests
                 "call PlayerDataController.updateLevelSaveData 2 0 Normal 30", "call ScreenManager.goToWorldView", "wait 5",
                 "click LevelDoor3", "key Escape", "click DungeonDoor1", "call LevelDescriptionModalController.startLevel", "wait 5" }).ToArray());
 
-            Assert.Equal(3, LevelDataController.LDM.CurrentLevel.Id);
+            Assert.Equal(0, LevelDataController.LDM.CurrentLevel.Id);
             Assert.False(UnityEngine.Object.FindObjectOfType<BattleScreenUIManager>().LevelTutEnvEffect.activeSelf);
         }
 
