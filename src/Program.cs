@@ -577,11 +577,12 @@ public static class Program
         depthPrefabs.SetActive(false);
         DepthFloorUIManager floor = Child(depthPrefabs, "DepthFloorTemplate").AddComponent<DepthFloorUIManager>();
         GameObject groundFloor = Child(floor.gameObject, "DONOT_RENAME_GroundFloor");
-        RectTransform Area(string name, float width) { RectTransform area = Child(groundFloor, name).AddComponent<RectTransform>(); area.sizeDelta = new Vector2(width, 200f); return area; }
-        // a room's spot each, for the most rooms a floor rolls (seven), one card wide: RoomArea<n>/<card> names a room
-        for (int i = 1; i <= 7; i++) floor.spawnAreaRTs.Add(Area("RoomArea" + i, 300f));
-        floor.entranceSpawnRTs.Add(Area("EntranceArea", 300f));
-        floor.exitSpawnRTs.Add(Area("ExitArea", 300f));
+        RectTransform Area(string name, float width, float x) { RectTransform area = Child(groundFloor, name).AddComponent<RectTransform>(); area.sizeDelta = new Vector2(width, 200f); area.anchoredPosition = new Vector2(x, 0f); return area; }
+        // a room's spot each, for the most rooms a floor rolls (seven), one card wide, side by side between the entrance
+        // and the exit, so no card lies over another: RoomArea<n>/<card> names a room
+        for (int i = 1; i <= 7; i++) floor.spawnAreaRTs.Add(Area("RoomArea" + i, 300f, (i - 4) * 300f));
+        floor.entranceSpawnRTs.Add(Area("EntranceArea", 300f, -1200f));
+        floor.exitSpawnRTs.Add(Area("ExitArea", 300f, 1200f));
         GameObject Card(string name)
         {
             RectTransform card = Child(depthPrefabs, name).AddComponent<RectTransform>();

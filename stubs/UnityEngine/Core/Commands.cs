@@ -7,13 +7,16 @@
 //                                 double clicks twice, the second click counted 2 (PointerEventData.clickCount)
 //   drag <from> <to>              OnBeginDrag/OnDrag to <from> (or its nearest parent that drags), then hover <to>,
 //                                 then OnEndDrag: the drop lands where the pointer is let go, and stays there
-//   hover <name-or-path>          OnMouseEnter/OnPointerEnter (and OnMouseExit/OnPointerExit to the last hovered)
+//   hover <name-or-path>          the pointer (Input.mousePosition) moves onto the object, where Camera.main shows it;
+//                                 OnMouseEnter/OnPointerEnter to what lies on top there (the object, or a part of it
+//                                 drawn over it with its own collider), OnMouseExit/OnPointerExit to the last hovered
 //   call <Type>.<method> [args]   a public method of the live component of that type (args: int, float, bool, string,
 //                                 enum names; "quoted text" for spaces)
 //   type <name-or-path> <text>    set an InputField's text
 //   slide <name-or-path> <value>  move a Slider to that value (0..1): its onValueChanged fires, as a drag does
 //   wait <seconds>                run frames for that much game time
-//   screen                        print each active, non-empty Text/TMP text/InputField text with its path
+//   screen                        print each active, non-empty Text/TMP text/InputField text with its path (not those
+//                                 under a CanvasGroup whose alpha is 0)
 //   quit                          Application.Quit and stop; the end of the input does the same
 // A name or path ending in #N picks the Nth active object it names, in the hierarchy's order (name#2: the second).
 using System;
@@ -31,6 +34,7 @@ namespace UnityEngine
     public static class Commands
     {
         static GameObject hovered;
+        static readonly List<GameObject> entered = new List<GameObject>();
         static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 
         /// <summary>Plays every command of the input, then quits (at "quit", at the end of the input, or when the
@@ -121,6 +125,8 @@ namespace UnityEngine
         static void Print(Transform t)
         {
             if (t.destroyed || !t.go.activeInHierarchy) return;
+            // a CanvasGroup faded out to nothing hides all it holds
+            if (t.go.components.Any(c => c is CanvasGroup g && g.enabledValue && !g.destroyed && g.alpha <= 0f)) return;
             foreach (var c in t.go.components)
             {
                 if (c.destroyed || !(c is Behaviour b) || !b.enabledValue) continue;
@@ -207,17 +213,35 @@ namespace UnityEngine
 
         static void Hover(string path)
         {
-            var target = FindObject(path, false);
-            if (target == null) return;
+            var named = FindObject(path, false);
+            if (named == null) return;
+            // the pointer moves onto the object, where the scene's camera shows it (Input.mousePosition, screen pixels)
+            Vector3 point = named.transformRef.position;
+            Vector3 at = Camera.main != null ? Camera.main.WorldToScreenPoint(point) : point;
+            Input.mousePosition = new Vector3(at.x, at.y, 0f);
+            // what lies on top there takes the pointer: a part drawn over the object (later in its hierarchy) whose own
+            // collider holds the point and that answers the pointer, as a socket's gem over its socket
+            var target = named;
+            foreach (var g in InOrder(named.transformRef).Skip(1))
+                if (g.components.Any(c => c is Collider2D col && col.enabledValue && !col.destroyed && col.OverlapPoint(point))
+                    && g.components.Any(c => c is Behaviour b && b.enabledValue && !b.destroyed && (c is IPointerEnterHandler
+                        || c.GetType().GetMethod("OnMouseEnter", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)))
+                    target = g;
             var data = Pointer();
             if (hovered != null && hovered != target)
             {
                 hovered.SendMessage("OnMouseExit");
-                if (hovered != null) ExecuteEvents.Execute(hovered, data, ExecuteEvents.pointerExitHandler);
+                foreach (var g in entered) if (g != null) ExecuteEvents.Execute(g, data, ExecuteEvents.pointerExitHandler);
             }
             hovered = target;
             target.SendMessage("OnMouseEnter");
-            if (!target.destroyed) ExecuteEvents.Execute(target, data, ExecuteEvents.pointerEnterHandler);
+            // the pointer enters the part and each object it lies in up to the one named, as the EventSystem sends it
+            entered.Clear();
+            for (Transform t = target.transformRef; t != null && !t.destroyed; t = t.go == named ? null : t.parentRef)
+            {
+                entered.Add(t.go);
+                ExecuteEvents.Execute(t.go, data, ExecuteEvents.pointerEnterHandler);
+            }
         }
 
         // ---- drag ----

@@ -4,7 +4,8 @@
 // else the live instance of that type on an object a scene built (not on a placeholder;
 // none when the scene built several and the field's object is the scene's own); else nothing for a type a scene holds
 // (Engine.RegisterScene's list); else, for a placeholder's field, any live one; else a placeholder GameObject
-// holding one. GameObject/Transform/another component -> a blank placeholder named after the field (a child of the
+// holding one. Camera -> the scene's main camera, if it has one; CanvasGroup -> the one on the component's own object.
+// GameObject/Transform/another component -> a blank placeholder named after the field (a child of the
 // component's GameObject); Sprite/AudioClip/Material/... -> a new blank one; string -> ""; array/list -> empty;
 // a [Serializable] class -> a new instance; a LayerMask of none -> every layer.
 using System;
@@ -68,6 +69,9 @@ namespace UnityEngine
         {
             if (ft.IsAbstract || ft == typeof(Object) || ft == typeof(Component) || ft == typeof(Behaviour) || ft == typeof(MonoBehaviour))
                 return null;
+            // the scene's one camera, which the code also asks for as Camera.main; the group that fades the component's own object
+            if (ft == typeof(Camera) && Camera.main != null) return Camera.main;
+            if (ft == typeof(CanvasGroup)) return owner.go.FindComponent(ft) ?? owner.go.AddComponent(ft);
             if (ft == typeof(GameObject)) return NewGameObject(name, owner.transform);
             if (typeof(Transform).IsAssignableFrom(ft)) return NewGameObject(name, owner.transform).transformRef;
             if (typeof(Component).IsAssignableFrom(ft))

@@ -56,7 +56,10 @@ namespace Assets.FantasyInventory.Scripts.Interface.Elements
                 item.ItemGameObject = gameObject;
                 HoverTooltip tooltip;
                 if (TryGetComponent(out tooltip))
+                {
                     tooltip.item = item;
+                    tooltip.type = HoverTooltip.HoverTooltipType.Item;
+                }
                 Refresh();
             }
         }
