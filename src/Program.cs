@@ -632,7 +632,10 @@ public static class Program
 
     // ---- helpers ----
 
-    /// <summary>What every scene holds: its camera (Camera.main) and its dialog box, the text inside the box.</summary>
+    /// <summary>
+    /// What every scene holds: its camera (Camera.main), its dialog box, the text inside the box, and its tooltip
+    /// controller, whose title and description lie in its panel, hidden with it while nothing is hovered.
+    /// </summary>
     static void Scene()
     {
         Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
@@ -641,6 +644,10 @@ public static class Program
         DialogManager dialog = Root<DialogManager>();
         dialog.DialogCanvas = Child(dialog.gameObject, "DialogCanvas");
         dialog.DialogText = Child(dialog.DialogCanvas, "DialogText").AddComponent<Text>();
+        GUIController tooltips = new GameObject("ToolTipController").AddComponent<GUIController>();
+        Parts(tooltips, tooltips.gameObject, "TooltipPanel");
+        Parts(tooltips, tooltips.TooltipPanel, "TooltipTitle", "TooltipDescription");
+        tooltips.TooltipPanel.SetActive(false);
     }
 
     /// <summary>

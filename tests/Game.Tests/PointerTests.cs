@@ -15,10 +15,10 @@ namespace Game.Tests
                 "call QuestDataManager.acquireQuest QUEST_FINISH_LOWMORE",
                 "click ItemPrefab(Clone)#2", "click LevelStartBtn", "wait 3",
                 "hover depthRoomPrefab(Clone)", "screen" }).ToArray());
-            Assert.Contains("DepthUIManager/ToolTipController/TooltipTitle: Monster Room", room);
+            Assert.Contains("ToolTipController/TooltipPanel/TooltipTitle: Monster Room", room);
 
             string exit = Continue(null, "hover depthExitPrefab(Clone)", "screen");
-            Assert.Contains("DepthUIManager/ToolTipController/TooltipTitle: Next Floor", exit);
+            Assert.Contains("ToolTipController/TooltipPanel/TooltipTitle: Next Floor", exit);
             Assert.Contains("The exit to the next floor is locked", exit);
         }
 
