@@ -495,6 +495,9 @@ public static class Program
         depth.monsterSoulFillAmountText = Child(depth.InDepthContainer, "monsterSoulFillAmountText").AddComponent<Text>();
         depth.ExitDepthBtn = Child(depth.gameObject, "ExitDepthBtn").AddComponent<Button>();
         depth.ExitDepthBtn.onClick.AddListener(depth.ExitDepth);
+        // the chaos mark (with its tooltip) starts hidden: a run shows it while its tier is chaotic
+        depth.ChaosLevelIndicator = Child(depth.gameObject, "ChaosLevelIndicator").AddComponent<ChaosLevelIndicator>();
+        depth.ChaosLevelIndicator.gameObject.SetActive(false);
         world.gameObject.AddComponent<Fading>();
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
