@@ -440,6 +440,12 @@ public static class Program
         battle.DPS1 = Party("DPS1", OtherGameDataController.CharacterType.Berzerker);
         battle.DPS2 = Party("DPS2", OtherGameDataController.CharacterType.Ranger);
         battle.Healer = Party("Healer", OtherGameDataController.CharacterType.Healer);
+        // the effect icons lie in rows of their own at the screen's left, one a member, and the battle's own above them,
+        // not over the members or each other, so a pointer on a member or on one row takes no other's tooltip
+        Character[] members = { battle.Tank, battle.DPS1, battle.DPS2, battle.Healer };
+        for (int i = 0; i < members.Length; i++)
+            (members[i].StatusIconContainer = Child(members[i].gameObject, "StatusIconContainer")).transform.position = new Vector3(-7f, -1f - i, 0f);
+        (battle.StatusIconContainer = Child(battle.gameObject, "StatusIconContainer")).transform.position = new Vector3(-7f, 4f, 0f);
         BattleScreenUIManager screen = Root<BattleScreenUIManager>();
         screen.BattleManager = battle.gameObject;
         // the tutorial modals lie on the modal canvas (hideAllModal hides its children); they, the overlay and the
