@@ -227,11 +227,15 @@ public static class Program
         hotkeys.menuModalContainer = modals;   // and the modals
         hotkeys.SettingViewController = menu.settingView.GetComponent<SettingViewController>();   // the home's, not the first screen's
         // the home's clickable objects in their room (the hover tooltip scales with it), each named after the view it
-        // opens (or MUTZ, the quest giver); the waypoints' door is the Haven's, which the quest opens
+        // opens (or MUTZ, the quest giver), side by side so a pointer on one takes no other's tooltip; the waypoints'
+        // door is the Haven's, which the quest opens
         GameObject home = new GameObject("Home");
-        foreach (string view in new[] { "MUTZ", "SETTINGS", "ATLAS", "ACHIEVEMENTS", "STATS", "ARMORY", "SKILLS", "TALENTS", "WORLD", "CHAOS", "DICE_OF_GREED" })
+        string[] views = { "MUTZ", "SETTINGS", "ATLAS", "ACHIEVEMENTS", "STATS", "ARMORY", "SKILLS", "TALENTS", "WORLD", "CHAOS", "DICE_OF_GREED" };
+        for (int i = 0; i < views.Length; i++)
         {
+            string view = views[i];
             MenuButtonHoverOutline button = Child(home, view).AddComponent<MenuButtonHoverOutline>();
+            button.transform.position = new Vector3(1.5f * i - 7.5f, 0f, 0f);
             button.view = view;
             button.mainViewContainer = menu.MAIN_VIEW_CONTAINER;
             button.menuModalContainer = modals;
@@ -475,7 +479,11 @@ public static class Program
     {
         Scene();
         DataCopies();
-        Root<BattleSuccessUIManager>().gameObject.AddComponent<Fading>();
+        BattleSuccessUIManager success = Root<BattleSuccessUIManager>();
+        success.gameObject.AddComponent<Fading>();
+        // the level window a restart opens (showRestartModal) starts hidden, with all it holds
+        success.LevelDescriptionModal = Child(success.gameObject, "LevelDescriptionModal").AddComponent<LevelDescriptionModalController>();
+        success.LevelDescriptionModal.gameObject.SetActive(false);
     }
 
     /// <summary>
