@@ -470,9 +470,80 @@ public static class Program
         screen.ModalDisabledOverlay.SetActive(false);
         screen.LevelFailCanvas = Child(screen.gameObject, "LevelFailCanvas");
         screen.LevelFailCanvas.SetActive(false);
+        Defeat(screen);
+        Pause(battle, screen);
+        TankSwap(positions, battle);
+        StressBar(battle);
         Root<BattleHotkeyManager>();
         // the floor the party stands on: the engage waits until each character is grounded
         new GameObject("Ground").AddComponent<BoxCollider2D>().size = new Vector2(1000f, 1f);
+    }
+
+    /// <summary>
+    /// The defeat canvas's buttons: retry restarts the level, home and world leave for those scenes (shown once level
+    /// 1 is saved), and the menu button, hidden but in Hardcore (where it is the only one), ends the run.
+    /// </summary>
+    static void Defeat(BattleScreenUIManager screen)
+    {
+        screen.DefeatRetryBtn = Wired(screen.LevelFailCanvas, "DefeatRetryBtn", screen.restartLevel).gameObject;
+        screen.DefeatBacktoHomeBtn = Wired(screen.LevelFailCanvas, "DefeatBacktoHomeBtn", () => screen.endLevel("0_menu")).gameObject;
+        screen.DefeatBacktoWorldBtn = Wired(screen.LevelFailCanvas, "DefeatBacktoWorldBtn", () => screen.endLevel("1_0_world")).gameObject;
+        screen.DefeatBacktoMenuBtn = Wired(screen.LevelFailCanvas, "DefeatBacktoMenuBtn", screen.endHardcoreRun).gameObject;
+        screen.DefeatBacktoMenuBtn.SetActive(false);
+    }
+
+    /// <summary>
+    /// The pause: the settings button (shown once the party engages, hidden as the last boss falls) pauses the battle
+    /// and opens the pause panel (hidden until then), whose buttons continue, restart the level, and go home or to the
+    /// world map (the pause shows those two once level 1 is saved).
+    /// </summary>
+    static void Pause(BattleManager battle, BattleScreenUIManager screen)
+    {
+        TimeManager time = battle.BattleTimeManager = Root<TimeManager>();
+        time.battleManager = battle;
+        battle.SettingBtn = Wired(battle.gameObject, "SettingBtn", time.PauseGame).gameObject;
+        battle.SettingBtn.SetActive(false);
+        time.pausePanel = Child(time.gameObject, "pausePanel");
+        Wired(time.pausePanel, "ContinueBtn", time.ContinueGame);
+        time.RestartBtn = Wired(time.pausePanel, "RestartBtn", screen.restartLevel).gameObject;
+        time.HomeBtn = Wired(time.pausePanel, "HomeBtn", () => screen.endLevel("0_menu")).gameObject;
+        time.WorldBtn = Wired(time.pausePanel, "WorldBtn", () => screen.endLevel("1_0_world")).gameObject;
+        time.pausePanel.SetActive(false);
+    }
+
+    /// <summary>
+    /// The tank swap button, hidden until swapping is enabled (Atiel's Swap): it trades the tank's and the berserker's
+    /// places, and the Tank Effect with them. The swap moves the members and their models, which the stand-in gives
+    /// each member as the scene loads: the swap points at them on the scene's first frame.
+    /// </summary>
+    static void TankSwap(BattlePartyPositionManager positions, BattleManager battle)
+    {
+        positions.tankSwapBtn = Wired(positions.gameObject, "tankSwapBtn", positions.startTankSwap).gameObject;
+        positions.tankSwapBtn.SetActive(false);
+        positions.tankCharacterUI = battle.Tank;
+        positions.berzerkerCharacterUI = battle.DPS1;
+        void Models()
+        {
+            Engine.FrameTick -= Models;
+            positions.tankCharacterSprite = battle.Tank.characterModel;
+            positions.berzerkerCharacterSprite = battle.DPS1.characterModel;
+        }
+        Engine.FrameTick += Models;
+    }
+
+    /// <summary>
+    /// The stress bar (Tolmon's, level 9), hidden until the battle shows it, at the screen's top right, a spot of its
+    /// own as the effect icons' rows have, so its tooltip takes no pointer on a member: its icon, slider and count.
+    /// </summary>
+    static void StressBar(BattleManager battle)
+    {
+        BattleFieldItemManager field = battle.BattleFieldItemManager = Child(battle.gameObject, "BattleFieldItemManager").AddComponent<BattleFieldItemManager>();
+        field.Stressbar = Child(field.gameObject, "Stressbar");
+        field.Stressbar.transform.position = new Vector3(7f, 4f, 0f);
+        Child(Child(field.Stressbar, "IconBkg"), "Icon").AddComponent<RectTransform>();
+        Child(field.Stressbar, "Slider").AddComponent<Slider>();
+        Child(field.Stressbar, "Text").AddComponent<Text>();
+        field.Stressbar.SetActive(false);
     }
 
     static void BuildBattleSuccess()
