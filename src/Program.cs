@@ -484,6 +484,23 @@ public static class Program
         // the level window a restart opens (showRestartModal) starts hidden, with all it holds
         success.LevelDescriptionModal = Child(success.gameObject, "LevelDescriptionModal").AddComponent<LevelDescriptionModalController>();
         success.LevelDescriptionModal.gameObject.SetActive(false);
+        // the ways on, which the code shows once the rewards are in: the world map (the haven after level 1's first
+        // win) and home
+        success.ContinueButton = Wired(success.gameObject, "ContinueButton", success.returntoWorld).gameObject;
+        success.BackToHomeButton = Wired(success.gameObject, "BackToHomeButton", success.returntoHome).gameObject;
+        // the chaos panel beside the restart, hidden until the code shows it for a level whose chaos view is unlocked:
+        // its mark, one crystal a tier (grey until fed), feed and cleanse (set in the scene: its Update clears the
+        // code's own listeners each frame) and the message when no crystal is owned
+        ChaosRestartUI chaos = success.ChaosRestartUI = Child(success.gameObject, "ChaosRestartUI").AddComponent<ChaosRestartUI>();
+        chaos.ChaosIndicator = Child(chaos.gameObject, "ChaosIndicator");
+        chaos.ChaosIndicator.AddComponent<RectTransform>();
+        chaos.ChaosCrystals = new GameObject[OtherGameDataController.MAX_CHAOS_TIER];
+        for (int i = 0; i < chaos.ChaosCrystals.Length; i++)
+            Child(chaos.ChaosCrystals[i] = Child(chaos.gameObject, "ChaosCrystal" + (i + 1)), "Gray");
+        chaos.AddChaosBtn = Wired(chaos.gameObject, "AddChaosBtn", chaos.feedCrystal);
+        chaos.CleanseBtn = Wired(chaos.gameObject, "CleanseBtn", chaos.cleanseChaosAttributesForLevel);
+        chaos.ErrorText = Child(chaos.gameObject, "ErrorText").AddComponent<Text>();
+        chaos.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -780,13 +797,16 @@ public static class Program
         }
     }
 
-    /// <summary>A button (with the image it shows) that calls the listener the scene gave it.</summary>
+    /// <summary>
+    /// A button (with the image it shows) that calls the listener the scene gave it: a persistent call, which the
+    /// code's RemoveAllListeners keeps.
+    /// </summary>
     static Button Wired(GameObject parent, string name, UnityEngine.Events.UnityAction onClick)
     {
         GameObject button = Child(parent, name);
         button.AddComponent<Image>();
         Button pressed = button.AddComponent<Button>();
-        pressed.onClick.AddListener(onClick);
+        pressed.onClick.AddPersistentListener(onClick);
         return pressed;
     }
 

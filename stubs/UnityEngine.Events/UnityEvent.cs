@@ -1,4 +1,7 @@
 // Stand-in for UnityEngine.Events.UnityEvent / UnityEvent<T0>: keeps its listeners and calls them in order on Invoke.
+// A UnityEvent also keeps the calls the scene set on it (the Inspector's persistent calls, which the editor's
+// UnityEventTools.AddPersistentListener adds): RemoveAllListeners removes only the listeners added at run time, and
+// Invoke calls the scene's first, as Unity does.
 using System;
 using System.Collections.Generic;
 
@@ -7,13 +10,16 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent
     {
+        private readonly List<UnityAction> persistentCalls = new List<UnityAction>();
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
+        public void AddPersistentListener(UnityAction call) => persistentCalls.Add(call);
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
+            foreach (UnityAction call in persistentCalls.ToArray()) call();
             foreach (UnityAction call in listeners.ToArray()) call();
         }
     }
