@@ -66,6 +66,8 @@ public static class Program
         Root<TalentDataController>();
         Root<SpriteManager>();
         Root<SkillDataController>();
+        // the skills' parts that lie on the battle's ground: the Void Zone and Iqsior's two rings
+        SkillPrefabs(UnityEngine.Object.FindObjectOfType<SkillDataController>());
         Root<BossDataController>();
         Root<LevelDataController>();
         Root<MonsterModManager>();
@@ -438,6 +440,7 @@ public static class Program
             positions.MovementSpots[i] = Child(positions.gameObject, "MovementSpot" + i);
             positions.MovementSpots[i].transform.position = new Vector3(2f * i - 4f, 0f, 0f);
         }
+        PartyGround(positions);
         BattleManager battle = Root<BattleManager>();
         battle.gameObject.AddComponent<Fading>();
         battle.Tank = Party("Tank", OtherGameDataController.CharacterType.Tank);
@@ -645,6 +648,47 @@ public static class Program
         data.depthExitPrefab = Drawn<DepthExitUI>("depthExitPrefab");
         data.depthEntrancePrefab = Card("depthEntrancePrefab");
         UnityEngine.Object.DontDestroyOnLoad(depthPrefabs);
+    }
+
+    static GameObject skillPrefabs;
+
+    /// <summary>
+    /// The skills' prefabs that carry their own part, kept as the depth's are: under a lasting holder that is never
+    /// active (no frame reaches them, a clone placed in a scene is active). The Void Zone's trigger circle takes its
+    /// radius from the skill as it wakes; each ring's trigger circle is a ring of the party's ground (in its units).
+    /// </summary>
+    static void SkillPrefabs(SkillDataController skills)
+    {
+        skillPrefabs = new GameObject("SkillPrefabs");
+        skillPrefabs.SetActive(false);
+        VoidZone zone = Child(skillPrefabs, "VoidZoneEffectPrefab").AddComponent<VoidZone>();
+        zone.collider = zone.gameObject.AddComponent<CircleCollider2D>();
+        zone.collider.isTrigger = true;
+        skills.VoidZoneEffectPrefab = zone.gameObject;
+        GameObject Ring(string name, DamageData.DamageElement element)
+        {
+            GameObject ring = Child(skillPrefabs, name);
+            CircleCollider2D area = ring.AddComponent<CircleCollider2D>();
+            area.isTrigger = true;
+            area.radius = 100f;
+            ring.AddComponent<RingOfElement>().element = element;
+            return ring;
+        }
+        skills.RingOfFlamePrefab = Ring("RingOfFlamePrefab", DamageData.DamageElement.Fire);
+        skills.RingOfFrostPrefab = Ring("RingOfFrostPrefab", DamageData.DamageElement.Ice);
+        UnityEngine.Object.DontDestroyOnLoad(skillPrefabs);
+    }
+
+    /// <summary>
+    /// The party's ground, where the skills lay their zones and traps: as wide as the members walk (the movement spots'
+    /// span, -4 to 4), in a canvas' units (800 wide, a hundredth of a unit each), so a trap's radius of 100 is one unit.
+    /// </summary>
+    static void PartyGround(BattlePartyPositionManager positions)
+    {
+        RectTransform ground = Child(positions.gameObject, "PartyGroundSpawnArea").AddComponent<RectTransform>();
+        ground.sizeDelta = new Vector2(800f, 200f);
+        ground.localScale = new Vector3(0.01f, 0.01f, 1f);
+        positions.PartyGroundSpawnArea = ground;
     }
 
     // ---- helpers ----

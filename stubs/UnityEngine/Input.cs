@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Input: keys and mouse buttons answer from queued commands instead of a device.
-// A queued key/button is down on the next frame and released the frame after.
+// A queued key/button is down on the next frame and released the frame after; a held key (HoldKey) is down on the
+// next frame, stays held until ReleaseKey, and is up on the frame after that.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +9,7 @@ namespace UnityEngine
     {
         private static readonly List<KeyCode> queuedKeys = new List<KeyCode>();
         private static readonly List<int> queuedButtons = new List<int>();
+        private static readonly HashSet<KeyCode> holding = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
@@ -29,16 +31,25 @@ namespace UnityEngine
         /// <summary>The key goes down on the next frame and up the frame after (not Unity API).</summary>
         public static void QueueKey(KeyCode key) => queuedKeys.Add(key);
 
+        /// <summary>The key goes down on the next frame and stays held until ReleaseKey (not Unity API).</summary>
+        public static void HoldKey(KeyCode key) => holding.Add(key);
+
+        /// <summary>A held key is up on the next frame (not Unity API).</summary>
+        public static void ReleaseKey(KeyCode key) => holding.Remove(key);
+
         /// <summary>Mouse button 0/1/2 goes down on the next frame and up the frame after (not Unity API).</summary>
         public static void QueueMouseButton(int button) => queuedButtons.Add(button);
 
-        /// <summary>Start of a frame: last frame's keys are released, queued ones go down (not Unity API).</summary>
+        /// <summary>Start of a frame: last frame's keys are released, queued ones go down, held ones stay held (not
+        /// Unity API).</summary>
         public static void NextFrame()
         {
             up.Clear();
             foreach (var k in held) up.Add(k);
-            held.Clear();
             down.Clear();
+            foreach (var k in holding) if (!held.Contains(k)) down.Add(k);
+            held.Clear();
+            foreach (var k in holding) { held.Add(k); up.Remove(k); }
             foreach (var k in queuedKeys) { down.Add(k); held.Add(k); up.Remove(k); }
             foreach (var b in queuedButtons) { var k = KeyCode.Mouse0 + b; down.Add(k); held.Add(k); up.Remove(k); }
             queuedKeys.Clear();
@@ -48,7 +59,7 @@ namespace UnityEngine
         /// <summary>Nothing held or queued (not Unity API).</summary>
         public static void Reset()
         {
-            queuedKeys.Clear(); queuedButtons.Clear(); held.Clear(); down.Clear(); up.Clear();
+            queuedKeys.Clear(); queuedButtons.Clear(); holding.Clear(); held.Clear(); down.Clear(); up.Clear();
             mousePosition = Vector3.zero;
         }
     }

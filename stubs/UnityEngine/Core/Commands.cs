@@ -2,6 +2,8 @@
 // running scene. Each command that acts (key, click, drag, hover, call, type, slide) is followed by one frame, as a
 // real input would land in a frame; wait runs frames for that much game time.
 //   key <KeyCode>                 the key is down on the next frame
+//   key <KeyCode> <seconds>       the key is down on the next frame and held for that much game time, then let go
+//                                 (up on the frame after)
 //   click <name-or-path> [right|double]  press the active Button/Toggle with that name, or send OnMouseDown/OnMouseUp
 //                                 and OnPointerClick to the object (or its nearest parent that handles the click);
 //                                 double clicks twice, the second click counted 2 (PointerEventData.clickCount)
@@ -76,7 +78,14 @@ namespace UnityEngine
                         return true;
                     case "key":
                         if (words.Count < 2) { Warn("key needs a KeyCode"); return true; }
-                        Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        var key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+                        if (words.Count > 2)
+                        {
+                            Input.HoldKey(key);
+                            Engine.Run(float.Parse(words[2], CultureInfo.InvariantCulture));
+                            Input.ReleaseKey(key);
+                        }
+                        else Input.QueueKey(key);
                         Engine.Step();
                         return true;
                     case "click":

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.GameObject: components, activation with OnEnable/OnDisable cascading, tags, layers,
-// GetComponent(s)(InChildren/InParent), Find/FindWithTag. A placeholder (isPlaceholder) adds a component it is asked for.
+// GetComponent(s)(InChildren/InParent), Find/FindWithTag. A placeholder (isPlaceholder) adds a component it is asked for;
+// a body (Rigidbody2D) it grows comes with a small circle collider at its origin, the shape its prefab gave it.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -124,10 +125,19 @@ namespace UnityEngine
         static bool CanGrow(Type t) => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface
             && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
 
+        /// <summary>What a placeholder adds when asked: the component, and with a body the shape it moves with (a model
+        /// meets triggers and overlap queries where it stands).</summary>
+        Component Grow(Type type)
+        {
+            var c = AddComponent(type);
+            if (c is Rigidbody2D && FindComponent(typeof(Collider2D)) == null) ((CircleCollider2D)AddComponent(typeof(CircleCollider2D))).radius = 0.2f;
+            return c;
+        }
+
         public Component GetComponent(Type type)
         {
             var c = FindComponent(type);
-            if (c == null && isPlaceholder && !destroyed && CanGrow(type)) c = AddComponent(type);
+            if (c == null && isPlaceholder && !destroyed && CanGrow(type)) c = Grow(type);
             return c;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
@@ -147,7 +157,7 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
-            if (list.Count == 0 && isPlaceholder && !destroyed && CanGrow(type)) list.Add(AddComponent(type));
+            if (list.Count == 0 && isPlaceholder && !destroyed && CanGrow(type)) list.Add(Grow(type));
             return list.ToArray();
         }
         public T[] GetComponents<T>() => Cast<T>(GetComponents(typeof(T)));
@@ -157,7 +167,7 @@ namespace UnityEngine
         {
             var all = new List<Component>();
             Collect(transformRef, type, includeInactive, all, true);
-            if (all.Count == 0 && isPlaceholder && CanGrow(type)) return AddComponent(type);
+            if (all.Count == 0 && isPlaceholder && CanGrow(type)) return Grow(type);
             return all.Count > 0 ? all[0] : null;
         }
         public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
@@ -181,7 +191,7 @@ namespace UnityEngine
                 var c = t.go.FindComponent(type);
                 if (c != null) return c;
             }
-            if (isPlaceholder && CanGrow(type)) return AddComponent(type);
+            if (isPlaceholder && CanGrow(type)) return Grow(type);
             return null;
         }
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T), false);

@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.Collider2D, BoxCollider2D and CircleCollider2D: plain shapes in world space (offset and
-// size/radius through the Transform's position, z rotation and scale) for Physics2D's queries and trigger pass.
+// size/radius through the Transform's position, z rotation and scale) for Physics2D's queries and trigger pass. A collider
+// disabled, deactivated or destroyed leaves the triggers it touched (OnTriggerExit2D to both sides, as Unity's
+// Physics2D.callbacksOnDisable does).
 using System;
 
 namespace UnityEngine
@@ -23,6 +25,8 @@ namespace UnityEngine
         }
 
         public bool OverlapPoint(Vector2 point) => Physics2D.Contains(Shape(), point);
+
+        private void OnDisable() => Physics2D.Leave(this);
 
         // The world shape: a circle (radius >= 0) or an oriented box (half extents along axisX/axisY).
         internal struct WorldShape

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Physics2D: overlap queries by plain circle/box geometry over the enabled colliders of active
-// objects in world space, and each frame (on Engine.FrameTick) a trigger pass that sends OnTriggerEnter2D /
+// objects in world space, and each frame (on Engine.FrameTick) the walking bodies' step (Rigidbody2D) and a trigger pass
+// that sends OnTriggerEnter2D /
 // OnTriggerStay2D / OnTriggerExit2D to the components of both objects of a pair in which at least one collider is a
 // trigger. No bodies are simulated, so a pair needs no Rigidbody2D here.
 using System;
@@ -129,6 +130,7 @@ namespace UnityEngine
 
         private static void TriggerPass()
         {
+            MoveBodies();
             var live = new List<Collider2D>();
             foreach (var o in Engine.FindAll(typeof(Collider2D), false))
                 if (((Collider2D)o).enabledValue) live.Add((Collider2D)o);
@@ -160,6 +162,27 @@ namespace UnityEngine
             foreach (var (a, b) in exits) { Send(a, b, "OnTriggerExit2D"); Send(b, a, "OnTriggerExit2D"); }
             foreach (var (a, b) in enters) { Send(a, b, "OnTriggerEnter2D"); Send(b, a, "OnTriggerEnter2D"); }
             foreach (var (a, b) in stays) { Send(a, b, "OnTriggerStay2D"); Send(b, a, "OnTriggerStay2D"); }
+        }
+
+        /// <summary>A collider disabled, deactivated or destroyed: each trigger pair it was in exits now, on both sides,
+        /// while their scripts are still there (Unity's Physics2D.callbacksOnDisable).</summary>
+        internal static void Leave(Collider2D collider)
+        {
+            var left = new List<(Collider2D, Collider2D)>();
+            foreach (var pair in touching) if (pair.Item1 == (object)collider || pair.Item2 == (object)collider) left.Add(pair);
+            foreach (var pair in left) touching.Remove(pair);
+            foreach (var (a, b) in left) { Send(a, b, "OnTriggerExit2D"); Send(b, a, "OnTriggerExit2D"); }
+        }
+
+        // A dynamic body at rest on its ground (no vertical velocity) moves by its horizontal velocity over the frame.
+        private static void MoveBodies()
+        {
+            foreach (var o in Engine.FindAll(typeof(Rigidbody2D), false))
+            {
+                var body = (Rigidbody2D)o;
+                if (!body.simulated || body.bodyType != RigidbodyType2D.Dynamic || body.velocity.y != 0f || body.velocity.x == 0f) continue;
+                body.position += new Vector2(body.velocity.x * Time.deltaTime, 0f);
+            }
         }
 
         // Unity sends trigger messages to every script on the object, disabled ones included.

@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine.Rigidbody2D: no simulation runs (nothing moves or falls); the body keeps its velocity, mass,
-// gravity scale and flags, and AddForce changes the kept velocity by force / mass (over one fixed step for Force).
+// Stand-in for UnityEngine.Rigidbody2D: no full simulation runs (nothing falls, nothing collides); the body keeps its
+// velocity, mass, gravity scale and flags, and AddForce changes the kept velocity by force / mass (over one fixed step
+// for Force). A dynamic body at rest on its ground (no vertical velocity) slides by its horizontal velocity each frame
+// (Physics2D's pass), as a character walks; a thrown one stays where it is.
 namespace UnityEngine
 {
     public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
