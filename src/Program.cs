@@ -483,6 +483,7 @@ public static class Program
         success.gameObject.AddComponent<Fading>();
         // the level window a restart opens (showRestartModal) starts hidden, with all it holds
         success.LevelDescriptionModal = Child(success.gameObject, "LevelDescriptionModal").AddComponent<LevelDescriptionModalController>();
+        LevelWindow(success.LevelDescriptionModal);
         success.LevelDescriptionModal.gameObject.SetActive(false);
     }
 
@@ -512,47 +513,41 @@ public static class Program
         // the chaos mark (with its tooltip) starts hidden: a run shows it while its tier is chaotic
         depth.ChaosLevelIndicator = Child(depth.gameObject, "ChaosLevelIndicator").AddComponent<ChaosLevelIndicator>();
         depth.ChaosLevelIndicator.gameObject.SetActive(false);
+        // the run's effect icons (an altar's buff and debuff, the wealth's darkness) at a spot of their own at the screen's
+        // left, as the battle's, not over the exit button
+        (depth.StatusIconContainer = Child(depth.gameObject, "StatusIconContainer")).transform.position = new Vector3(-7f, 4f, 0f);
+        // the banner of the highest Infinite Corridor tier finished, with its tooltip, at its own spot (it hides itself
+        // before any)
+        DepthInfiniteBanner banner = Child(depth.gameObject, "DepthInfiniteBanner").AddComponent<DepthInfiniteBanner>();
+        banner.transform.position = new Vector3(7f, 4f, 0f);
+        banner.gameObject.AddComponent<HoverTooltip>();
+        GameObject tier = Child(banner.gameObject, "TierText");
+        tier.AddComponent<RectTransform>();
+        banner.TierText = tier.AddComponent<TMPro.TextMeshProUGUI>();
         world.gameObject.AddComponent<Fading>();
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
-        world.LevelModal.gameObject.AddComponent<Fading>();
-        // the modal's views, one shown at a time: hideAllViews hides each child of the parent view
-        world.LevelModal.ParentView = Child(world.LevelModal.gameObject, "ParentView");
-        world.LevelModal.EmptyView = Child(world.LevelModal.ParentView, "EmptyView");
-        world.LevelModal.LootView = Child(world.LevelModal.ParentView, "LootView");
-        // the loot view's panels: the level's loot once won at that difficulty (its items' buttons, the chaotic ones in
-        // their own column, and the selected item's overview), else the lock with its text, or the empty panel
-        Parts(world.LevelModal, world.LevelModal.LootView, "LootViewUnlocked", "LootViewLocked", "LootViewEmpty");
-        Parts(world.LevelModal, world.LevelModal.LootViewLocked, "LootViewLockedText");
-        world.LevelModal.LootViewLockedText.text = "Defeat the boss at this difficulty to unlock";
-        Parts(world.LevelModal, world.LevelModal.LootViewUnlocked, "LootItemContainer", "ChaosLootItemContainer", "LootItemIcon",
-            "LootItemTypeIcon", "LootItemName", "LootUltraRareDescritpion", "DivineIconContainer", "LootDropChanceText");
-        GameObject lootDescription = Child(world.LevelModal.LootViewUnlocked, "DescriptionTextMeshPro");
-        lootDescription.AddComponent<RectTransform>();
-        world.LevelModal.DescriptionTextMeshPro = lootDescription.AddComponent<TMPro.TextMeshProUGUI>();
-        world.LevelModal.ChaosView = Child(world.LevelModal.ParentView, "ChaosView");
-        // the level's chaos mods listed in the chaos view's corrupted panel, hidden with it once cleansed
-        world.LevelModal.ChaosCorruptedView = Child(world.LevelModal.ChaosView, "ChaosCorruptedView");
-        (world.LevelModal.ChaosCorruptedViewScrollViewContent = Child(world.LevelModal.ChaosCorruptedView, "ChaosCorruptedViewScrollViewContent")).AddComponent<RectTransform>();
-        // with its button feeding one more crystal, shown while the level's chaos is below its top tier
-        world.LevelModal.ChaosViewContinueFeedCrystalBtn = Wired(world.LevelModal.ChaosCorruptedView, "ChaosViewContinueFeedCrystalBtn", world.LevelModal.feedCrystal).gameObject;
-        // the chaos view's lock, with its text, and the count of crystals owned lie in the chaos view, hidden with it
-        world.LevelModal.ChaosViewLocked = Child(world.LevelModal.ChaosView, "ChaosViewLocked");
-        Child(world.LevelModal.ChaosViewLocked, "Description").AddComponent<Text>();
-        // the panel of a level with no chaos yet, with its feed button, hidden while the view is locked
-        world.LevelModal.ChaosNoCorruptionView = Child(world.LevelModal.ChaosView, "ChaosNoCorruptionView");
-        world.LevelModal.ChaosViewFeedCrystalBtn = Wired(world.LevelModal.ChaosNoCorruptionView, "ChaosViewFeedCrystalBtn", world.LevelModal.feedCrystal).gameObject;
-        world.LevelModal.ChaosViewCurrentCrystal.Add(Child(world.LevelModal.ChaosView, "ChaosViewCurrentCrystal").AddComponent<Text>());
-        world.LevelModal.BossSkillView = Child(world.LevelModal.ParentView, "BossSkillView");
-        // the start button, hidden while the difficulty is locked, where its lock shows instead; each lock's text is on
-        // its lock, hidden with it
-        world.LevelModal.LevelStartBtn = Wired(world.LevelModal.gameObject, "LevelStartBtn", world.LevelModal.startLevel).gameObject;
-        world.LevelModal.LevelLockBtn = Child(world.LevelModal.gameObject, "LevelLockBtn");
-        world.LevelModal.LevelLockBtnText = Child(world.LevelModal.LevelLockBtn, "LevelLockBtnText").AddComponent<Text>();
-        LevelDescriptionBossInfoViewController bossInfo = world.LevelModal.LevelDescriptionBossInfoViewController = Child(world.LevelModal.gameObject, "LevelDescriptionBossInfoViewController").AddComponent<LevelDescriptionBossInfoViewController>();
-        bossInfo.BossInfoViewlockedContainer = Child(bossInfo.gameObject, "BossInfoViewlockedContainer");
-        bossInfo.BossInfoLockedText = Child(bossInfo.BossInfoViewlockedContainer, "BossInfoLockedText").AddComponent<Text>();
+        LevelWindow(world.LevelModal);
         world.DepthModal = Child(world.ModalCanvas, "DepthModal").AddComponent<DepthLevelDescriptionModal>();
+        // its views, one shown at a time (hideAllViews hides each child of the parent view), each opened by its tab: the
+        // loot view (the depth's items, a seen one's overview, else its lock with the cursed souls' unlock) and its chaos
+        // view, a depth's (no drop rate or crystal rows)
+        DepthLevelDescriptionModal depthModal = world.DepthModal;
+        depthModal.ParentView = Child(depthModal.gameObject, "ParentView");
+        depthModal.LootView = Child(depthModal.ParentView, "LootView");
+        Parts(depthModal, depthModal.LootView, "LootViewExtra", "LootViewLocked", "LootViewUnlocked");
+        Parts(depthModal, depthModal.LootViewUnlocked, "LootItemContainer", "LootViewItemLocked", "LootViewItemUnLocked");
+        Parts(depthModal, depthModal.LootViewItemLocked, "LootViewItemLockedCursedUnlockSection");
+        Parts(depthModal, depthModal.LootViewItemLockedCursedUnlockSection, "LootViewItemLockedCursedUnlockBtn", "LootViewItemLockedCursedUnlockCost");
+        Parts(depthModal, depthModal.LootViewItemUnLocked, "LootItemIcon", "LootItemTypeIcon", "LootItemName", "LootUltraRareDescritpion",
+            "DivineIconContainer", "LootDropChanceText");
+        GameObject depthLootDescription = Child(depthModal.LootViewItemUnLocked, "LootDescriptionTextMeshPro");
+        depthLootDescription.AddComponent<RectTransform>();
+        depthModal.LootDescriptionTextMeshPro = depthLootDescription.AddComponent<TMPro.TextMeshProUGUI>();
+        depthModal.ChaosView = Child(depthModal.ParentView, "ChaosView").AddComponent<LevelDescriptionChaosView>();
+        depthModal.ChaosView.isDepth = true;
+        depthModal.ChaosBtn = Tab(depthModal.gameObject, "ChaosBtn", "CHAOS_VIEW", null, depthModal);
+        depthModal.LootBtn = Tab(depthModal.gameObject, "LootBtn", "LOOT_VIEW", null, depthModal);
         // the Infinite Corridor's tiers, which the modal shows from tier 3 on
         world.DepthModal.InfiniteLevelSelect = Child(world.DepthModal.gameObject, "InfiniteLevelSelect");
         world.DepthModal.InfiniteLevelSelect.AddComponent<DepthInfiniteLevelSelect>();
@@ -607,6 +602,101 @@ public static class Program
             npc.idleDialogs.Add("DIALOG_" + npc.questGiver + "_IDLE");
             npc.MessageModalUIManager = messages;   // a message shown blocks its clicks
         }
+    }
+
+    /// <summary>
+    /// A level's window (the world map's, and the success screen's that a restart opens), with the same parts: its views,
+    /// one shown at a time, each opened by its tab; the difficulty steps; the start button; the boss's journal.
+    /// </summary>
+    static void LevelWindow(LevelDescriptionModalController window)
+    {
+        window.gameObject.AddComponent<Fading>();   // its fade as a start changes scenes
+        // the modal's views, one shown at a time: hideAllViews hides each child of the parent view
+        window.ParentView = Child(window.gameObject, "ParentView");
+        window.EmptyView = Child(window.ParentView, "EmptyView");
+        window.LootView = Child(window.ParentView, "LootView");
+        // the loot view's panels: the level's loot once won at that difficulty (its items' buttons, the chaotic ones in
+        // their own column, and the selected item's overview), else the lock with its text, or the empty panel
+        Parts(window, window.LootView, "LootViewUnlocked", "LootViewLocked", "LootViewEmpty");
+        Parts(window, window.LootViewLocked, "LootViewLockedText");
+        window.LootViewLockedText.text = "Defeat the boss at this difficulty to unlock";
+        Parts(window, window.LootViewUnlocked, "LootItemContainer", "ChaosLootItemContainer", "LootItemIcon",
+            "LootItemTypeIcon", "LootItemName", "LootUltraRareDescritpion", "DivineIconContainer", "LootDropChanceText");
+        GameObject lootDescription = Child(window.LootViewUnlocked, "DescriptionTextMeshPro");
+        lootDescription.AddComponent<RectTransform>();
+        window.DescriptionTextMeshPro = lootDescription.AddComponent<TMPro.TextMeshProUGUI>();
+        window.ChaosView = Child(window.ParentView, "ChaosView");
+        // the level's chaos mods listed in the chaos view's corrupted panel, hidden with it once cleansed
+        window.ChaosCorruptedView = Child(window.ChaosView, "ChaosCorruptedView");
+        (window.ChaosCorruptedViewScrollViewContent = Child(window.ChaosCorruptedView, "ChaosCorruptedViewScrollViewContent")).AddComponent<RectTransform>();
+        // with its button feeding one more crystal, shown while the level's chaos is below its top tier
+        window.ChaosViewContinueFeedCrystalBtn = Wired(window.ChaosCorruptedView, "ChaosViewContinueFeedCrystalBtn", window.feedCrystal).gameObject;
+        // and its button cleansing the level's chaos (as the depth's chaos view has its own)
+        Wired(window.ChaosCorruptedView, "ChaosViewCleanseBtn", window.cleanseChaosAttributesForLevel);
+        // the chaos view's lock, with its text, and the count of crystals owned lie in the chaos view, hidden with it
+        window.ChaosViewLocked = Child(window.ChaosView, "ChaosViewLocked");
+        Child(window.ChaosViewLocked, "Description").AddComponent<Text>();
+        // the panel of a level with no chaos yet, with its feed button, hidden while the view is locked
+        window.ChaosNoCorruptionView = Child(window.ChaosView, "ChaosNoCorruptionView");
+        window.ChaosViewFeedCrystalBtn = Wired(window.ChaosNoCorruptionView, "ChaosViewFeedCrystalBtn", window.feedCrystal).gameObject;
+        window.ChaosViewCurrentCrystal.Add(Child(window.ChaosView, "ChaosViewCurrentCrystal").AddComponent<Text>());
+        window.BossSkillView = Child(window.ParentView, "BossSkillView");
+        // the views' tabs, each opening its view (the window hides the chaos tab where the level can't take chaos)
+        window.BossInfoBtn = Tab(window.gameObject, "BossInfoBtn", "BOSS_INFO_VIEW", window, null);
+        window.ChaosBtn = Tab(window.gameObject, "ChaosBtn", "CHAOS_VIEW", window, null);
+        window.LootBtn = Tab(window.gameObject, "LootBtn", "LOOT_VIEW", window, null);
+        // the difficulty steps, hidden where the level has one difficulty: each button selects its step, which marks
+        // itself and redraws the window for that difficulty
+        window.LevelDifficultyStepControl = Child(window.gameObject, "LevelDifficultyStepControl");
+        StepControl steps = window.StepControl = window.LevelDifficultyStepControl.AddComponent<StepControl>();
+        steps.LevelDescriptionModalController = window;
+        foreach ((string name, UnityEngine.Events.UnityAction select) in new (string, UnityEngine.Events.UnityAction)[] {
+            ("NormalBtn", steps.Normal), ("BrutalBtn", steps.Brutal), ("InsaneBtn", steps.Insane) })
+            steps.SelectedSteps.Add(Child(Wired(window.LevelDifficultyStepControl, name, select).gameObject, "Selected"));
+        // the start button, hidden while the difficulty is locked, where its lock shows instead; each lock's text is on
+        // its lock, hidden with it
+        window.LevelStartBtn = Wired(window.gameObject, "LevelStartBtn", window.startLevel).gameObject;
+        window.LevelLockBtn = Child(window.gameObject, "LevelLockBtn");
+        window.LevelLockBtnText = Child(window.LevelLockBtn, "LevelLockBtnText").AddComponent<Text>();
+        LevelDescriptionBossInfoViewController bossInfo = window.LevelDescriptionBossInfoViewController = Child(window.gameObject, "LevelDescriptionBossInfoViewController").AddComponent<LevelDescriptionBossInfoViewController>();
+        bossInfo.BossInfoViewlockedContainer = Child(bossInfo.gameObject, "BossInfoViewlockedContainer");
+        bossInfo.BossInfoLockedText = Child(bossInfo.BossInfoViewlockedContainer, "BossInfoLockedText").AddComponent<Text>();
+        // the journal's tabs (the chosen one marked) and their views, hidden with it while the difficulty is locked: the
+        // offensive and defensive stats each with its texts (the offensive ones' tooltips), the skills, the effects
+        bossInfo.BossInfoViewUnlockedContainer = Child(bossInfo.gameObject, "BossInfoViewUnlockedContainer");
+        GameObject journal = bossInfo.BossInfoViewUnlockedContainer;
+        bossInfo.OffensiveStatsBtn = Wired(journal, "OffensiveStatsBtn", bossInfo.showOffsensiveView).gameObject;
+        bossInfo.DefensiveStatsBtn = Wired(journal, "DefensiveStatsBtn", bossInfo.showDefensiveView).gameObject;
+        bossInfo.SkillStatsBtn = Wired(journal, "SkillStatsBtn", bossInfo.showSkillsView).gameObject;
+        bossInfo.EnvironmentalEffectBtn = Wired(journal, "EnvironmentalEffectBtn", bossInfo.showEnvEffectsView).gameObject;
+        Parts(bossInfo, journal, "OffensiveStatsView", "DefensiveStatsView", "SkillStatsView", "EnvEffectView");
+        Parts(bossInfo, bossInfo.OffensiveStatsView, "AtlasBossDamage", "BossAutoAttackElements", "AtlasBossSpellpower", "AtlasBossAttackSpeed",
+            "AtlasBossPhysicalDmg", "AtlasBossFireDmg", "AtlasBossIceDmg", "AtlasBossLightningDmg", "AtlasBossNemesisDmg");
+        foreach (Component stat in new Component[] { bossInfo.AtlasBossDamage, bossInfo.AtlasBossSpellpower, bossInfo.AtlasBossAttackSpeed })
+            stat.gameObject.AddComponent<HoverTooltip>();
+        bossInfo.BossAutoAttackElements.AddComponent<HoverTooltip>();
+        Parts(bossInfo, bossInfo.DefensiveStatsView, "AtlasBossHealth", "AtlasBossHealthRegen", "AtlasBossPhysicalDmgTaken", "AtlasBossFireDmgTaken",
+            "AtlasBossIceDmgTaken", "AtlasBossLightningDmgTaken", "AtlasBossNemesisDmgTaken", "AtlasBossBaseDodgeChance", "AtlasBossBaseBlockhance");
+    }
+
+    /// <summary>A window's tab (with its tooltip), which opens its view of the window it belongs to as it is clicked.</summary>
+    static LevelDescriptionModalBtn Tab(GameObject parent, string name, string view, LevelDescriptionModalController level, DepthLevelDescriptionModal depth)
+    {
+        LevelDescriptionModalBtn tab = Child(parent, name).AddComponent<LevelDescriptionModalBtn>();
+        tab.view = view;
+        tab.LevelDescriptionModalController = level;
+        tab.DepthLevelDescriptionModal = depth;
+        tab.HoverTooltip = tab.gameObject.AddComponent<HoverTooltip>();
+        // a tab points at its own window only (a depth window set on a level's tab would take its clicks): the stand-in's
+        // fill for the other one goes on the scene's first frame
+        void OwnWindowOnly()
+        {
+            Engine.FrameTick -= OwnWindowOnly;
+            tab.LevelDescriptionModalController = level;
+            tab.DepthLevelDescriptionModal = depth;
+        }
+        Engine.FrameTick += OwnWindowOnly;
+        return tab;
     }
 
     static GameObject depthPrefabs;

@@ -48,6 +48,11 @@ public class StepControl : MonoBehaviour
             LevelDescriptionModalController.UpdateDifficultyBar();
             LevelDescriptionModalController.updateEXPView();
             LevelDescriptionModalController.LevelDescriptionBossInfoViewController.refreshCurrentView();
+            // an open loot view shows the loot of the difficulty now chosen
+            if (LevelDescriptionModalController.LootView.activeSelf)
+            {
+                LevelDescriptionModalController.updateLootView();
+            }
         }
     }
 }
