@@ -524,6 +524,10 @@ public static class Program
         GameObject tier = Child(banner.gameObject, "TierText");
         tier.AddComponent<RectTransform>();
         banner.TierText = tier.AddComponent<TMPro.TextMeshProUGUI>();
+        // the hover tooltips (the banner's, the windows' tabs'): the text one with its text inside it
+        TooltipUIManager tooltips = Root<TooltipUIManager>();
+        Parts(tooltips, tooltips.gameObject, "TextTooltip");
+        Parts(tooltips, tooltips.TextTooltip, "TextTooltipText");
         world.gameObject.AddComponent<Fading>();
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
