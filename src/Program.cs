@@ -692,10 +692,12 @@ public static class Program
         tab.DepthLevelDescriptionModal = depth;
         tab.HoverTooltip = tab.gameObject.AddComponent<HoverTooltip>();
         // a tab points at its own window only (a depth window set on a level's tab would take its clicks): the stand-in's
-        // fill for the other one goes on the scene's first frame
+        // fill for the other one goes on the scene's first frame, with the blank window it made in the tab, if any
         void OwnWindowOnly()
         {
             Engine.FrameTick -= OwnWindowOnly;
+            foreach (Component filled in new Component[] { tab.LevelDescriptionModalController, tab.DepthLevelDescriptionModal })
+                if (filled != null && filled != level && filled != depth && filled.transform.IsChildOf(tab.transform)) UnityEngine.Object.Destroy(filled.gameObject);
             tab.LevelDescriptionModalController = level;
             tab.DepthLevelDescriptionModal = depth;
         }
