@@ -159,16 +159,23 @@ public static class Program
             "FireDmgText", "IceDmgText", "LightningDmgText", "NemesisDmgText");
         Parts(stats, stats.DefensiveStatsContainer, "HPText", "HPRegenText", "BlockChanceText", "DodgeChanceText", "PhysResistText",
             "FireResistText", "IceResistText", "LightningResistText", "NemesisResistText");
+        StatsTabs(stats);
         menu.atlasView = View<AtlasViewUIManager>(menu, "atlasView");
         // its two tabs: the item atlas (with the material its purchase costs and the cursed souls) and the rune atlas
         AtlasViewUIManager atlas = menu.atlasView.GetComponent<AtlasViewUIManager>();
         Parts(atlas, menu.atlasView, "ItemAtlasView", "RuneAtlasView");
+        atlas.ItemAtlasBtn = Wired(menu.atlasView, "ItemAtlasBtn", atlas.showItemAtlasView).gameObject;
+        atlas.RuneAtlasBtn = Wired(menu.atlasView, "RuneAtlasBtn", atlas.showRuneAtlasView).gameObject;
         ItemAtlasUIManager items = atlas.ItemAtlasView.AddComponent<ItemAtlasUIManager>();
         items.purchaseMaterialDisplay = Child(atlas.ItemAtlasView, "purchaseMaterialDisplay").AddComponent<GlobalMaterialDisplay>();
         items.CursedSoulDisplay = MaterialDisplay(atlas.ItemAtlasView, "CursedSoulDisplay", "CURSED_SOUL");
         ItemAtlas(items);
         // the rune atlas's panel: a slot for each of the three runes a runeword has at most, with its icon and its name
         RuneAtlasUIManager runes = atlas.RuneAtlasView.AddComponent<RuneAtlasUIManager>();
+        GameObject[] runeFilters = SlotFilters(runes.gameObject, runes.filterArtifactBySlotType);
+        runes.filterBtnSlotTypeWeapon = runeFilters[0];
+        runes.filterBtnSlotTypeArmor = runeFilters[1];
+        runes.filterBtnSlotTypeAccessory = runeFilters[2];
         runes.itemInfoRunesIcon = new GameObject[3];
         runes.itemInfoRunes = new GameObject[3];
         for (int i = 0; i < 3; i++)
@@ -199,6 +206,9 @@ public static class Program
         skills.totalSkillListContainer = Child(menu.skillSetupView, "totalSkillListContainer");
         skills.totalSkillListContainer.AddComponent<RectTransform>();
         skills.totalSkillListContainer.AddComponent<SkillSetupReceiver>().type = SkillSetupReceiver.Type.POOL;
+        // the upgrades toggle, pressed through its button: while on, the selected skill's numbers show its next level's
+        bool displayUpgrades = false;
+        Wired(menu.skillSetupView, "DisplayUpgradesToggle", () => skills.toggleDisplayUpgrades(displayUpgrades = !displayUpgrades));
         menu.diceOfGreedView = View<DiceOfGreedUIManager>(menu, "diceOfGreedView");
         // the dice's own bag, set by the scene: one left unset would not be its own (the menu has several)
         menu.diceOfGreedView.GetComponent<DiceOfGreedUIManager>().Bag = Child(menu.diceOfGreedView, "Bag").AddComponent<ScrollInventory>();
@@ -220,6 +230,10 @@ public static class Program
         MaterialDisplay(menu.gameObject, "GoldDisplay", "GOLD");
         QuestLog();
         GameObject modals = ModalCanvas(screen);
+        // the altars of Orra, Mevor and Edwin, each showing its hero's request
+        Wired(menu.gameObject, "OrraAltar", screen.showOrraModal);
+        Wired(menu.gameObject, "MevorAltar", screen.showMevorModal);
+        Wired(menu.gameObject, "EdwinAltar", screen.showEdwinModal);
         // the talent reset's confirmation (showTalentResetModal opens it) resets the tree's talents
         Wired(screen.TalentsResetModal, "BtnYes", menu.skillTreeView.GetComponent<SkillTreeViewUIManager>().ResetTalents);
         HomeHotKeyManager hotkeys = Root<HomeHotKeyManager>();
@@ -267,6 +281,8 @@ public static class Program
             Child(confirm, "Description").AddComponent<Text>();
             Child(confirm, "BtnYes").AddComponent<Button>();
         }
+        // the loadout delete's No closes its confirmation, leaving the loadouts open
+        Wired(screen.TalentLoadoutDestoryConfirmModal, "BtnNo", screen.hideTalentLoadoutDestroyConfirmationModal);
         // Orra's, Mevor's or Edwin's request (the one the level controller's altar type names), which fills itself as it shows
         screen.TrioModalCanvas.AddComponent<TrioDescriptionController>();
         Child(screen.TalentsLoadoutModal, "LoadBtn").AddComponent<Button>();
@@ -333,6 +349,7 @@ public static class Program
         Parts(armory, armory.gameObject, "CraftView");
         armory.CraftingManager = Child(armory.CraftView, "CraftingManager").AddComponent<CraftingManager>();
         armory.CraftingManager.Bag = Child(armory.CraftingManager.gameObject, "Bag").AddComponent<ScrollInventory>();
+        CraftTabs(armory.CraftingManager);
         // each bag takes drops: an equipped artifact dropped on it is unequipped, a socketed material unsocketed
         armory.Bag.gameObject.AddComponent<DragReceiver>();
         armory.CraftingManager.Bag.gameObject.AddComponent<DragReceiver>();
@@ -353,6 +370,9 @@ public static class Program
         }
         // the buttons a material's selection shows lie in its container, which hides them once nothing is selected
         Parts(armory, armory.gameObject, "craftNSellContainer_MATERIAL");
+        // each selection's container holds its craft button, which opens the craft view, and its back button to the bag
+        armory.craftNSellContainer_MATERIAL_CRAFT_BTN = Wired(armory.craftNSellContainer_MATERIAL, "craftNSellContainer_MATERIAL_CRAFT_BTN", armory.showCraftView);
+        armory.craftNSellContainer_MATERIAL_BACK_BTN = Wired(armory.craftNSellContainer_MATERIAL, "craftNSellContainer_MATERIAL_BACK_BTN", () => armory.showInventoryView());
         Parts(armory, armory.craftNSellContainer_MATERIAL, "craftNSellContainer_MATERIAL_SELL_ALL_BTN", "craftNSellContainer_MATERIAL_UPGRADE_BTN", "craftNSellContainer_MATERIAL_SELL_BTN");
         armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN.onClick.AddListener(() => armory.SellCurrentMats(true));
         armory.craftNSellContainer_MATERIAL_UPGRADE_BTN.onClick.AddListener(armory.UpgradeCurrentMats);
@@ -360,6 +380,8 @@ public static class Program
         // an artifact's sell button, in the container its selection shows (the view shows the button only for one that
         // sells for gold), asks before selling
         Parts(armory, armory.gameObject, "craftNSellContainer_ARTIFACT");
+        armory.craftNSellContainer_ARTIFACT_CRAFT_BTN = Wired(armory.craftNSellContainer_ARTIFACT, "craftNSellContainer_ARTIFACT_CRAFT_BTN", armory.showCraftView);
+        armory.craftNSellContainer_ARTIFACT_BACK_BTN = Wired(armory.craftNSellContainer_ARTIFACT, "craftNSellContainer_ARTIFACT_BACK_BTN", () => armory.showInventoryView());
         Parts(armory, armory.craftNSellContainer_ARTIFACT, "craftNSellContainer_ARTIFACT_SELL_BTN");
         armory.craftNSellContainer_ARTIFACT_SELL_BTN.onClick.AddListener(() => armory.ScreenManager.showItemDestroyConfirmModal());
         foreach (Button button in new[] { armory.craftNSellContainer_MATERIAL_SELL_ALL_BTN, armory.craftNSellContainer_MATERIAL_UPGRADE_BTN,
@@ -404,12 +426,66 @@ public static class Program
             typeof(Inventory).GetField("Equipmentslot" + (i + 1) + "Btn").SetValue(armory,
                 Wired(armory.gameObject, "Equipmentslot" + (i + 1) + "Btn", () => armory.SelectEquipmentSlot(index)).gameObject);
         }
-        // the sell-alls of the artifacts not favourited, not perfect, corrupted: each asks first
+        // the sell-alls of the uncommon artifacts, those not favourited, not perfect, corrupted: each asks first
+        Wired(armory.gameObject, "SellAllCommonBtn", () => armory.ScreenManager.showSellAllCommonModal());
         Wired(armory.gameObject, "SellAllNoneFavoritedBtn", () => armory.ScreenManager.showSellAllNoneFavorited());
         Wired(armory.gameObject, "SellAllNonePerfectBtn", () => armory.ScreenManager.showSellAllNonePerfectModal());
         Wired(armory.gameObject, "SellAllCorruptedBtn", () => armory.ScreenManager.showSellAllCorrupted());
         // the search field over the artifacts' texts: its changes go to filterArtifactBySearchString
         Child(armory.gameObject, "SearchInputField").AddComponent<InputField>().onValueChanged.AddListener(armory.filterArtifactBySearchString);
+    }
+
+    /// <summary>
+    /// The craft view's tabs, each showing its view (all but the overview only while an artifact is selected, the
+    /// cursed one once its tutorial is seen), and the lists of the augmentations and mutations the artifact may roll.
+    /// The trio's button, with its lock, gets its listener from the view, for the selected artifact's hero.
+    /// </summary>
+    static void CraftTabs(CraftingManager crafting)
+    {
+        crafting.OverviewBtn = Wired(crafting.gameObject, "OverviewBtn", crafting.showOverView).gameObject;
+        crafting.UpgradeBtn = Wired(crafting.gameObject, "UpgradeBtn", crafting.showUpgradeView).gameObject;
+        crafting.AugmentBtn = Wired(crafting.gameObject, "AugmentBtn", crafting.showAugmentView).gameObject;
+        crafting.MutateBtn = Wired(crafting.gameObject, "MutateBtn", crafting.showMutateView).gameObject;
+        crafting.CursedBtn = Wired(crafting.gameObject, "CursedBtn", crafting.showCursedView).gameObject;
+        crafting.PossibleAugBtn = Wired(crafting.gameObject, "PossibleAugBtn", crafting.showAllPossibleAugmentionModal).gameObject;
+        crafting.PossibleMutationBtn = Wired(crafting.gameObject, "PossibleMutationBtn", crafting.showAllPossibleMutationModal).gameObject;
+        crafting.TrioBtn = Child(crafting.gameObject, "TrioBtn");
+        crafting.TrioBtn.AddComponent<Image>();
+        crafting.TrioBtn.AddComponent<Button>();
+        Child(crafting.TrioBtn, "Unlocked");
+        Child(crafting.TrioBtn, "Locked");
+    }
+
+    /// <summary>
+    /// The stats view's buttons: its tabs (the stats, the FAQ and the spellbook), each member's button showing that
+    /// member's stats, and the offensive and defensive stats, each button the image the view colours as it is chosen.
+    /// </summary>
+    static void StatsTabs(StatsViewUIManager stats)
+    {
+        stats.StatsBtn = Wired(stats.gameObject, "StatsBtn", stats.showStatsView).gameObject;
+        stats.FAQBtn = Wired(stats.gameObject, "FAQBtn", stats.showFAQView).gameObject;
+        Wired(stats.gameObject, "SpellbookBtn", stats.showSpellbookView);
+        CharacterStatsUIBtn Member(string name, OtherGameDataController.CharacterType type) =>
+            Wired(stats.StatsView, name, () => stats.SelectCharacterType((int)type)).gameObject.AddComponent<CharacterStatsUIBtn>();
+        stats.TankCharacterBtn = Member("TankCharacterBtn", OtherGameDataController.CharacterType.Tank);
+        stats.BerzerkerCharacterBtn = Member("BerzerkerCharacterBtn", OtherGameDataController.CharacterType.Berzerker);
+        stats.RangerCharacterBtn = Member("RangerCharacterBtn", OtherGameDataController.CharacterType.Ranger);
+        stats.HealerCharacterBtn = Member("HealerCharacterBtn", OtherGameDataController.CharacterType.Healer);
+        stats.OffensiveStatsBtn = Wired(stats.StatsView, "OffensiveStatsBtn", () => stats.SelectInfoType(0));
+        stats.DefensiveStatsBtn = Wired(stats.StatsView, "DefensiveStatsBtn", () => stats.SelectInfoType(1));
+    }
+
+    /// <summary>An atlas's filters by slot, the weapons, armor and accessories (0, 1, 2), each with the image it marks as chosen.</summary>
+    static GameObject[] SlotFilters(GameObject atlas, UnityEngine.Events.UnityAction<int> filter)
+    {
+        string[] names = { "filterBtnSlotTypeWeapon", "filterBtnSlotTypeArmor", "filterBtnSlotTypeAccessory" };
+        GameObject[] buttons = new GameObject[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            int slotType = i;
+            buttons[i] = Wired(atlas, names[i], () => filter(slotType)).gameObject;
+        }
+        return buttons;
     }
 
     /// <summary>One of the four characters a view reads its stats from, standing in no battle.</summary>
@@ -828,12 +904,21 @@ public static class Program
 
     /// <summary>
     /// The talent tree's upgrade and refund buttons, which the view shows only while the selected talent's tier gate is
-    /// met (the upgrade below the talent's top level, the refund while a point can be taken back).
+    /// met (the upgrade below the talent's top level, the refund while a point can be taken back); the class buttons,
+    /// each showing its class's tree; the mastery reset, shown once mastery is unlocked, with its gold cost on it (the
+    /// view makes it non-interactable while the gold owned is short); the search field, which blurs the talents whose
+    /// texts don't hold its text.
     /// </summary>
     static void TalentTree(SkillTreeViewUIManager tree)
     {
         tree.UpgradeBtn = Wired(tree.gameObject, "UpgradeBtn", tree.UpgradeTalent).gameObject;
         tree.DownGradeBtn = Wired(tree.gameObject, "DownGradeBtn", tree.DownGradeTalent).gameObject;
+        tree.DruidClassBtn = Wired(tree.gameObject, "DruidClassBtn", () => tree.SelectClass((int)Talent.ClassType.Druid)).gameObject;
+        tree.PriestClassBtn = Wired(tree.gameObject, "PriestClassBtn", () => tree.SelectClass((int)Talent.ClassType.Priest)).gameObject;
+        tree.OccultistClassBtn = Wired(tree.gameObject, "OccultistClassBtn", () => tree.SelectClass((int)Talent.ClassType.Occultist)).gameObject;
+        tree.ResetMasteryButton = Wired(tree.gameObject, "ResetMasteryButton", tree.ResetMastery).gameObject;
+        tree.ResetMasteryCostText = Child(tree.ResetMasteryButton, "ResetMasteryCostText").AddComponent<Text>();
+        Child(tree.gameObject, "SearchInputField").AddComponent<InputField>().onValueChanged.AddListener(tree.filterTalentsBySearchString);
     }
 
     /// <summary>
@@ -867,6 +952,10 @@ public static class Program
     /// </summary>
     static void ItemAtlas(ItemAtlasUIManager items)
     {
+        GameObject[] filters = SlotFilters(items.gameObject, items.filterArtifactBySlotType);
+        items.filterBtnSlotTypeWeapon = filters[0];
+        items.filterBtnSlotTypeArmor = filters[1];
+        items.filterBtnSlotTypeAccessory = filters[2];
         items.ScrollRect = Child(items.gameObject, "ScrollRect").AddComponent<ScrollRect>();
         items.Grid = Child(items.ScrollRect.gameObject, "Grid").AddComponent<GridLayoutGroup>();
         GameObject prefabs = Child(items.gameObject, "AtlasPrefabs");
@@ -882,6 +971,9 @@ public static class Program
         GameObject description = Child(items.itemInfoContainer, "DescriptionTextMeshPro");
         description.AddComponent<RectTransform>();
         items.DescriptionTextMeshPro = description.AddComponent<TMPro.TextMeshProUGUI>();
+        // the lists of what the artifact may roll, which the view makes interactable only for a discovered one
+        items.PossibleAugmentationBtn = Wired(items.itemInfoControlButtonsContainer, "PossibleAugmentationBtn", items.showAllPossibleAugmentionModal);
+        items.PossibleMutationBtn = Wired(items.itemInfoControlButtonsContainer, "PossibleMutationBtn", items.showAllPossibleMutationModal);
         Parts(items, items.itemInfoControlButtonsContainer, "DivineBtn", "CursedPurchaseBtn", "SoulPurchaseContainer", "QuickTravelBtn");
         Parts(items, items.DivineBtn.gameObject, "DivineBtnText");
         Parts(items, items.CursedPurchaseBtn.gameObject, "CursedPurchaseBtnCostText", "PurchaseBtnUnlocked", "PurchaseBtnLocked", "PurchaseBtnImg");
