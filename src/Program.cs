@@ -449,6 +449,19 @@ public static class Program
         crafting.CursedBtn = Wired(crafting.gameObject, "CursedBtn", crafting.showCursedView).gameObject;
         crafting.PossibleAugBtn = Wired(crafting.gameObject, "PossibleAugBtn", crafting.showAllPossibleAugmentionModal).gameObject;
         crafting.PossibleMutationBtn = Wired(crafting.gameObject, "PossibleMutationBtn", crafting.showAllPossibleMutationModal).gameObject;
+        // the cursed view's rows lie in it, hidden with it as another tab shows
+        crafting.CursedView = Child(crafting.gameObject, "CursedView");
+        crafting.CursedContentView = Child(crafting.CursedView, "CursedContentView");
+        crafting.CursedContentView.AddComponent<RectTransform>();
+        // the trio view holds its hero's name and description, the text shown for an artifact of another slot, and the
+        // rows in their scroll view, all hidden with it
+        crafting.TrioView = Child(crafting.gameObject, "TrioView");
+        crafting.TrioCraftingContentViewContainer = Child(crafting.TrioView, "TrioCraftingContentViewContainer");
+        Child(crafting.TrioCraftingContentViewContainer, "Name").AddComponent<Text>();
+        Child(crafting.TrioCraftingContentViewContainer, "Description").AddComponent<Text>();
+        (crafting.TrioCraftingInValidTypeText = Child(crafting.TrioView, "TrioCraftingInValidTypeText")).AddComponent<Text>();
+        crafting.TrioCraftingAttributeScrollView = Child(crafting.TrioView, "TrioCraftingAttributeScrollView");
+        (crafting.TrioCraftingAttributeScrollViewContent = Child(crafting.TrioCraftingAttributeScrollView, "TrioCraftingAttributeScrollViewContent")).AddComponent<RectTransform>();
         crafting.TrioBtn = Child(crafting.gameObject, "TrioBtn");
         crafting.TrioBtn.AddComponent<Image>();
         crafting.TrioBtn.AddComponent<Button>();
