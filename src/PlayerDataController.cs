@@ -1376,7 +1376,7 @@ public class PlayerDataController : MonoBehaviour {
                 }
             }
         }
-
+        AchievementDataController.ACHIDM.checkSpeedRunAchievements();
 
 
     }

@@ -288,8 +288,9 @@ public static class Program
     }
 
     /// <summary>
-    /// The settings' volume sliders (each VolumnControl on its slider, the effects' first as slideSFX reads its own)
-    /// and the two auto restart toggles, each pressed through its button.
+    /// The settings' volume sliders (each VolumnControl on its slider, the effects' first as slideSFX reads its own),
+    /// the two auto restart toggles, each pressed through its button, the three tabs with their checkboxes, and at home
+    /// the button back to the first screen.
     /// </summary>
     static void Settings(SettingViewController settings)
     {
@@ -309,6 +310,45 @@ public static class Program
             toggle.key = key;
             toggle.gameObject.AddComponent<Button>().onClick.AddListener(toggle.toggle);
         }
+        // the tabs, each button showing its view (the view opens on the general one)
+        Parts(settings, settings.gameObject, "GeneralSettingView", "ControlSettingView", "GameplaySettingView");
+        settings.GeneralBtn = Wired(settings.gameObject, "GeneralBtn", settings.showGeneralSettingView);
+        settings.ControlBtn = Wired(settings.gameObject, "ControlBtn", settings.showControlSettingView);
+        settings.GameplayBtn = Wired(settings.gameObject, "GameplayBtn", settings.showGameplaySettingView);
+        SettingCheckboxes(settings);
+        // at home the way back is to the first screen (a scene's messages wire their own way home: MessageModals)
+        if (settings.GetComponentInParent<MessageModalUIManager>() == null)
+            settings.ReturnToMenuBtn = Wired(settings.gameObject, "ReturnToMenuBtn", settings.returnToWelcome);
+    }
+
+    /// <summary>
+    /// The settings' checkboxes: each a box, the button that calls its toggle, holding its mark (the field), which the
+    /// view scales up while the setting is on. Those the general redraw draws lie in the general tab, the rest in the
+    /// gameplay tab.
+    /// </summary>
+    static void SettingCheckboxes(SettingViewController settings)
+    {
+        void Box(GameObject tab, string mark, UnityEngine.Events.UnityAction toggle)
+        {
+            GameObject box = Wired(tab, mark.Substring(0, mark.Length - "CheckBox".Length), toggle).gameObject;
+            typeof(SettingViewController).GetField(mark).SetValue(settings, Child(box, mark));
+        }
+        Box(settings.GeneralSettingView, "TalentHoverSelectCheckbox", settings.toggleTalentHoverOnSelect);
+        Box(settings.GeneralSettingView, "ItemHoverTooltipCheckBox", settings.toggleItemHoverTooltip);
+        Box(settings.GeneralSettingView, "ShowMoreInfoCheckBox", settings.toggleBetaInfo);
+        Box(settings.GeneralSettingView, "ShowTotalQualityCheckBox", settings.toggleTotalQuality);
+        Box(settings.GeneralSettingView, "ShowOnlySignificantNumberCheckBox", settings.toggleSignificantNum);
+        Box(settings.GeneralSettingView, "MilisecondCheckBox", settings.toggleShowMiliseconds);
+        Box(settings.GameplaySettingView, "AutoEngageCheckBox", settings.toggleAutoEngage);
+        Box(settings.GameplaySettingView, "DisableScreenShakeCheckBox", settings.toggleDisableScreenShake);
+        Box(settings.GameplaySettingView, "DetailedRestartCheckBox", settings.toggleDetailedRestart);
+        Box(settings.GameplaySettingView, "DisplayMaximumHealthCheckBox", settings.toggleDisplayMaximumHealthNumber);
+        Box(settings.GameplaySettingView, "FasterAnimationCheckbox", settings.toggleFasterAnimation);
+        Box(settings.GameplaySettingView, "MinimalParticleCheckbox", settings.toggleMinimalParticles);
+        Box(settings.GameplaySettingView, "VerticleDamageTextCheckbox", settings.toggleVeritcalDmgText);
+        Box(settings.GameplaySettingView, "AlwaysShowSkillCDCheckbox", settings.toggleAlwaysShowSkillCD);
+        Box(settings.GameplaySettingView, "QuickcastCheckbox", settings.toggleQuickcast);
+        Box(settings.GameplaySettingView, "WindowedCheckbox", settings.toggleWindowed);
     }
 
     /// <summary>Where the scene shows how much the player owns of a material.</summary>

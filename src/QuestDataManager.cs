@@ -648,6 +648,7 @@ public class QuestDataManager : MonoBehaviour
 				}
 			}
 		}
+		AchievementDataController.ACHIDM.checkDarkAltarAchievements();
 		MessageModalUIManager.MMUIM.showTrioModel(giver, tier, fragViews);
 	}
 }
