@@ -882,7 +882,8 @@ public static class Program
         window.LevelStartBtn = Wired(window.gameObject, "LevelStartBtn", window.startLevel).gameObject;
         window.LevelLockBtn = Child(window.gameObject, "LevelLockBtn");
         window.LevelLockBtnText = Child(window.LevelLockBtn, "LevelLockBtnText").AddComponent<Text>();
-        LevelDescriptionBossInfoViewController bossInfo = window.LevelDescriptionBossInfoViewController = Child(window.gameObject, "LevelDescriptionBossInfoViewController").AddComponent<LevelDescriptionBossInfoViewController>();
+        // the boss's journal lies in the boss info view, shown by its tab only
+        LevelDescriptionBossInfoViewController bossInfo = window.LevelDescriptionBossInfoViewController = Child(window.BossSkillView, "LevelDescriptionBossInfoViewController").AddComponent<LevelDescriptionBossInfoViewController>();
         bossInfo.BossInfoViewlockedContainer = Child(bossInfo.gameObject, "BossInfoViewlockedContainer");
         bossInfo.BossInfoLockedText = Child(bossInfo.BossInfoViewlockedContainer, "BossInfoLockedText").AddComponent<Text>();
         // the journal's tabs (the chosen one marked) and their views, hidden with it while the difficulty is locked: the
@@ -901,6 +902,11 @@ public static class Program
         bossInfo.BossAutoAttackElements.AddComponent<HoverTooltip>();
         Parts(bossInfo, bossInfo.DefensiveStatsView, "AtlasBossHealth", "AtlasBossHealthRegen", "AtlasBossPhysicalDmgTaken", "AtlasBossFireDmgTaken",
             "AtlasBossIceDmgTaken", "AtlasBossLightningDmgTaken", "AtlasBossNemesisDmgTaken", "AtlasBossBaseDodgeChance", "AtlasBossBaseBlockhance");
+        // the skills' and the level effects' views, each an empty panel or its content (the selected one's texts)
+        Parts(bossInfo, bossInfo.SkillStatsView, "SkillStatsEmptyView", "SkillStatsContentView");
+        Parts(bossInfo, bossInfo.SkillStatsContentView, "SkillName", "SkillDescription", "SkillCastTimeText", "SkillCooldownText", "SkillNumOfTargetText");
+        Parts(bossInfo, bossInfo.EnvEffectView, "EnvEffectEmptyView", "EnvEffectContentView");
+        Parts(bossInfo, bossInfo.EnvEffectContentView, "EnvEffectName", "EnvEffectDescription");
     }
 
     /// <summary>A window's tab (with its tooltip), which opens its view of the window it belongs to as it is clicked.</summary>

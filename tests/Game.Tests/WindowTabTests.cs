@@ -14,7 +14,7 @@ namespace Game.Tests
             "call ScreenManager.goToWorldView", "wait 5" }).ToArray();
 
         /// <summary>
-        /// Insane's loot is locked before its win, the journal's defensive tab shows the boss's health, and a step
+        /// Insane's loot is locked before its win (the journal hidden), the journal's defensive tab shows the boss's health, and a step
         /// switched while the loot view is open redraws it with that difficulty's loot.
         /// </summary>
         [Fact]
@@ -22,6 +22,7 @@ namespace Game.Tests
         {
             string insane = Play(Level5WonOnBrutal.Concat(new[] { "click LevelDoor5", "click InsaneBtn", "click LootBtn", "screen" }).ToArray());
             Assert.Contains("LootViewLockedText: Defeat the boss at this difficulty to unlock", insane);
+            Assert.DoesNotContain("AtlasBoss", insane);   // the journal shows by its own tab only
 
             Assert.Contains("DefensiveStatsView/AtlasBossHealth: <color=#707070FF>Health: </color>32,000",
                 Continue(null, "click BossInfoBtn", "click DefensiveStatsBtn", "screen"));
