@@ -333,6 +333,18 @@ public static class Program
         settings.GeneralBtn = Wired(settings.gameObject, "GeneralBtn", settings.showGeneralSettingView);
         settings.ControlBtn = Wired(settings.gameObject, "ControlBtn", settings.showControlSettingView);
         settings.GameplayBtn = Wired(settings.gameObject, "GameplayBtn", settings.showGameplaySettingView);
+        // the control tab holds the line asking for a key and the hotkeys, hidden with it as another tab shows: each
+        // shows its key on its text (the movement and member ones on their button), whose animator marks the one waiting
+        Parts(settings, settings.ControlSettingView, "messageText");
+        foreach (FieldInfo field in typeof(SettingViewController).GetFields())
+        {
+            if (!field.Name.StartsWith("Move") && !field.Name.Contains("SelectContainer_") && !field.Name.StartsWith("HotKeyBtn_")) continue;
+            GameObject hotkey = Child(settings.ControlSettingView, field.Name);
+            field.SetValue(settings, hotkey);
+            if (field.Name.StartsWith("Move") || field.Name.StartsWith("CharacterSelect")) hotkey = Child(hotkey, "Button");
+            hotkey.AddComponent<Animator>();
+            Child(hotkey, "Text").AddComponent<Text>();
+        }
         SettingCheckboxes(settings);
         // at home the way back is to the first screen (a scene's messages wire their own way home: MessageModals)
         if (settings.GetComponentInParent<MessageModalUIManager>() == null)

@@ -30,6 +30,17 @@ namespace Game.Tests
             Assert.True(UnityEngine.Object.FindObjectOfType<BattleSuccessUIManager>().LevelDescriptionModal.gameObject.activeSelf);
         }
 
+        /// <summary>The hotkeys lie in the control tab: the gameplay tab doesn't show them.</summary>
+        [Fact]
+        public void TheHotkeysShowOnlyOnTheControlTab()
+        {
+            string control = Play(FirstVictoryHome.Concat(new[] { "click SETTINGS", "wait 1", "click ControlBtn", "screen" }).ToArray());
+            string gameplay = Continue(null, "click GameplayBtn", "screen");
+
+            Assert.Contains("ControlSettingView/HotKeyBtn_Engage/Text: Space", control);
+            Assert.DoesNotContain("HotKeyBtn_Engage", gameplay);
+        }
+
         /// <summary>The home's settings go back to the save slots.</summary>
         [Fact]
         public void TheHomesSettingsReturnToTheFirstScreen()
