@@ -1116,6 +1116,16 @@ public static class Program
             "MESSAGE_MODAL", "MESSAGE_WITH_ICON_MODAL", "INPUT_MODAL");
         Parts(messages, messages.MESSAGE_MODAL, "MESSAGE_MODAL_MSG");
         Parts(messages, messages.INPUT_MODAL, "INPUT_MODAL_MSG", "INPUT_MODAL_CONFIRM_BTN", "INPUT_MODAL_INPUT_FIELD");
+        // the trio's notices hold their texts, hidden with them: the stand-in's blanks for those go into them on the
+        // scene's first frame
+        void TextsInTheirNotices()
+        {
+            Engine.FrameTick -= TextsInTheirNotices;
+            messages.TUT_TRIO_UNLOCK_MODAL_DESC.transform.SetParent(messages.TUT_TRIO_UNLOCK_MODAL.transform, false);
+            messages.TUT_TRIO_UPGRADE_MODAL_DESC.transform.SetParent(messages.TUT_TRIO_UPGRADE_MODAL.transform, false);
+            messages.TUT_TRIO_ASTRAL_MODAL_DESC.transform.SetParent(messages.TUT_TRIO_ASTRAL_FRAGMENT_MODAL.transform, false);
+        }
+        Engine.FrameTick += TextsInTheirNotices;
         foreach (Transform modal in messages.Canvas.transform)
             if (modal.gameObject != messages.ModalDisabledCanvas)
                 Wired(modal.gameObject, "CloseBtn", messages.clearAllMessageModals);

@@ -70,8 +70,8 @@ namespace Game.Tests
             Assert.True(screen.LevelFailCanvas.activeSelf);
             Assert.Equal(0f, Time.timeScale);
 
-            string output = Continue("call BattleScreenUIManager.endLevel 1_0_world", "wait 5",
-                "click LevelDoor2", "call LevelDescriptionModalController.startLevel", "wait 5");
+            string output = Continue("click DefeatBacktoWorldBtn", "wait 5",
+                "click LevelDoor2", "click LevelStartBtn", "wait 5");
 
             Assert.Contains("scene: 1_0_world", output);
             Assert.Contains("scene: 1_battle", output.Substring(output.IndexOf("scene: 1_0_world", StringComparison.Ordinal)));

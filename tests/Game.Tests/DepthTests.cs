@@ -41,7 +41,7 @@ namespace Game.Tests
             {
                 foreach (EnemyContainer enemy in battle.allEnemiesContainers.Where(enemy => enemy.BossCharacterObj != null))
                     enemy.BossCharacterObj.damage(new DamageData { Amount = (int)enemy.BossCharacterObj.maxHealth * 10, isBlockable = false, isDodgeable = false });
-            }, "wait 20", "call BattleSuccessUIManager.returntoWorld", "wait 5");
+            }, "wait 20", "click ContinueButton", "wait 5");
 
             Assert.True(room.completed);
             DepthExitUI exit = UnityEngine.Object.FindObjectOfType<DepthExitUI>();

@@ -13,7 +13,7 @@ namespace Game.Tests
                 // the README's depth run: one room won, then out of the depth
                 "call ScreenManager.goToWorldView", "wait 5", "call QuestDataManager.acquireQuest QUEST_FINISH_LOWMORE",
                 "click ItemPrefab(Clone)#2", "click LevelStartBtn", "wait 3", "click depthRoomPrefab(Clone)", "wait 5", "key Space", "wait 3",
-                "call BattleManager.allBossesDefeated", "wait 20", "call BattleSuccessUIManager.returntoWorld", "wait 5",
+                "call BattleManager.allBossesDefeated", "wait 20", "click ContinueButton", "wait 5",
                 "click depthExitPrefab(Clone)", "wait 5", "click ExitDepthBtn", "wait 5",
                 "click DungeonDoor1", "call LevelDescriptionModalController.startLevel", "wait 5", "key Space", "wait 3" }).ToArray());
             // each floor's boss killed (allBossesDefeated on a middle floor leaves the live boss to the party's attacks)

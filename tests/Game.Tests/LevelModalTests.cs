@@ -14,12 +14,12 @@ namespace Game.Tests
         public void ASwitchedDifficultyShowsItsRewardsBossStatsAndLock()
         {
             string brutal = Play(FirstVictoryHome.Concat(new[] {
-                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor1", "call StepControl.Brutal", "screen" }).ToArray());
+                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor1", "click BrutalBtn", "click BossInfoBtn", "screen" }).ToArray());
             Assert.Contains("LevelModal/LootEXPReward: 351", brutal);
             Assert.Contains("LevelModal/LootGoldReward: 131", brutal);
             Assert.Contains("Total damage: </color>64", brutal);
 
-            string normal = Continue(null, "key Escape", "click LevelDoor2", "call StepControl.Normal", "screen");
+            string normal = Continue(null, "key Escape", "click LevelDoor2", "click NormalBtn", "screen");
             Assert.Contains("LevelModal/LootEXPReward: 176", normal);
             Assert.DoesNotContain("to unlock", normal);
         }
@@ -28,11 +28,11 @@ namespace Game.Tests
         [Fact]
         public void AFedLevelsWindowShowsTheChaosGoldBonus()
         {
-            string[] door = { "key Escape", "wait 1", "click LevelDoor1", "call StepControl.Insane", "screen" };
+            string[] door = { "key Escape", "wait 1", "click LevelDoor1", "click InsaneBtn", "screen" };
             string unfed = Play(FirstVictoryHome.Concat(new[] {
                 "call PlayerDataController.updateLevelSaveData 1 0 Insane 60", "call PlayerDataController.addChaosCrystal 1",
                 "call ScreenManager.goToWorldView", "wait 5" }).Concat(door.Skip(2)).ToArray());
-            string fed = Continue(null, new[] { "call LevelDescriptionModalController.displayChaosView", "click ChaosViewFeedCrystalBtn", "wait 3" }.Concat(door).ToArray());
+            string fed = Continue(null, new[] { "click ChaosBtn", "click ChaosViewFeedCrystalBtn", "wait 3" }.Concat(door).ToArray());
             long Gold(string screen) => long.Parse(screen.Split('\n').Last(line => line.Contains("LevelModal/LootGoldReward: ")).Split(": ")[1].Replace(",", ""));
             int bonus = MonsterModManager.MMC.getTotalGoldIncreaseBySaveAttributes(MonsterModManager.MMC.getChaosAttributesByLevelId(1, false));
             Assert.True(bonus > 0);

@@ -11,12 +11,12 @@ namespace Game.Tests
         public void ALockedDifficultyHasNoStartButton()
         {
             string brutal = Play(FirstVictoryHome.Concat(new[] {
-                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor2", "call StepControl.Brutal", "screen",
+                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor2", "click BrutalBtn", "screen",
                 "click LevelStartBtn", "wait 5" }).ToArray());
             Assert.Contains("LevelLockBtnText: Defeat Normal to unlock", brutal);
             Assert.Null(UnityEngine.Object.FindObjectOfType<BattleManager>());
 
-            Continue(null, "call StepControl.Normal", "click LevelStartBtn", "wait 5");
+            Continue(null, "click NormalBtn", "click LevelStartBtn", "wait 5");
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<BattleManager>());
             Assert.Equal(2, LevelDataController.LDM.CurrentLevel.Id);
             Assert.Equal(Level.DifficultyData.Normal, LevelDataController.LDM.getCurrentDifficulty());

@@ -56,8 +56,8 @@ namespace Game.Tests
         {
             Play(FirstVictoryHome.Concat(new[] { "call PlayerDataController.rewardExperience 150000", "call ScreenManager.goToWorldView", "wait 5",
                 "click Orra", "call DialogManager.nextDialog", "call DialogManager.nextDialog", "call DialogManager.nextDialog",
-                "click HeartlessnessPortal", "click LevelStartBtn", "wait 5", "key Space", "call BattleManager.allBossesDefeated", "wait 10",
-                "call BattleSuccessUIManager.returntoWorld", "wait 5" }).ToArray());
+                "click HeartlessnessPortal", "click LevelStartBtn", "wait 5", "key Space", "call BattleManager.allBossesDefeated", "wait 15",
+                "click ContinueButton", "wait 5" }).ToArray());
             Assert.DoesNotContain("ORRA_1", PlayerDataController.PDM.currentPlayerData.unLockedAchievementKeys);
 
             Continue(null, "click Orra", "call DialogManager.nextDialog", "call DialogManager.nextDialog", "call DialogManager.nextDialog");

@@ -38,7 +38,7 @@ namespace Game.Tests
         {
             Play(FirstVictoryHome.Concat(new[] { "call PlayerDataController.updateLevelSaveData 4 0 Normal 60",
                 "call PlayerDataController.updateLevelSaveData 5 0 Normal 60", "call PlayerDataController.updateLevelSaveData 5 0 Brutal 60",
-                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor5", "call StepControl.Insane", "click LevelStartBtn", "wait 5",
+                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor5", "click InsaneBtn", "click LevelStartBtn", "wait 5",
                 "key Space", "wait 3", "call BattleManager.allBossesDefeated", "wait 20", "click AddChaosBtn", "wait 2" }).ToArray());
             LevelCompleteionSaveInfo level = PlayerDataController.PDM.getLevelSaveInfoByid(5, false);
             Assert.Equal(1, level.numOfChaosCrystalFed);
