@@ -65,9 +65,8 @@ public static class Program
         Root<SocketDataController>();
         Root<TalentDataController>();
         Root<SpriteManager>();
-        Root<SkillDataController>();
-        // the skills' parts that lie on the battle's ground: the Void Zone and Iqsior's two rings
-        SkillPrefabs(UnityEngine.Object.FindObjectOfType<SkillDataController>());
+        // the skills, with their parts that lie on the battle's ground: the Void Zone and Iqsior's two rings
+        SkillPrefabs(Root<SkillDataController>());
         Root<BossDataController>();
         Root<LevelDataController>();
         Root<MonsterModManager>();
