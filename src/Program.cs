@@ -928,17 +928,9 @@ public static class Program
         tab.LevelDescriptionModalController = level;
         tab.DepthLevelDescriptionModal = depth;
         tab.HoverTooltip = tab.gameObject.AddComponent<HoverTooltip>();
-        // a tab points at its own window only (a depth window set on a level's tab would take its clicks): the stand-in's
-        // fill for the other one goes on the scene's first frame, with the blank window it made in the tab, if any
-        void OwnWindowOnly()
-        {
-            Engine.FrameTick -= OwnWindowOnly;
-            foreach (Component filled in new Component[] { tab.LevelDescriptionModalController, tab.DepthLevelDescriptionModal })
-                if (filled != null && filled != level && filled != depth && filled.transform.IsChildOf(tab.transform)) UnityEngine.Object.Destroy(filled.gameObject);
-            tab.LevelDescriptionModalController = level;
-            tab.DepthLevelDescriptionModal = depth;
-        }
-        Engine.FrameTick += OwnWindowOnly;
+        // a tab points at its own window only (a depth window set on a level's tab would take its clicks): the other is
+        // left empty
+        Engine.LeaveEmpty(tab, level == null ? "LevelDescriptionModalController" : "DepthLevelDescriptionModal");
         return tab;
     }
 
@@ -1133,14 +1125,8 @@ public static class Program
         settings.ReturnToMenuBtn = Wired(settings.gameObject, "ReturnToMenuBtn", settings.returnToMenu);
         settings.ExitGameBtn = Wired(settings.gameObject, "ExitGameBtn", settings.exitGame);
         foreach (Transform modal in messages.Canvas.transform) modal.gameObject.SetActive(false);
-        // the scene selected no modal: the stand-in's blank for that field (the manager's own child, where no modal
-        // lies) goes on the scene's first frame, as no message shows
-        void NoneSelected()
-        {
-            Engine.FrameTick -= NoneSelected;
-            if (messages.selectedModal != null && messages.selectedModal.transform.parent == messages.transform) messages.selectedModal = null;
-        }
-        Engine.FrameTick += NoneSelected;
+        // the scene selected no modal, as no message shows
+        Engine.LeaveEmpty(messages, "selectedModal");
         return messages;
     }
 

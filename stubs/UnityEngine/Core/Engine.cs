@@ -36,6 +36,9 @@ namespace UnityEngine
         internal static List<Component> building;
         static float fixedElapsed;
 
+        /// <summary>A field the scene left empty (None in the Inspector): the stand-in fills nothing in it.</summary>
+        public static void LeaveEmpty(Component component, string field) => Placeholders.leftEmpty.Add((component, field));
+
         /// <summary>Registers the builder of a scene: it creates the scene's root GameObjects and their components.
         /// holds: the component types of the scene's own managers; a field of one of these types elsewhere gets the
         /// live one or stays empty, never a placeholder (a made-up battle or menu manager would start its scene).</summary>

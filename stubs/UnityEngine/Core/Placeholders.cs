@@ -7,14 +7,19 @@
 // holding one. Camera -> the scene's main camera, if it has one; CanvasGroup -> the one on the component's own object.
 // GameObject/Transform/another component -> a blank placeholder named after the field (a child of the
 // component's GameObject); Sprite/AudioClip/Material/... -> a new blank one; string -> ""; array/list -> empty;
-// a [Serializable] class -> a new instance; a LayerMask of none -> every layer.
+// a [Serializable] class -> a new instance; a LayerMask of none -> every layer. A field the scene left empty
+// (Engine.LeaveEmpty) gets nothing.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
     internal static class Placeholders
     {
+        // the fields a scene left empty (Engine.LeaveEmpty), each kept out of its component's filling
+        internal static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+
         internal static GameObject NewGameObject(string name, Transform parent)
         {
             var g = new GameObject(name, true) { isPlaceholder = true };
@@ -35,7 +40,7 @@ namespace UnityEngine
             for (Type t = c.GetType(); t != null && !Lifecycle.IsStub(t); t = t.BaseType)
                 foreach (var f in t.GetFields(Serialization.Declared))
                 {
-                    if (!Serialization.IsSerialized(f)) continue;
+                    if (!Serialization.IsSerialized(f) || leftEmpty.Remove((c, f.Name))) continue;
                     // a layer mask the scene left unset stands for every layer (a mask of none would match nothing)
                     if (f.FieldType == typeof(LayerMask) && ((LayerMask)f.GetValue(c)).value == 0) { f.SetValue(c, (LayerMask)~0); continue; }
                     if (f.GetValue(c) != null) continue;
