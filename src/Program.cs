@@ -256,10 +256,7 @@ public static class Program
             button.menuModalContainer = modals;
             if (view == "WORLD") menu.MonsterHavenDoor = button;
         }
-        // the hover tooltips: the text one with its text inside it
-        TooltipUIManager tooltips = Root<TooltipUIManager>();
-        Parts(tooltips, tooltips.gameObject, "TextTooltip");
-        Parts(tooltips, tooltips.TextTooltip, "TextTooltipText");
+        HoverTooltips();
         Root<ImageCollection>();   // the item panel's default icon
     }
 
@@ -755,10 +752,7 @@ public static class Program
         GameObject tier = Child(banner.gameObject, "TierText");
         tier.AddComponent<RectTransform>();
         banner.TierText = tier.AddComponent<TMPro.TextMeshProUGUI>();
-        // the hover tooltips (the banner's, the windows' tabs'): the text one with its text inside it
-        TooltipUIManager tooltips = Root<TooltipUIManager>();
-        Parts(tooltips, tooltips.gameObject, "TextTooltip");
-        Parts(tooltips, tooltips.TextTooltip, "TextTooltipText");
+        HoverTooltips();   // the banner's, the windows' tabs'
         world.gameObject.AddComponent<Fading>();
         world.ModalCanvas = Child(world.gameObject, "ModalCanvas");
         world.LevelModal = Child(world.ModalCanvas, "LevelModal").AddComponent<LevelDescriptionModalController>();
@@ -1055,6 +1049,14 @@ public static class Program
         character.AudioSource = character.gameObject.AddComponent<AudioSource>();   // its skills' sounds, on its own object
         character.gameObject.AddComponent<QuickcastManager>().characterType = type;
         return character;
+    }
+
+    /// <summary>The hover tooltips: the text one with its text inside it.</summary>
+    static void HoverTooltips()
+    {
+        TooltipUIManager tooltips = Root<TooltipUIManager>();
+        Parts(tooltips, tooltips.gameObject, "TextTooltip");
+        Parts(tooltips, tooltips.TextTooltip, "TextTooltipText");
     }
 
     static GameObject View<T>(MenuUIManager menu, string name) where T : Component
