@@ -695,6 +695,7 @@ public static class Program
         // the level window a restart opens (showRestartModal) starts hidden, with all it holds
         success.LevelDescriptionModal = Child(success.gameObject, "LevelDescriptionModal").AddComponent<LevelDescriptionModalController>();
         LevelWindow(success.LevelDescriptionModal);
+        success.LevelStartBtn = success.LevelDescriptionModal.LevelStartBtn;   // its start, which returntoBattle hides
         success.LevelDescriptionModal.gameObject.SetActive(false);
         // the ways on, which the code shows once the rewards are in: the world map (the haven after level 1's first
         // win) and home
@@ -775,6 +776,8 @@ public static class Program
         depthModal.LootDescriptionTextMeshPro = depthLootDescription.AddComponent<TMPro.TextMeshProUGUI>();
         depthModal.ChaosView = Child(depthModal.ParentView, "ChaosView").AddComponent<LevelDescriptionChaosView>();
         depthModal.ChaosView.isDepth = true;
+        // the count of crystals owned, as the level window's, lies in its chaos view
+        depthModal.ChaosView.ChaosViewCurrentCrystal.Add(Child(depthModal.ChaosView.gameObject, "ChaosViewCurrentCrystal").AddComponent<Text>());
         depthModal.ChaosBtn = Tab(depthModal.gameObject, "ChaosBtn", "CHAOS_VIEW", null, depthModal);
         depthModal.LootBtn = Tab(depthModal.gameObject, "LootBtn", "LOOT_VIEW", null, depthModal);
         // the Infinite Corridor's tiers, which the modal shows from tier 3 on

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The level and depth windows played by their clicks: the difficulty steps, the tabs, the chaos cleanse.</summary>
+    /// <summary>The level and depth windows played by their clicks: the difficulty steps, the tabs, the chaos cleanse, the success screen's window.</summary>
     public class WindowTabTests : TestScene
     {
         /// <summary>A new game with level 5 won on Normal and Brutal, on the world map.</summary>
@@ -57,16 +57,30 @@ namespace Game.Tests
             Assert.False(window.LevelDifficultyStepControl.activeSelf);
         }
 
-        /// <summary>The Lowmore's window, on its chaos tab, goes back to the depth's items by its loot tab.</summary>
+        /// <summary>The Lowmore's window, on its chaos tab, shows the crystals owned and goes back to the depth's items by its loot tab.</summary>
         [Fact]
-        public void TheDepthWindowsLootTabListsItsItems()
+        public void TheDepthWindowsTabsShowTheCrystalsOwnedAndItsItems()
         {
-            string loot = Play(FirstVictoryHome.Concat(new[] {
+            string chaos = Play(FirstVictoryHome.Concat(new[] { "call PlayerDataController.addChaosCrystal 1",
                 "call ScreenManager.goToWorldView", "wait 5", "call QuestDataManager.acquireQuest QUEST_FINISH_LOWMORE",
-                "click ItemPrefab(Clone)#2", "click DepthModal/ChaosBtn", "click DepthModal/LootBtn", "screen" }).ToArray());
+                "click ItemPrefab(Clone)#2", "click DepthModal/ChaosBtn", "screen" }).ToArray());
+            Assert.Contains("DepthModal/ParentView/ChaosView/ChaosViewCurrentCrystal: 1", chaos);
 
+            string loot = Continue(null, "click DepthModal/LootBtn", "screen");
             Assert.Contains("DepthModal/ParentView/LootView/LootViewExtra: As you discover new items", loot);
             Assert.Single(UnityEngine.Object.FindObjectOfType<DepthLevelDescriptionModal>().LootItemContainer.transform.Cast<UnityEngine.Transform>());
+        }
+
+        /// <summary>Leaving the success screen for the battle hides its level window's start button (no second start).</summary>
+        [Fact]
+        public void TheSuccessScreensReturnHidesItsWindowsStart()
+        {
+            Play(FirstVictoryHome.Take(FirstVictoryHome.Length - 2).Concat(new[] {
+                "call BattleSuccessUIManager.showRestartModal", "call BattleSuccessUIManager.returntoBattle" }).ToArray());
+
+            LevelDescriptionModalController window = UnityEngine.Object.FindObjectOfType<BattleSuccessUIManager>().LevelDescriptionModal;
+            Assert.True(window.gameObject.activeSelf);
+            Assert.False(window.LevelStartBtn.activeSelf);
         }
     }
 }
