@@ -303,8 +303,8 @@ public static class Program
 
     /// <summary>
     /// The settings' volume sliders (each VolumnControl on its slider, the effects' first as slideSFX reads its own),
-    /// the two auto restart toggles, each pressed through its button, the three tabs with their checkboxes, and at home
-    /// the button back to the first screen.
+    /// the two auto restart toggles, each pressed through its button, the three tabs with their checkboxes and hotkeys,
+    /// and at home the buttons back to the first screen and out of the game.
     /// </summary>
     static void Settings(SettingViewController settings)
     {
@@ -329,22 +329,33 @@ public static class Program
         settings.GeneralBtn = Wired(settings.gameObject, "GeneralBtn", settings.showGeneralSettingView);
         settings.ControlBtn = Wired(settings.gameObject, "ControlBtn", settings.showControlSettingView);
         settings.GameplayBtn = Wired(settings.gameObject, "GameplayBtn", settings.showGameplaySettingView);
-        // the control tab holds the line asking for a key and the hotkeys, hidden with it as another tab shows: each
-        // shows its key on its text (the movement and member ones on their button), whose animator marks the one waiting
+        // the control tab holds the line asking for a key and the hotkeys, hidden with it as another tab shows: each,
+        // clicked, waits for its new key (selectKey with the code it goes by) and shows its key on its text (the movement
+        // and member ones on their button), whose animator marks the one waiting
         Parts(settings, settings.ControlSettingView, "messageText");
-        foreach (FieldInfo field in typeof(SettingViewController).GetFields())
+        var codes = new Dictionary<string, string> { ["MoveRightContainer"] = "HOTKEY_MOVE_RIGHT", ["MoveLeftContainer"] = "HOTKEY_MOVE_LEFT",
+            ["HotKeyBtn_Engage"] = "ENGAGE", ["HotKeyBtn_Cancel_Cast"] = "CANCEL_CAST", ["HotKeyBtn_SwitchTarget"] = "HOTKEY_SWITCH_TARGET" };
+        foreach (string member in new[] { "T", "B", "R", "H" }) codes["CharacterSelectContainer_" + member] = member;
+        for (int i = 1; i <= 8; i++) codes["SkillSelectContainer_" + i] = "S" + i;
+        foreach (KeyValuePair<string, string> row in codes)
         {
-            if (!field.Name.StartsWith("Move") && !field.Name.Contains("SelectContainer_") && !field.Name.StartsWith("HotKeyBtn_")) continue;
-            GameObject hotkey = Child(settings.ControlSettingView, field.Name);
-            field.SetValue(settings, hotkey);
-            if (field.Name.StartsWith("Move") || field.Name.StartsWith("CharacterSelect")) hotkey = Child(hotkey, "Button");
+            string code = row.Value;
+            bool onButton = row.Key.StartsWith("Move") || row.Key.StartsWith("CharacterSelect");
+            GameObject hotkey = onButton ? Child(settings.ControlSettingView, row.Key)
+                : Wired(settings.ControlSettingView, row.Key, () => settings.selectKey(code)).gameObject;
+            typeof(SettingViewController).GetField(row.Key).SetValue(settings, hotkey);
+            if (onButton) hotkey = Wired(hotkey, "Button", () => settings.selectKey(code)).gameObject;
             hotkey.AddComponent<Animator>();
             Child(hotkey, "Text").AddComponent<Text>();
         }
         SettingCheckboxes(settings);
-        // at home the way back is to the first screen (a scene's messages wire their own way home: MessageModals)
+        // at home the way back is to the first screen, and the way out of the game as the scenes' have it (a scene's
+        // messages wire their own: MessageModals)
         if (settings.GetComponentInParent<MessageModalUIManager>() == null)
+        {
             settings.ReturnToMenuBtn = Wired(settings.gameObject, "ReturnToMenuBtn", settings.returnToWelcome);
+            settings.ExitGameBtn = Wired(settings.gameObject, "ExitGameBtn", settings.exitGame);
+        }
     }
 
     /// <summary>
