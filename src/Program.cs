@@ -337,13 +337,13 @@ public static class Program
             ["HotKeyBtn_Engage"] = "ENGAGE", ["HotKeyBtn_Cancel_Cast"] = "CANCEL_CAST", ["HotKeyBtn_SwitchTarget"] = "HOTKEY_SWITCH_TARGET" };
         foreach (string member in new[] { "T", "B", "R", "H" }) codes["CharacterSelectContainer_" + member] = member;
         for (int i = 1; i <= 8; i++) codes["SkillSelectContainer_" + i] = "S" + i;
-        foreach (KeyValuePair<string, string> row in codes)
+        foreach (FieldInfo field in typeof(SettingViewController).GetFields())
         {
-            string code = row.Value;
-            bool onButton = row.Key.StartsWith("Move") || row.Key.StartsWith("CharacterSelect");
-            GameObject hotkey = onButton ? Child(settings.ControlSettingView, row.Key)
-                : Wired(settings.ControlSettingView, row.Key, () => settings.selectKey(code)).gameObject;
-            typeof(SettingViewController).GetField(row.Key).SetValue(settings, hotkey);
+            if (!codes.TryGetValue(field.Name, out string code)) continue;
+            bool onButton = field.Name.StartsWith("Move") || field.Name.StartsWith("CharacterSelect");
+            GameObject hotkey = onButton ? Child(settings.ControlSettingView, field.Name)
+                : Wired(settings.ControlSettingView, field.Name, () => settings.selectKey(code)).gameObject;
+            field.SetValue(settings, hotkey);
             if (onButton) hotkey = Wired(hotkey, "Button", () => settings.selectKey(code)).gameObject;
             hotkey.AddComponent<Animator>();
             Child(hotkey, "Text").AddComponent<Text>();
