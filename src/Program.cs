@@ -279,7 +279,8 @@ public static class Program
             Child(confirm, "Description").AddComponent<Text>();
             Child(confirm, "BtnYes").AddComponent<Button>();
         }
-        // the loadout delete's No closes its confirmation, leaving the loadouts open
+        // an item sale's No closes its confirmation, keeping the item; the loadout delete's, leaving the loadouts open
+        Wired(screen.ItemDestoryConfirmModal, "BtnNo", screen.hideAllModal);
         Wired(screen.TalentLoadoutDestoryConfirmModal, "BtnNo", screen.hideTalentLoadoutDestroyConfirmationModal);
         // Orra's, Mevor's or Edwin's request (the one the level controller's altar type names), which fills itself as it shows
         screen.TrioModalCanvas.AddComponent<TrioDescriptionController>();
@@ -290,6 +291,17 @@ public static class Program
         Parts(screen, screen.LockedModalCanvas, "LevelLockModalText");
         Parts(screen, screen.MessageModalCanvas, "MessageModalText");
         Parts(screen, screen.BlessingModal, "BlessingModalTitle", "BlessingModalDescription", "BlessingModalIcon");
+        // the augmentations' lock modal (its reroll, each augmentation's text and its lock button, showing the lock's
+        // image while it is locked) and upgrade modal (each augmentation's text, its cost, its error and its button)
+        Parts(screen, screen.LockAugmentModal, "RerollAugmentButton", "RerollAugmentCost", "LockAugmentTextProOne", "LockAugmentTextProTwo",
+            "LockAugmentTextProThree", "LockAugmentBtnOne", "LockAugmentBtnTwo", "LockAugmentBtnThree");
+        screen.LockFirstBtn = screen.LockAugmentBtnOne.gameObject;
+        screen.LockSecondBtn = screen.LockAugmentBtnTwo.gameObject;
+        screen.LockThirdBtn = screen.LockAugmentBtnThree.gameObject;
+        foreach (GameObject lockBtn in new[] { screen.LockFirstBtn, screen.LockSecondBtn, screen.LockThirdBtn }) Child(lockBtn, "Image");
+        Parts(screen, screen.UpgradeAugmentModal, "UpgradeAugmentTextProOne", "UpgradeAugmentTextProTwo", "UpgradeAugmentTextProThree",
+            "UpgraddeAugmentOneCost", "UpgraddeAugmentOneError", "UpgraddeAugmentOneButton", "UpgraddeAugmentTwoCost", "UpgraddeAugmentTwoError",
+            "UpgraddeAugmentTwoButton", "UpgradeAugmentThreeCost", "UpgraddeAugmentThreeError", "UpgraddeAugmentThreeButton");
         foreach (GameObject list in new[] { screen.AtlasPossibleAugmentationsModal, screen.AtlasPossibleMutationsModal })
         {
             GameObject desc = Child(Child(Child(list, "Scroll View"), "Viewport"), "Desc");
@@ -394,9 +406,9 @@ public static class Program
     {
         armory.inventoryType = Inventory.InventoryType.Armory;
         armory.currentFilter = -1;
-        armory.Bag = Child(armory.gameObject, "Bag").AddComponent<ScrollInventory>();
-        // the crafting panel lies in the craft view, which hides it with its texts
-        Parts(armory, armory.gameObject, "CraftView");
+        // the bag lies in the inventory view and the crafting panel in the craft view, each hiding its own as the other shows
+        Parts(armory, armory.gameObject, "InventoryView", "CraftView");
+        armory.Bag = Child(armory.InventoryView, "Bag").AddComponent<ScrollInventory>();
         armory.CraftingManager = Child(armory.CraftView, "CraftingManager").AddComponent<CraftingManager>();
         armory.CraftingManager.Bag = Child(armory.CraftingManager.gameObject, "Bag").AddComponent<ScrollInventory>();
         CraftTabs(armory.CraftingManager);
@@ -499,6 +511,11 @@ public static class Program
         crafting.CursedBtn = Wired(crafting.gameObject, "CursedBtn", crafting.showCursedView).gameObject;
         crafting.PossibleAugBtn = Wired(crafting.gameObject, "PossibleAugBtn", crafting.showAllPossibleAugmentionModal).gameObject;
         crafting.PossibleMutationBtn = Wired(crafting.gameObject, "PossibleMutationBtn", crafting.showAllPossibleMutationModal).gameObject;
+        // the overview lists what was spent on the artifact: a row (with its text) for each material key the code records
+        crafting.Overview = Child(crafting.gameObject, "Overview");
+        crafting.MatsUsedContainer = Child(crafting.Overview, "MatsUsedContainer");
+        foreach (string key in new[] { "GOLD", "O_HOSTI", "O_TOUGH", "O_SOURC", "MUTATION_CRYSTAL", "FEATHER", "THE_MAKER", "ANGELIC_CRYSTAL", "CHAOS_CRYSTAL" })
+            Child(Child(crafting.MatsUsedContainer, key), "text").AddComponent<Text>();
         // the cursed view's rows lie in it, hidden with it as another tab shows
         crafting.CursedView = Child(crafting.gameObject, "CursedView");
         crafting.CursedContentView = Child(crafting.CursedView, "CursedContentView");

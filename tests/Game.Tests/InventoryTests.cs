@@ -92,5 +92,19 @@ namespace Game.Tests
             Assert.False(inventory.Bag.containsArtifact(id));
             Assert.Equal(1, inventory.Bag.Grid.childCount);
         }
+
+        /// <summary>The sell-all of the corrupted unselects the artifact it sold: its sell button can't sell it again for gold.</summary>
+        [Fact]
+        public void AnArtifactSoldByTheSellAllCannotBeSoldAgain()
+        {
+            Play(FirstVictoryHome);
+            int sword = PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = "SIMPLE_SWORD", hiddenQuality = 10 }).savedArtifactId;
+            Continue(null, "call MenuUIManager.showArmoryView", "wait 1", "click InventoryView/Bag/Grid/ItemPrefab(Clone)", "click SellAllCorruptedBtn",
+                "click ItemDestoryConfirmModal/BtnYes");
+            Assert.Null(PlayerDataController.PDM.getArtifactSaveInfoById(sword));
+            long gold = MaterialDataController.MATDM.getMaterialOwnedByKey("GOLD");
+            Continue(null, "click craftNSellContainer_ARTIFACT_SELL_BTN", "click ItemDestoryConfirmModal/BtnYes");
+            Assert.Equal(gold, MaterialDataController.MATDM.getMaterialOwnedByKey("GOLD"));
+        }
     }
 }

@@ -993,11 +993,16 @@ namespace Assets.FantasyInventory.Scripts.Interface
             List<ArtifactSaveInfo> savedArtifact = new List<ArtifactSaveInfo>();
 
             // Despite the name, every artifact that is not favorited, equipped or a map is sold
-            // here. The selection is not cleared, and initInventory rebuilds the lists.
+            // here. The selection survives only if the selected artifact is kept, and initInventory
+            // rebuilds the lists.
+            bool willUnSelected = true;
             foreach(ArtifactSaveInfo aInfo in PlayerDataController.PDM.currentPlayerData.ArtifactSaveData)
             {
                 if(aInfo.isFavorited || aInfo.isEquipped || ArtifactDataController.ADM.getArtifactByKey(aInfo.ArtifactKey).Type == Artifact.ArtifactType.MAP)
                 {
+                    if(SelectedItemObj!=null && SelectedItemObj.ArtifactSaveInfo!=null && SelectedItemObj.ArtifactSaveInfo.savedArtifactId ==  aInfo.savedArtifactId)
+                        willUnSelected =false;
+
                     savedArtifact.Add(aInfo);
                     continue;
                 }
@@ -1008,6 +1013,12 @@ namespace Assets.FantasyInventory.Scripts.Interface
             PlayerDataController.PDM.currentPlayerData.ArtifactSaveData = savedArtifact;
             PlayerDataController.PDM.SavePlayerData();
             
+            if(willUnSelected)
+            {
+                SelectedItemObj = null;
+                this.CraftingManager.selectedArtifactItem = null;
+            }
+
             AudioManager.PlayOneShotAudio("ARMORY_SELL");
             initInventory(true);
             this.ScreenManager.hideAllModal();
