@@ -16,7 +16,7 @@ namespace Game.Tests
         {
             Play(FirstVictoryHome);
             PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = "SIMPLE_SWORD" });
-            string output = Continue(null, "call MenuUIManager.showArmoryView", "wait 1", "click armoryView/Bag/Grid/ItemPrefab(Clone)",
+            string output = Continue(null, "call MenuUIManager.showArmoryView", "wait 1", "click armoryView/InventoryView/Bag/Grid/ItemPrefab(Clone)",
                 "click craftNSellContainer_ARTIFACT_CRAFT_BTN", "click CraftingManager/UpgradeBtn", "screen");
             Assert.Contains("CraftView/CraftingManager/UpgradeView/Viewport/Content/UpgradeRowPrefab(Clone)/TitleText: Upgrade Overall Quality", output);
 

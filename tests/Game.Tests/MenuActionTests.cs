@@ -104,9 +104,9 @@ namespace Game.Tests
         {
             Play(FirstVictoryHome);
             int sword = PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = "SIMPLE_SWORD" }).savedArtifactId;
-            Go("call MenuUIManager.showArmoryView", "wait 1", "click armoryView/Bag/Grid/ItemPrefab(Clone) double");
+            Go("call MenuUIManager.showArmoryView", "wait 1", "click armoryView/InventoryView/Bag/Grid/ItemPrefab(Clone) double");
             Assert.True(PlayerDataController.PDM.getCurrentlyEquippedArtifactSaveIds().Contains(sword));
-            Go("drag Equipment/WEA1/ItemPrefab(Clone) armoryView/Bag");
+            Go("drag Equipment/WEA1/ItemPrefab(Clone) armoryView/InventoryView/Bag");
             Assert.False(PlayerDataController.PDM.getCurrentlyEquippedArtifactSaveIds().Contains(sword));
         }
 
