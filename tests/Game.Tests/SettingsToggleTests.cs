@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The settings' tabs, checkboxes and way back to the first screen; the altar and speed-run achievements; the augments rolled.</summary>
+    /// <summary>The settings' tabs, checkboxes and way back to the first screen; the altar, backfilled and speed-run achievements; the augments rolled.</summary>
     public class SettingsToggleTests : TestScene
     {
         static readonly string[] LevelTwoWithGameplaySettings = FirstVictoryHome.Concat(new[] { "click SETTINGS", "wait 1",
@@ -64,12 +64,21 @@ namespace Game.Tests
             Assert.Contains("ORRA_1", PlayerDataController.PDM.currentPlayerData.unLockedAchievementKeys);
         }
 
-        /// <summary>The speed-run check run as the first win is saved leaves First Encounter, which names no timed level, unlocked.</summary>
+        /// <summary>The speed-run check run as the first win is saved leaves First Encounter, which names no timed level, unlocked;
+        /// at level 91 the achievements view backfills Level 50, which the level-up checks don't reach; a fast Insane win of
+        /// level 1 unlocks its timed achievement.</summary>
         [Fact]
-        public void TheSpeedRunCheckKeepsFirstEncounter()
+        public void TheSpeedRunCheckKeepsFirstEncounterTheViewBackfillsAndAFastInsaneWinUnlocks()
         {
             Play(FirstVictoryHome);
+            Assert.Contains("FIRST_ENCOUNTER", PlayerDataController.PDM.currentPlayerData.unLockedAchievementKeys);
 
+            Continue(null, "call PlayerDataController.rewardExperience 900000000", "click ACHIEVEMENTS");
+            Assert.Contains("LVL_50", PlayerDataController.PDM.currentPlayerData.unLockedAchievementKeys);
+
+            Continue(null, "key Escape", "call PlayerDataController.updateLevelSaveData 1 0 Brutal 60", "call ScreenManager.goToWorldView", "wait 5",
+                "click LevelDoor1", "click InsaneBtn", "click LevelStartBtn", "wait 5", "key Space", "wait 2", "call BattleManager.allBossesDefeated", "wait 15");
+            Assert.Contains("SPEED_BONE_KNIGHT", PlayerDataController.PDM.currentPlayerData.unLockedAchievementKeys);
             Assert.Contains("FIRST_ENCOUNTER", PlayerDataController.PDM.currentPlayerData.unLockedAchievementKeys);
         }
 
