@@ -298,6 +298,7 @@ public class BattleFieldItemManager : MonoBehaviour {
 				return;
 
 			currentStressCounter += 1;
+			addStressBar();
 
 			if (currentStressCounter >= maxStressCounter)
 				BattleManagerObj.tolmonMaxStress = true;

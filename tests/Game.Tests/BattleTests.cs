@@ -51,6 +51,18 @@ namespace Game.Tests
             Assert.Equal(shown, party);
         }
 
+        /// <summary>Tolmon's stress (level 9): the points the party gains show on the stress bar, its count and its fill.</summary>
+        [Fact]
+        public void TheStressGainedShowsOnTheStressBar()
+        {
+            string output = Play(FirstVictoryHome.Concat(Enumerable.Range(1, 8).Select(level => "call PlayerDataController.updateLevelSaveData " + level + " 0 Normal 30"))
+                .Concat(new[] { "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor9", "click LevelStartBtn", "wait 5", "key Space",
+                    "call BattleFieldItemManager.addStress 2", "screen" }).ToArray());
+
+            Assert.Contains("Stressbar/Text: 2/10", output);
+            Assert.Equal(0.2f, Object.FindObjectOfType<BattleFieldItemManager>().Stressbar.transform.Find("Slider").GetComponent<UnityEngine.UI.Slider>().value, 3);
+        }
+
         /// <summary>The next run of the program over the same save folder: a fresh engine and the game's first statics.</summary>
         static void NewRun()
         {
