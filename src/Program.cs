@@ -1041,13 +1041,27 @@ public static class Program
         Root<QuestDataManager>();
     }
 
-    /// <summary>A party member, with the audio source and the quick cast its prefab held: hovered, it selects that member.</summary>
+    /// <summary>
+    /// A party member, with the audio source and the quick cast its prefab held: hovered, it selects that member. Its
+    /// model walks upright as the prefab's did: its ceiling check above its head (at its feet it met the ground and the
+    /// member crouched), clear of the rings and zones laid on the ground (a unit in radius), and no collider but its body
+    /// (the stand-in's crouch collider, a second body once upright, met the rings on its own). The stand-in gives the
+    /// model as the scene loads: both are set on the scene's first frame.
+    /// </summary>
     static Character Party(string name, OtherGameDataController.CharacterType type)
     {
         Character character = new GameObject(name).AddComponent<Character>();
         character.characterType = type;
         character.AudioSource = character.gameObject.AddComponent<AudioSource>();   // its skills' sounds, on its own object
         character.gameObject.AddComponent<QuickcastManager>().characterType = type;
+        void Upright()
+        {
+            Engine.FrameTick -= Upright;
+            Transform model = character.characterModel.GetComponent<CharacterManager>().transform;
+            model.Find("m_CeilingCheck").localPosition = new Vector3(0f, 2f, 0f);
+            UnityEngine.Object.Destroy(model.Find("m_CrouchDisableCollider").gameObject);
+        }
+        Engine.FrameTick += Upright;
         return character;
     }
 

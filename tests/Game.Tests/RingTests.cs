@@ -15,10 +15,10 @@ namespace Game.Tests
             string inside = Play(FirstVictoryHome.Concat(new[] {
                 "call PlayerDataController.updateLevelSaveData 2 0 Normal 30", "call ScreenManager.goToWorldView", "wait 5",
                 "click LevelDoor3", "click LevelStartBtn", "wait 5", "call BattleScreenUIManager.hideLevelTutEnvEffectModal",
-                "key Space", "wait 1", "key A 3", "hover Tank/StatusIconContainer/StatusIconPrefab(Clone)", "screen" }).ToArray());
+                "key Space", "wait 1", "key A 1", "hover Tank/StatusIconContainer/StatusIconPrefab(Clone)", "screen" }).ToArray());
             Assert.Contains("TooltipTitle: Ring of Frost Effect", inside);
 
-            Continue(null, "key D 3");
+            Continue(null, "key D 1");
             BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
             Assert.DoesNotContain(battle.currentCharacters, member => member.effectExist("RING_OF_FROST"));
         }
