@@ -302,6 +302,18 @@ public static class Program
         Parts(screen, screen.UpgradeAugmentModal, "UpgradeAugmentTextProOne", "UpgradeAugmentTextProTwo", "UpgradeAugmentTextProThree",
             "UpgraddeAugmentOneCost", "UpgraddeAugmentOneError", "UpgraddeAugmentOneButton", "UpgraddeAugmentTwoCost", "UpgraddeAugmentTwoError",
             "UpgraddeAugmentTwoButton", "UpgradeAugmentThreeCost", "UpgraddeAugmentThreeError", "UpgraddeAugmentThreeButton");
+        // the trio's re-augment modal: the item's augmentations and the new ones, each a row made from the row prefab
+        // (kept under a holder that is never active, its text, checkmark and button), and the button that swaps the two picked
+        TrioCraftReAugController reAug = screen.TrioReAugModal;
+        Parts(reAug, reAug.gameObject, "oldAttributesContainer", "newAttributesContainer", "AugmentNewAttributesContent", "ReplaceBtn");
+        reAug.AugmentNewAttributesContent.AddComponent<RectTransform>();
+        reAug.ReplaceBtn.AddComponent<Button>();
+        GameObject rowPrefabs = Child(reAug.gameObject, "Prefabs");
+        rowPrefabs.SetActive(false);
+        reAug.augRowPrefab = Child(rowPrefabs, "AugReplaceRow");
+        Child(reAug.augRowPrefab, "Text").AddComponent<TMPro.TextMeshProUGUI>();
+        Child(Child(reAug.augRowPrefab, "Selected"), "Checked");
+        Child(reAug.augRowPrefab, "Button").AddComponent<Button>();
         foreach (GameObject list in new[] { screen.AtlasPossibleAugmentationsModal, screen.AtlasPossibleMutationsModal })
         {
             GameObject desc = Child(Child(Child(list, "Scroll View"), "Viewport"), "Desc");
