@@ -297,11 +297,11 @@ public class AchievementDataController : MonoBehaviour
     private float ACH_TRIO_FULL_7_OnGetProgress(Achievement achievement)
     {
         int goal = 7;
-        // The ratios are not capped at 1. For example, floors 14, 7 and 0 give (2 + 1 + 0) / 3 =
-        // 1, which counts as complete.
-        float OrraProgress = (float) PlayerDataController.PDM.currentPlayerData.highestOrraFloor / (float) goal;
-        float MevorProgress = (float) PlayerDataController.PDM.currentPlayerData.highestMevorFloor / (float) goal;
-        float EdwinProgress = (float) PlayerDataController.PDM.currentPlayerData.highestEdwinFloor / (float) goal;
+        // Each ratio is capped at 1. For example, floors 14, 7 and 0 give (1 + 1 + 0) / 3, which
+        // is not complete.
+        float OrraProgress = Mathf.Min((float) PlayerDataController.PDM.currentPlayerData.highestOrraFloor / (float) goal, 1f);
+        float MevorProgress = Mathf.Min((float) PlayerDataController.PDM.currentPlayerData.highestMevorFloor / (float) goal, 1f);
+        float EdwinProgress = Mathf.Min((float) PlayerDataController.PDM.currentPlayerData.highestEdwinFloor / (float) goal, 1f);
         float overalProgress = (OrraProgress + MevorProgress + EdwinProgress) / 3f;
 
         // The unlocked check makes the reward apply only on the first read that reaches the goal.

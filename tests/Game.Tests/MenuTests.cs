@@ -89,5 +89,22 @@ namespace Game.Tests
             Continue(null, "click SETTINGS", "call VolumnControl.slideBGM 0.5");
             Assert.Equal(0.5f, PlayerPrefs.GetFloat(OtherGameDataController.BGM_LEVEL));
         }
+
+        /// <summary>
+        /// The Trio asks for floor 7 at all three altars: floors 9, 9 and 4 leave it locked when the achievements view
+        /// backfills, and give no bonus weapon slot.
+        /// </summary>
+        [Fact]
+        public void TheTrioStaysLockedUntilEveryAltarReachesFloorSeven()
+        {
+            Play(FirstVictoryHome);
+            PlayerData player = PlayerDataController.PDM.currentPlayerData;
+            player.highestOrraFloor = 9;
+            player.highestMevorFloor = 9;
+            player.highestEdwinFloor = 4;
+            Continue(null, "call MenuUIManager.showAchievementView", "wait 1");
+            Assert.False(PlayerDataController.PDM.AchievementUnlocked("TRIO_FULL_7"));
+            Assert.Equal(0, player.bonusWeaponSlot);
+        }
     }
 }
