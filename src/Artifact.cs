@@ -650,6 +650,9 @@ public class Artifact
         isDiscoverable = _Artifact.isDiscoverable;
         isLockedInAtlas = _Artifact.isLockedInAtlas;
         isDepth = _Artifact.isDepth;
+        isFromDepthBoss = _Artifact.isFromDepthBoss;
+        depthAppearMinTier = _Artifact.depthAppearMinTier;
+        ImgResourcePath = _Artifact.ImgResourcePath;
         difficulty = _Artifact.difficulty;
         minEleDmgMod = _Artifact.minEleDmgMod;
         maxEleDmgMod = _Artifact.maxEleDmgMod;
