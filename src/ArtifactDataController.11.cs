@@ -21,6 +21,7 @@ public partial class ArtifactDataController : MonoBehaviour{
         //TICK VARS
         var maxDuration = 9999f;
         var duration = maxDuration;
+        var buffedCharacters = new List<Character>();
 
         InnerFlameEffect.OnUpdate += delegate (Character character, float deltaTime, GameObject statusIcon, BattleManager battleManagerInput, EffectData effect) {
             // Per-second tick: fires only when the floor of the remaining time drops, e.g. 9998.3
@@ -30,10 +31,11 @@ public partial class ArtifactDataController : MonoBehaviour{
             duration -= deltaTime;
 
             // Each tick lowers every party member's resistances and raises their heal-receive
-            // percent again, and nothing here reverts them, so the shift keeps growing each second
-            // for as long as this effect stays on.
+            // percent again, so the shift grows each second; the end of this effect reverts the
+            // whole shift.
             if (Mathf.FloorToInt(duration) < preTickInt) {
                 foreach(Character c in battleManagerInput.currentCharacters) {
+                    buffedCharacters.Add(c);
                     c.FireResist -= InnerFlameRes;
                     c.IceResist -= InnerFlameRes;
                     c.LightningResist -= InnerFlameRes;
@@ -57,6 +59,13 @@ public partial class ArtifactDataController : MonoBehaviour{
         };
 
         InnerFlameEffect.OnEndEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManagerInput, EffectData effect) {
+            foreach(Character c in buffedCharacters) {
+                c.FireResist += InnerFlameRes;
+                c.IceResist += InnerFlameRes;
+                c.LightningResist += InnerFlameRes;
+                c.healReceivePercent -= InnerFlameHealingReceive / 100;
+            }
+            buffedCharacters.Clear();
         };
 
         return InnerFlameEffect;
