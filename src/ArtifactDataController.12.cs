@@ -138,9 +138,10 @@ public partial class ArtifactDataController : MonoBehaviour
         damageData.element = DamageData.DamageElement.Physical;
         damageData.isCrit = false;
 
-        // This assumes that a selected enemy with a boss exists; unlike Book of Dread, there is no
-        // null check here.
-        battleManager.getSelectedEnemyContainer().BossCharacterObj.damage(damageData, true);
+        // As in Book of Dread, the damage is skipped when no container or boss is selected.
+        var targetEnemy = battleManager.getSelectedEnemyContainer();
+        if (targetEnemy != null && targetEnemy.BossCharacterObj != null)
+            targetEnemy.BossCharacterObj.damage(damageData, true);
     }
 
 
@@ -732,7 +733,9 @@ public partial class ArtifactDataController : MonoBehaviour
                 isCrit = true
             };
 
-            battleManager.getSelectedEnemyContainer().BossCharacterObj.damage(damageData, true);
+            var targetEnemy = battleManager.getSelectedEnemyContainer();
+            if (targetEnemy != null && targetEnemy.BossCharacterObj != null)
+                targetEnemy.BossCharacterObj.damage(damageData, true);
         }
     }
 
