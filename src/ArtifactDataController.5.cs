@@ -663,7 +663,10 @@ public partial class ArtifactDataController : MonoBehaviour {
     public static void OnHeal_HolyFlame(Character healedCharacter, Artifact artifact, int healAmount, string associatedSkillKey, BattleManager battleManager) {
         // Only Flash Heal procs the burn, and it lands on the currently selected enemy.
         if (associatedSkillKey == "FLASH_HEAL") {
-            battleManager.getSelectedEnemyContainer().BossCharacterObj.AddOngoingEffect(ADM.getHolyFlameEffect(artifact, healAmount));
+            EnemyContainer enemyContainerTarget = battleManager.getSelectedEnemyContainer();
+            if (enemyContainerTarget != null && enemyContainerTarget.BossCharacterObj != null) {
+                enemyContainerTarget.BossCharacterObj.AddOngoingEffect(ADM.getHolyFlameEffect(artifact, healAmount));
+            }
         }
     }
 
