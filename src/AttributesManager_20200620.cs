@@ -405,6 +405,7 @@ public partial class AttributesManager : MonoBehaviour
         // The returned list holds only the entries added here.
         trios.Add(trio);
         trios.Add(trio2);
+        trios.Add(trio3);
         return trios;
     }
     #endregion M PARTY NEM DAMAGE
