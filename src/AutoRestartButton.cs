@@ -20,6 +20,9 @@ public class AutoRestartButton : MonoBehaviour
 
     void OnEnable()
     {
+        isCanceled = false;
+        isDone = false;
+        restartDelay = maxRestartDelay;
         // Without the achievement or with the preference off, the object disables itself on enable
         // and never counts down.
         if(!PlayerDataController.PDM.AchievementUnlocked("AUTO_RESTART") || PlayerPrefs.GetInt(OtherGameDataController.AUTO_RESTART_KEY) != 1){
