@@ -25,6 +25,7 @@ public class BattleFieldItemManager : MonoBehaviour {
 	public GameObject GeyserPrefab;
 	public GameObject GeyserBorderPrefab;
 	public List<Geyser> GeyserSpawned = new List<Geyser>();
+	private List<GameObject> GeyserBordersSpawned = new List<GameObject>();
 
 	public static float souDestroySpellpowerMulit = .3f;
 
@@ -35,11 +36,11 @@ public class BattleFieldItemManager : MonoBehaviour {
 	{
 		AudioManager.PlayOneShotAudio("ENEMY_WIND_FAST", -1, false);
 		RectTransform SpawnAreaTransform = BossSpawnArea.transform.GetComponent<RectTransform>();
-		float minX = BossSpawnArea.transform.position.x - SpawnAreaTransform.rect.width / 2;
-		float maxX = BossSpawnArea.transform.position.x + SpawnAreaTransform.rect.width / 2;
+		float minX = -SpawnAreaTransform.rect.width / 2;
+		float maxX = SpawnAreaTransform.rect.width / 2;
 		GameObject newTyphoon = (GameObject)Instantiate(SpriteManager.SPM.VFX_COMMON_ENEMY_TYPHOON);
 		newTyphoon.transform.SetParent(BossSpawnArea.transform, false);
-		// The X range is built from world position but applied as local position inside the spawn
+		// The X range is built and applied as local position inside the spawn
 		// area.
 		newTyphoon.transform.localPosition = new Vector3(Random.Range(minX, maxX), 0, 0);
 		newTyphoon.GetComponent<TyphoonVFXController>().minX = minX;
@@ -52,8 +53,8 @@ public class BattleFieldItemManager : MonoBehaviour {
 	public void addSoulLantern(EnemyContainer container)
 	{
 		GameObject SoulLantern = Instantiate(SoulLanternPrefab, container.UI.transform.position, Quaternion.identity);
-		SoulLantern.transform.position = container.UI.transform.position;
 		SoulLantern.transform.SetParent(container.UI.transform, false);
+		SoulLantern.transform.position = container.UI.transform.position;
 		// The coroutine runs on the battle manager, so it keeps running even if this component is
 		// disabled.
 		SoulLantern.GetComponent<Button>().onClick.AddListener(() => BattleManagerObj.StartCoroutine(removeSoulLantern(SoulLantern)));
@@ -207,9 +208,8 @@ public class BattleFieldItemManager : MonoBehaviour {
 			}
 		}
 
-		// The whole list is cleared even though only items with the given key were destroyed;
-		// other items stay in the scene but are no longer tracked.
-		CurrentEnvItems.Clear();
+		// Only the destroyed items (and empty entries) are dropped; other items stay tracked.
+		CurrentEnvItems.RemoveAll(item => item == null || (item.GetComponent<EnvItemData>() != null && item.GetComponent<EnvItemData>().Key == key));
 	}
 
 	public void removeAllEnvItems()
@@ -328,6 +328,7 @@ public class BattleFieldItemManager : MonoBehaviour {
 
 				GameObject newborder = Instantiate(GeyserBorderPrefab);
 				newborder.transform.SetParent(SpawnArea.transform, false);
+				GeyserBordersSpawned.Add(newborder);
 				newborder.transform.position = new Vector3(BattleManagerObj.BattlePartyPositionManager.MovementSpots[i].transform.position.x + borderOffset, BattleManagerObj.BattlePartyPositionManager.MovementSpots[i].transform.position.y, BattleManagerObj.BattlePartyPositionManager.MovementSpots[i].transform.position.z);
 			}
 		}
@@ -353,10 +354,17 @@ public class BattleFieldItemManager : MonoBehaviour {
 	{
 		foreach (Geyser g in GeyserSpawned)
 		{
-			// Only the Geyser component is destroyed, not its GameObject.
-			Destroy(g);
+			// The whole geyser GameObject is destroyed.
+			if (g != null)
+				Destroy(g.gameObject);
 		}
 		GeyserSpawned.Clear();
+		foreach (GameObject border in GeyserBordersSpawned)
+		{
+			if (border != null)
+				Destroy(border);
+		}
+		GeyserBordersSpawned.Clear();
 	}
 
 	public void spawnElementalTotems()
