@@ -241,9 +241,8 @@ public class BattleManager : MonoBehaviour
                 {
                     if (enemyContainer.BossObj != null)
                     {
-                        // Boss cast reactions always use difficulty slot 0, not the current
-                        // difficulty.
-                        enemyContainer.BossObj.Difficulties[0].CastHandler(enemyContainer.BossCharacterObj, castedCharacter, skill.targets, skill, this);
+                        // Boss cast reactions use the current difficulty.
+                        enemyContainer.BossObj.Difficulties[(int)LevelDataController.LDM.getCurrentDifficulty()].CastHandler(enemyContainer.BossCharacterObj, castedCharacter, skill.targets, skill, this);
                     }
                     // A copy is iterated because cast effects may remove themselves.
                     foreach (EffectData effect in enemyContainer.BossCharacterObj.getOngoingEffects().ToArray())
@@ -347,6 +346,13 @@ public class BattleManager : MonoBehaviour
             {
                 if (cEffect.ParentSkill.Key == effect.ParentSkill.Key)
                 {
+                    if (cEffect == effect)
+                    {
+                        // The new effect never started, so it is dropped without ending it.
+                        globalEffects.Remove(effect);
+                        setUpTotalStatusIcon();
+                        return;
+                    }
                     RemoveGlobalOngoingEffect(cEffect);
                     break;
                 }
@@ -359,7 +365,7 @@ public class BattleManager : MonoBehaviour
             return;
         }
 
-        // BeginHandler runs even if the stack cap just removed this same effect.
+        // BeginHandler runs only for an effect the stack cap kept.
         effect.BeginHandler(null, allEnemiesContainers, currentCharacters, this, effect);
 
 
@@ -1822,6 +1828,7 @@ public class BattleManager : MonoBehaviour
                     }
 
 
+                    bool conflicted = false;
                     foreach (EnemyContainer enemyContainerContainer in allEnemiesContainers)
                     {
                         CastBar enemyCastBar = enemyContainerContainer.castBar;
@@ -1834,10 +1841,16 @@ public class BattleManager : MonoBehaviour
                                 {
                                     //if conflict casting delay skill
                                     skill.cooldownRemaining += 2;
+                                    conflicted = true;
                                     continue;
                                 }
                             }
                         }
+                    }
+
+                    if (conflicted)
+                    {
+                        continue;
                     }
 
                     // Highest priority wins. On a tie, the first in list order is kept.
@@ -1867,26 +1880,26 @@ public class BattleManager : MonoBehaviour
         {
             // The forced-target effects return the named boss container's character.
             // getEnemyContaineByBossKey returns null when that boss is dead or absent.
-            return getEnemyContaineByBossKey("AURDON").BossCharacterObj;
+            return getEnemyContaineByBossKey("AURDON")?.BossCharacterObj;
 
         }
         if (attacker.effectExist("HEARTLESS_GOLEM"))
         {
-            return getEnemyContaineByBossKey("ORRA_HAMMERSTONE").BossCharacterObj;
+            return getEnemyContaineByBossKey("ORRA_HAMMERSTONE")?.BossCharacterObj;
         }
 
         if (attacker.effectExist("ORRA_CHALLENGE"))
         {
-            return getEnemyContaineByBossKey("HEARTLESS_GOLEM").BossCharacterObj;
+            return getEnemyContaineByBossKey("HEARTLESS_GOLEM")?.BossCharacterObj;
         }
         if (attacker.effectExist("SHADOW_STEP_GOLEM"))
         {
-            return getEnemyContaineByBossKey("HOPELESS_GOLEM").BossCharacterObj;
+            return getEnemyContaineByBossKey("HOPELESS_GOLEM")?.BossCharacterObj;
         }
 
         if (attacker.effectExist("EDWIN_CHALLENGE"))
         {
-            return getEnemyContaineByBossKey("MINDLESS_GOLEM").BossCharacterObj;
+            return getEnemyContaineByBossKey("MINDLESS_GOLEM")?.BossCharacterObj;
         }
 
         // A hero holding the TANK effect is always attacked, even when that hero is dead.
@@ -1929,9 +1942,11 @@ public class BattleManager : MonoBehaviour
 
         critMulti = bossContainer.BossCharacterObj.critMulti;
 
+        bool isCrit = false;
         if (UnityEngine.Random.value < bossContainer.BossCharacterObj.critChance)
         {
             totalDamageData.Amount = Mathf.RoundToInt(damage * critMulti);
+            isCrit = true;
         }
         procBossPreAttackHandlers(bossContainer, totalDamageData, target);
         DamageData physicalDamage = new DamageData();
@@ -1972,6 +1987,11 @@ public class BattleManager : MonoBehaviour
             if (data.Amount <= 0)
             {
                 continue;
+            }
+            if (isCrit)
+            {
+                data.Amount = Mathf.RoundToInt(data.Amount * critMulti);
+                data.isCrit = true;
             }
             int dealt = target.damage(data, true);
             totalDamageDealt += dealt;
@@ -3587,9 +3607,9 @@ public class BattleManager : MonoBehaviour
                 }
             }
             float expGain = expGainBase * OtherGameDataController.expMulti;
-            // This value is already divided by 100, and the line below divides it by 100 again.
-            // That means a reported 20 becomes a factor of 1.002.
-            float extraEXPPercent = MonsterModManager.MMC.getTotalEXPIncreaseByAttributes(DepthDataManager.currentDepth.currentRoom.monsterModsAttributes) / 100;
+            // This value is a percent, and the line below divides it by 100.
+            // That means a reported 20 becomes a factor of 1.2.
+            float extraEXPPercent = MonsterModManager.MMC.getTotalEXPIncreaseByAttributes(DepthDataManager.currentDepth.currentRoom.monsterModsAttributes);
             if (extraEXPPercent > 0)
             {
                 expGain = expGain * (1 + extraEXPPercent / 100);
@@ -3892,7 +3912,7 @@ public class BattleManager : MonoBehaviour
         {
             // Depth-room gold percents are divided by 100 here and simply added to the same
             // multiplier, so the bonuses stack additively rather than multiplying.
-            float extraGoldFromDepth = MonsterModManager.MMC.getTotalGOLDIncreaseByAttributes(DepthDataManager.currentDepth.currentRoom.monsterModsAttributes) / 100;
+            float extraGoldFromDepth = MonsterModManager.MMC.getTotalGOLDIncreaseByAttributes(DepthDataManager.currentDepth.currentRoom.monsterModsAttributes) / 100f;
             multi += extraGoldFromDepth;
         }
 

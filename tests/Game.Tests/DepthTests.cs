@@ -65,6 +65,33 @@ namespace Game.Tests
             Assert.True(UnityEngine.Object.FindObjectOfType<BattleManager>().isDay);
         }
 
+        /// <summary>The room's monster mods add their percent to the experience and gold that clearing it gives.</summary>
+        [Fact]
+        public void TheRoomsMonsterModsRaiseItsExperienceAndGold()
+        {
+            Play(ToTheFirstRoom);
+            BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+            DepthRoom room = DepthDataManager.currentDepth.currentRoom;
+            int expPercent = MonsterModManager.MMC.getTotalEXPIncreaseByAttributes(room.monsterModsAttributes);
+            int goldPercent = MonsterModManager.MMC.getTotalGOLDIncreaseByAttributes(room.monsterModsAttributes);
+            Assert.InRange(expPercent, 1, 99);
+            Assert.InRange(goldPercent, 1, 99);
+            float baseExp = room.level.Difficulties[0].BossesObj.SelectMany(boss => boss.Difficulties).Sum(difficulty => difficulty.BaseExperience) * OtherGameDataController.expMulti;
+            float baseGold = OtherGameDataController.getBaseGoldRewardBySuggestedLevel(room.level.Difficulties[(int)LevelDataController.LDM.getCurrentDifficulty()].suggestedLevel) * room.level.bonusGoldGain * OtherGameDataController.goldMulti;
+
+            Continue(() =>
+            {
+                foreach (EnemyContainer enemy in battle.allEnemiesContainers.Where(enemy => enemy.BossCharacterObj != null))
+                    enemy.BossCharacterObj.damage(new DamageData { Amount = (int)enemy.BossCharacterObj.maxHealth * 10, isBlockable = false, isDodgeable = false });
+            });
+            // the room's rewards are counted a moment after the win, before the success screen takes them
+            for (int i = 0; i < 20 && OtherGameDataController.expAcquired == 0; i++)
+                Continue("wait 0.5");
+
+            Assert.InRange(OtherGameDataController.expAcquired, (long)(baseExp * (1 + expPercent / 100f)) - 1, (long)(baseExp * (1 + expPercent / 100f)) + 1);
+            Assert.InRange(OtherGameDataController.goldAcquired, (long)(baseGold * (1 + goldPercent / 100f)) - 1, (long)(baseGold * (1 + goldPercent / 100f)) + 1);
+        }
+
         static string Continue(params string[] lines) => Continue(null, lines);
     }
 }
