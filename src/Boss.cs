@@ -130,8 +130,10 @@ public class Boss
 		this.UI_MAP_HEAD_OFFSET_X = _boss.UI_MAP_HEAD_OFFSET_X;
 		this.UI_MAP_HEAD_OFFSET_Y = _boss.UI_MAP_HEAD_OFFSET_Y;
 
-		// _Color, cleaveTargets and the UI_MAP_HEAD offsets are not in this list of copied fields,
-		// so a copy keeps the defaults for any field left out here.
+		this._Color = _boss._Color;
+		this.cleaveTargets = _boss.cleaveTargets;
+
+		// A copy keeps the defaults for any field left out of this list of copied fields.
 		this.depthWeight = _boss.depthWeight;
 		this.depthBonusHealth = _boss.depthBonusHealth;
 		this.depthBonusAttackDamage = _boss.depthBonusAttackDamage;
