@@ -258,9 +258,9 @@ public partial class BossDataController : MonoBehaviour
 
         boss = battlemanager.getEnemyContaineByBossKey("ZIX");
         var context = boss.BossObj.Difficulties[(int)LevelDataController.LDM.currentSelectedDifficulty].context;
-        // The trigger reads MUMP_CALLING_THRESHOLD, while the health reset below uses
-        // ZIX_REVERSE_EFFECT, so the two values are tuned independently.
-        if (currentHPPercentage < MUMP_CALLING_THRESHOLD && !context.Contains("REVERSE!") && !context.Contains("REVERSE!_DONE"))
+        // Trigger and reset share ZIX_REVERSE_EFFECT, so health lands exactly on the trigger
+        // percentage.
+        if (currentHPPercentage < ZIX_REVERSE_EFFECT && !context.Contains("REVERSE!") && !context.Contains("REVERSE!_DONE"))
         {
             boss.BossCharacterObj.AddOngoingEffect(OtherGameDataController.GDM.getBarrierEffect(SkillDataController.SDM.getSkillByKey("BARRIER")), false);
             context.Add("REVERSE!");
@@ -454,7 +454,7 @@ public partial class BossDataController : MonoBehaviour
                 // Each minion death removes Lom's barrier and grants the next Puppet Master tier.
                 // The tiers are separate non-stackable keys, so they accumulate.
                 ec.BossCharacterObj.AddOngoingEffect(BDM.getPuppetMasterIEffect(), false);
-                ec.BossObj.Difficulties[0].SkillListObj.Find(skill => skill.Key == "BLACKOUT_SLASH").baseCooldownWhenUsed -= -2.0f;
+                ec.BossObj.Difficulties[0].SkillListObj.Find(skill => skill.Key == "BLACKOUT_SLASH").baseCooldownWhenUsed -= 2.0f;
                 battlemanager.StartCoroutine(SpriteManager.SpawnVFX(ec.ModelCreated.transform, BDM.GeneralEnpowerPrefab_PURPLE));
                 // Swapping the context flags moves Lom to the next phase. The *_DONE flags keep
                 // the matching threshold in OnHealthChange_Lom from firing again.
