@@ -249,6 +249,16 @@ public partial class BossDataController : MonoBehaviour
             character.damageMulti += 0.05f * effect.currentStack;
         };
 
+        Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData ActualEffectObj)
+        {
+            character.damageMulti += 0.05f * ActualEffectObj.currentStack;
+        };
+
+        Effect.OnEndEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData ActualEffectObj)
+        {
+            character.damageMulti -= 0.05f * ActualEffectObj.currentStack;
+        };
+
         return Effect;
 
     }
