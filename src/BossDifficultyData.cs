@@ -330,11 +330,10 @@ public class BossDifficultyData
     public void BeforeDeathHandler(Character character, BattleManager battlemanager, MonsterModSaveAttribute modSaveAttribute = null)
     {
 
-        // Only the character and battle manager are passed, so OnBeforeDeath subscribers always
-        // receive the default null modSaveAttribute.
+        // The modSaveAttribute given by the caller is passed on to OnBeforeDeath subscribers.
         if (OnBeforeDeath != null)
         {
-            OnBeforeDeath(character, battlemanager);
+            OnBeforeDeath(character, battlemanager, modSaveAttribute);
         }
     }
 
