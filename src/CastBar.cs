@@ -224,7 +224,7 @@ public class CastBar : MonoBehaviour
     public IEnumerator interruptCurrentCast(bool isCancel = false)
     {
         if (currentlyCastingSkill == null) yield break;
-        if (!isCancel)
+        if (!isCancel && interruptText != null)
         {
             interruptText.gameObject.SetActive(true);
         }
@@ -256,8 +256,8 @@ public class CastBar : MonoBehaviour
             if (attachedCharacter.characterModel != null && attachedCharacter.characterModel.GetComponent<Animator>() != null)
             {
                 attachedCharacter.characterModel.GetComponent<Animator>().SetBool("isChanneling", false);
-                procChannelEndHandlers(attachedCharacter, currentlyCastingSkill);
             }
+            procChannelEndHandlers(attachedCharacter, currentlyCastingSkill);
             channelSpellCoroutine = null;
         }
         attachedCharacter.isCasting = false;
@@ -265,7 +265,7 @@ public class CastBar : MonoBehaviour
 
         currentlyCastingSkill = null;
         CanvasGroup.alpha = 0;
-        if (!isCancel)
+        if (!isCancel && interruptText != null)
         {
             interruptText.gameObject.SetActive(false);
         }
@@ -327,7 +327,8 @@ public class CastBar : MonoBehaviour
                 // out of mana interrupt
                 if (BattleManager.ManaManager.healerCurrentMana < skill.getTotalManaCost())
                 {
-                    interruptCurrentCastInerface();
+                    if (attachedCharacter.immuneToInterrupt) cancelCurrentCastInerface();
+                    else interruptCurrentCastInerface();
                     yield break;
                 }
 
@@ -342,6 +343,7 @@ public class CastBar : MonoBehaviour
         // End handlers run before skillCastFinished so they see the channel still in progress.
         procChannelEndHandlers(caster, skill, bossContainer);
         attachedCharacter.isChanneling = false;
+        channelSpellCoroutine = null;
         BattleManager.skillCastFinished(skill, attachedCharacter, 0, isBoss, bossContainer);
         CanvasGroup.alpha = 0;
         attachedCharacter.isCasting = false;
@@ -385,7 +387,7 @@ public class CastBar : MonoBehaviour
             {
                 attkSpdMulti = attackAnimLength / attackSpeed;
             }
-            character.characterModel.GetComponent<Animator>().SetFloat("attkSpdMulti", attkSpdMulti);
+            if (character.characterModel != null) character.characterModel.GetComponent<Animator>().SetFloat("attkSpdMulti", attkSpdMulti);
         }
 
         while (progress <= 1)
@@ -405,7 +407,7 @@ public class CastBar : MonoBehaviour
         {
             BattleManager.attackFinished(character, i == character.attackTimes);
         }
-        character.characterModel.GetComponent<Animator>().speed = 1;
+        if (character.characterModel != null) character.characterModel.GetComponent<Animator>().speed = 1;
     }
 
     public void stopAllActions()
