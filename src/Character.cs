@@ -2842,7 +2842,7 @@ public class Character : MonoBehaviour
         // stretched by 20 divided by the total; above 20 per second it stays 0.05 s.
         if (originalTotalRegenPerSecond <= minRegen)
         {
-            var intervalMultiplier = minRegen / originalTotalRegenPerSecond;
+            var intervalMultiplier = minRegen / Mathf.Abs(originalTotalRegenPerSecond);
             regenInterval *= intervalMultiplier;
         }
 
@@ -3289,14 +3289,14 @@ public class Character : MonoBehaviour
             {
                 if (existingEffect.ParentSkill.Key == effect.ParentSkill.Key)
                 {
-                    RemoveOngoingEffect(existingEffect, true, false);
+                    RemoveOngoingEffect(existingEffect, existingEffect != effect, false);
                     break;
                 }
 
             }
 
         }
-        if (effect == null)
+        if (effect == null || !OngoingEffects.Contains(effect))
         {
             return;
         }
