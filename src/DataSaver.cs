@@ -109,9 +109,8 @@ public class DataSaver
             // real file, so a bad write never overwrites a good save.
             File.WriteAllBytes(savePath, encrypted);
 
-            // Only the salt flag is passed here, so a save written with deathSalt alone is
-            // validated without removing its extra character.
-            if (validateSavedData(savePath, salt)) //If data valid, then we try to write it to realPath
+            // Both flags are passed here, so validation removes every inserted character.
+            if (validateSavedData(savePath, salt, deathSalt)) //If data valid, then we try to write it to realPath
             {
                 File.WriteAllBytes(realPath, encrypted);
             }
@@ -175,7 +174,11 @@ public class DataSaver
         }
 
         string encpStr = Encoding.ASCII.GetString(encrypted);
-        // Only the "T" salt is removed; the deathSalt flag is never read here.
+        // The "D" death salt sits after the "T" salt, so it is removed first.
+        if (deathSalt)
+        {
+            encpStr = encpStr.Remove(DEATH_SALT_POS, DEATH_SALT_STRING.Length);
+        }
         if (salted)
         {
             encpStr = encpStr.Remove(SALT_POS, SALT_STRING.Length);
@@ -240,7 +243,7 @@ public class DataSaver
     /// </summary>
     /// <returns><c>true</c>, if save data was validated, <c>false</c> otherwise.</returns>
     /// <param name="dataFilePath">Data file path.</param>
-    public static bool validateSavedData(string dataFilePath, bool salted = false)
+    public static bool validateSavedData(string dataFilePath, bool salted = false, bool deathSalt = false)
     {
         bool valid = true;
         // Validation only checks that the file can be read, decrypted and parsed as PlayerData;
@@ -249,7 +252,7 @@ public class DataSaver
         try
         {
             // True marks dataFilePath as a full path, so no folder or ".txt" is added to it.
-            dataToBeValidate = loadData<PlayerData>(dataFilePath, true, salted: salted);
+            dataToBeValidate = loadData<PlayerData>(dataFilePath, true, salted: salted, deathSalt: deathSalt);
             Debug.Log("Validating PATH: " + dataFilePath.Replace("/", "\\") + "SUCCESSFUL");
         }
         catch (Exception e)
