@@ -104,11 +104,11 @@ public class DepthAltarDataManager : MonoBehaviour
 
         NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.INCREASE_ALL_HEALING_RECEIVED, 15f, -20, -25));
 
-        NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.DECREASE_ALL_DAMAGE_TAKEN, 15f, 20, 25));
+        NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.DECREASE_ALL_DAMAGE_TAKEN, 15f, -20, -25));
 
         NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.ALL_REGEN_PERCENT, 15f, -20, -25));
 
-        NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.INCREASE_HEALPOWER_PERCENT, 15000f, -30, -35));
+        NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.INCREASE_HEALPOWER_PERCENT, 15f, -30, -35));
 
         NEG_ATTRIBUTES_POOL.Add(new ArtifactAttributeMapRef(ArtifactAttribute.AttriubteType.INCREASE_MANA_REGEN_PERCENT, 15f, -10, -13));
 
