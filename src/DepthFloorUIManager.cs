@@ -159,9 +159,8 @@ public class DepthFloorUIManager : MonoBehaviour {
                         float pw2 = sp.x + sp.width / 2;
 
 
-                        // The intervals are closed, so cards whose edges exactly touch count as
-                        // overlapping.
-                        if (doIntersect(px1, pw1 , px2, pw2)) {
+                        // Cards whose edges only touch do not count as overlapping.
+                        if (doIntersect(px1, pw1 , px2, pw2) && !Mathf.Approximately(pw1, px2) && !Mathf.Approximately(px1, pw2)) {
                             valid = false;
                             break;
                         };
