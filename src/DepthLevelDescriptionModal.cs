@@ -58,6 +58,11 @@ public class DepthLevelDescriptionModal : MonoBehaviour
     {
         refresh();
     }
+
+    void OnDisable()
+    {
+        LevelStartBtn.SetActive(true);
+    }
     
     void LateUpdate()
     {
@@ -343,6 +348,8 @@ public class DepthLevelDescriptionModal : MonoBehaviour
         ChaosView.ChaosViewFeedCrystalBtn.SetActive(false);
         // Reduce Material
         MaterialDataController.MATDM.acquireMaterial("CHAOS_CRYSTAL", -1);
+        // Create a new Chaos attribute
+        MonsterModManager.MMC.addChaosToDepth(depth.currentTier, currentChaosTier + 1);
         ChaosView.ChaosViewCrystalImage.SetActive(true);
         ChaosView.ChaosViewCrystalGreyImage.SetActive(false);
         LevelStartBtn.SetActive(false);
@@ -354,8 +361,6 @@ public class DepthLevelDescriptionModal : MonoBehaviour
             yield return new WaitForSeconds(1.5f);
         }
         LevelStartBtn.SetActive(true);
-        // Create a new Chaos attribute
-        MonsterModManager.MMC.addChaosToDepth(depth.currentTier, currentChaosTier + 1);
         // Play animation
         SpriteManager.SPM.SpawnVFXInterface(ChaosBtn.transform, SpriteManager.SPM.VFX_COMMON_BUFF_PURPLE);
         AudioManager.PlayOneShotAudio("UI_CHAOS_CRYSTAL_PUT_SOUND_END");

@@ -93,5 +93,27 @@ namespace Game.Tests
         }
 
         static string Continue(params string[] lines) => Continue(null, lines);
+
+        /// <summary>The first chaos crystal fed, the modal closed before the feeding's pause ends: the depth is chaotic all the same, its start shown on reopening.</summary>
+        [Fact]
+        public void ACrystalFedAsTheModalClosesStillMakesTheDepthChaotic()
+        {
+            Play(FirstVictoryHome.Concat(new[] {
+                "call ScreenManager.goToWorldView",
+                "wait 5",
+                "call QuestDataManager.acquireQuest QUEST_FINISH_LOWMORE",
+                "call MaterialDataController.acquireMaterial CHAOS_CRYSTAL 1",
+                "click ItemPrefab(Clone)#2",
+                "click ChaosBtn",
+                "click ChaosViewFeedCrystalBtn",
+                "call WorldUIManager.hideAllModal",
+                "wait 3",
+                "click ItemPrefab(Clone)#2" }).ToArray());
+
+            DepthLevelDescriptionModal modal = UnityEngine.Object.FindObjectOfType<WorldUIManager>().DepthModal;
+            Assert.Equal(0, MaterialDataController.MATDM.getMaterialOwnedByKey("CHAOS_CRYSTAL"));
+            Assert.Equal(1, DepthDataManager.getDepthSaveInfoByTier(modal.depth.currentTier).currentChaosTier);
+            Assert.True(modal.LevelStartBtn.activeSelf);
+        }
     }
 }
