@@ -349,7 +349,7 @@ public class DiceOfGreedUIManager : MonoBehaviour
                 {
                     { PlayerDataController.OPT_ART_GEN_KEY, artifactWithSocket.Key },
                     { PlayerDataController.OPT_ART_GEN_QUALITY, rolledQuality },
-                    { PlayerDataController.OPT_ART_GEN_SAVEATTRIBUTES, testArtifact.tempRolledSavedAttributes },
+                    { PlayerDataController.OPT_ART_GEN_SAVEATTRIBUTES, attributes },
                     { PlayerDataController.OPT_ART_GEN_TIER, tier },
                     { PlayerDataController.OPT_ART_GEN_SPRITEINDEX, artifactWithSocket.spriteIndex },
                     { PlayerDataController.OPT_ART_GEN_RARITY, (int)artifactWithSocket.getRarity(null) },
