@@ -109,10 +109,11 @@ public class ItemAtlasUIManager : MonoBehaviour
 
     public void resetFiltersState()
     {
-        // The slot and selection are reset, but subtype filters, search text and the divine toggle
+        // The slot, subtype filters and selection are reset, but search text and the divine toggle
         // are kept.
         selectedArtifact = null;
         currentSlotTypeFilter = Artifact.ArtifactSlotType.WEAPON;
+        currentSubTypeFilters.Clear();
 
         refreshItemAtlas();
     }
