@@ -256,10 +256,9 @@ public class Dungeon
         long baseGoldReturn = 0;
         foreach (int i in containedLevels)
         {
-            // The gold amount comes from the current dungeon's suggested level, not this
-            // instance's, and is the same for every floor; the total is floor count times that
-            // amount.
-            int baseGold = OtherGameDataController.getBaseGoldRewardBySuggestedLevel(LevelDataController.LDM.CurrentDungeon.suggestedLevel);
+            // The gold amount comes from this dungeon's suggested level and is the same for
+            // every floor; the total is floor count times that amount.
+            int baseGold = OtherGameDataController.getBaseGoldRewardBySuggestedLevel(suggestedLevel);
             baseGoldReturn += baseGold;
         }
 
@@ -268,7 +267,7 @@ public class Dungeon
     public long getGoldByLevelIndex(int levelIndex)
     {
         // Ignores levelIndex; it returns the same per-floor amount for any index.
-        int baseGold = OtherGameDataController.getBaseGoldRewardBySuggestedLevel(LevelDataController.LDM.CurrentDungeon.suggestedLevel);
+        int baseGold = OtherGameDataController.getBaseGoldRewardBySuggestedLevel(suggestedLevel);
         return baseGold;
     }
 }
