@@ -385,9 +385,8 @@ public class LevelDataController : MonoBehaviour {
         {
             foreach (LevelDifficultyData levelDifficulty in level.Difficulties)
             {
-                // Minions is read without a null check, so a difficulty whose Minions is null
-                // throws here.
-                if (levelDifficulty.Bosses.Contains(bossKey) || levelDifficulty.Minions.Contains(bossKey))
+                // Minions may be null in the data, so it is checked before being searched.
+                if (levelDifficulty.Bosses.Contains(bossKey) || (levelDifficulty.Minions != null && levelDifficulty.Minions.Contains(bossKey)))
                 {
                     return level;
                 }
@@ -398,7 +397,7 @@ public class LevelDataController : MonoBehaviour {
         {
             foreach (LevelDifficultyData levelDifficulty in level.Difficulties)
             {
-                if (levelDifficulty.Bosses.Contains(bossKey) || levelDifficulty.Minions.Contains(bossKey))
+                if (levelDifficulty.Bosses.Contains(bossKey) || (levelDifficulty.Minions != null && levelDifficulty.Minions.Contains(bossKey)))
                 {
                     return level;
                 }
@@ -509,7 +508,7 @@ public class LevelDataController : MonoBehaviour {
 
                 foreach (LevelDifficultyData levelDifficulty in level.Difficulties)
                 {
-                    if (levelDifficulty.Bosses.Contains(bossKey) || levelDifficulty.Minions.Contains(bossKey))
+                    if (levelDifficulty.Bosses.Contains(bossKey) || (levelDifficulty.Minions != null && levelDifficulty.Minions.Contains(bossKey)))
                     {
                         return level;
                     }
@@ -523,7 +522,7 @@ public class LevelDataController : MonoBehaviour {
 
                 foreach (LevelDifficultyData levelDifficulty in level.Difficulties)
                 {
-                    if (levelDifficulty.Bosses.Contains(bossKey) || levelDifficulty.Minions.Contains(bossKey))
+                    if (levelDifficulty.Bosses.Contains(bossKey) || (levelDifficulty.Minions != null && levelDifficulty.Minions.Contains(bossKey)))
                     {
                         return level;
                     }
