@@ -198,7 +198,7 @@ public class LevelDescriptionModalController : MonoBehaviour
         this.LevelModalCanvas.transform.Find("DifficultyBar").gameObject.SetActive(!level.isHoK || !level.isGuardian);
         
         LevelModalDescription.text = level.Description;
-        Vector3 bossPosition = LevelModalBossModelPlace.transform.position;
+        Vector3 bossPosition = Vector3.zero;
         LevelDifficultyStepControl.SetActive(!level.isHoK && !level.isGuardian && !level.isDepthRoom && !level.isTrainingDummy && level.Difficulties.Length > 1);
         int currentDifficulty = (int)LevelDataController.LDM.getCurrentDifficulty();
         // More than one boss shifts the row left by 70, and more than two by another 15, so the
@@ -466,9 +466,8 @@ public class LevelDescriptionModalController : MonoBehaviour
     {
         this.hideAllViews();
         this.BossInfoBtn.isSelected = true;
-        // This refreshes the chaos view rather than the skill list; updateBossSkillView is not
-        // called here.
-        this.updateChaosView();
+        // This rebuilds the boss skill list for the current difficulty.
+        this.updateBossSkillView();
         this.BossSkillView.SetActive(true);
     }
 
@@ -1005,7 +1004,6 @@ public class LevelDescriptionModalController : MonoBehaviour
         // The start button is hidden while the crystal is placed, so a battle can't begin before
         // the chaos is applied.
         ChaosViewFeedCrystalBtn.SetActive(false);
-        MaterialDataController.MATDM.acquireMaterial("CHAOS_CRYSTAL", -1, false);
         ChaosViewCrystalImage.SetActive(true); 
         ChaosViewCrystalGreyImage.SetActive(false);
 
@@ -1021,6 +1019,7 @@ public class LevelDescriptionModalController : MonoBehaviour
         LevelStartBtn.SetActive(true);
         // The crystal is spent before the chaos is added, and both are then saved together through
         // SavePlayerData.
+        MaterialDataController.MATDM.acquireMaterial("CHAOS_CRYSTAL", -1, false);
         MonsterModManager.MMC.addChaosToLevel(levelId, isDungeon);
         SpriteManager.SPM.SpawnVFXInterface(ChaosBtn.transform, SpriteManager.SPM.VFX_COMMON_BUFF_PURPLE, 1.5f, (EffectData)null, -999f, -999f, -999f, -999f, -999f, false);
         AudioManager.PlayOneShotAudio("UI_CHAOS_CRYSTAL_PUT_SOUND_END");

@@ -38,5 +38,18 @@ namespace Game.Tests
             Assert.True(bonus > 0);
             Assert.Equal((long)(Gold(unfed) * (1 + bonus / 100f)), Gold(fed));
         }
+
+        /// <summary>The window closed while the first crystal is being placed keeps the crystal, as no chaos was added.</summary>
+        [Fact]
+        public void AWindowClosedWhileTheFirstCrystalIsPlacedKeepsTheCrystal()
+        {
+            Play(FirstVictoryHome.Concat(new[] {
+                "call PlayerDataController.updateLevelSaveData 1 0 Insane 60", "call PlayerDataController.addChaosCrystal 1",
+                "call ScreenManager.goToWorldView", "wait 5", "click LevelDoor1", "click InsaneBtn",
+                "click ChaosBtn", "click ChaosViewFeedCrystalBtn", "wait 0.5", "key Escape", "wait 3" }).ToArray());
+            Assert.False(UnityEngine.Object.FindObjectOfType<WorldUIManager>().LevelModal.gameObject.activeSelf);
+            Assert.Equal(0, PlayerDataController.PDM.getLevelSaveInfoByid(1).numOfChaosCrystalFed);
+            Assert.Equal(1, MaterialDataController.MATDM.getMaterialOwnedByKey("CHAOS_CRYSTAL"));
+        }
     }
 }
