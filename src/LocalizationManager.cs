@@ -34,8 +34,8 @@ public class LocalizationManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reads key=value lines until a line reads exactly "END". Without an "END" line, ReadLine
-    /// returns null at end of file, the loop never exits, and the frame hangs.
+    /// Reads key=value lines until a line reads exactly "END". Without an "END" line, reading
+    /// stops at end of file.
     /// </summary>
     public void LoadLocalData()
     {
@@ -49,7 +49,7 @@ public class LocalizationManager : MonoBehaviour {
 
             string sLine = string.Empty;
 
-            while (sLine != "END")
+            while (sLine != null && sLine != "END")
             {
                 sLine = sr.ReadLine();
                 if (sLine != null && sLine != string.Empty && sLine != "END")
