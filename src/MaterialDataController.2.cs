@@ -647,6 +647,7 @@ public class MaterialDataController : MonoBehaviour {
                 if (save){
                     PlayerDataController.PDM.SavePlayerData(false);
                 }
+                if(MaterialChange != null) MaterialChange();
                 return;
             }
         }
@@ -659,8 +660,8 @@ public class MaterialDataController : MonoBehaviour {
         if (save){
             PlayerDataController.PDM.SavePlayerData(false);
         }        
-        // MaterialChange is raised only on this new-entry path. Updates to an existing entry
-        // return earlier without raising it.
+        // MaterialChange is raised on this new-entry path, as it is for updates to an existing
+        // entry.
         if(MaterialChange != null) MaterialChange();
     }
 
