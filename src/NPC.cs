@@ -49,11 +49,6 @@ public class NPC : MonoBehaviour
 
 	void OnDisable()
     {
-		if (!isClickable())
-		{
-			return;
-		}
-
 	    removeHoverOutlineEffect();
 		    CursorUIManager.clearCursor();
     }
@@ -71,11 +66,6 @@ public class NPC : MonoBehaviour
 
 	void OnMouseExit()
 	{
-		if (!isClickable())
-		{
-			return;
-		}
-
 		removeHoverOutlineEffect();
 		CursorUIManager.clearCursor();
 	}
@@ -86,7 +76,7 @@ public class NPC : MonoBehaviour
 		Transform[] spriteTransforms = gameObject.GetComponentsInChildren<Transform>(includeInactive: true);
 		foreach (Transform spriteTransform in spriteTransforms)
 		{
-			if (spriteTransform.GetComponent<SpriteRenderer>() != null)
+			if (spriteTransform.GetComponent<SpriteRenderer>() != null && spriteTransform.GetComponent<_2dxFX_Outline>() == null)
 			{
 				_2dxFX_Outline outline = spriteTransform.gameObject.AddComponent<_2dxFX_Outline>();
 				outline._OutLineSpread = outlineSpread;
