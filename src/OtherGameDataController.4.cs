@@ -588,7 +588,7 @@ public partial class OtherGameDataController : MonoBehaviour
 
         new_effect.OnEndEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
-            battleManager.ManaManager.disabledManaRegen = true;
+            battleManager.ManaManager.disabledManaRegen = false;
         };
 
         new_effect.OnDispelEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
