@@ -295,17 +295,24 @@ public partial class OtherGameDataController : MonoBehaviour {
 
             //applies again to the same character if all party is dead
             if(hasToApply == false){
-                // This is set before re-applying to the same character so that a dispel of this
-                // instance no longer triggers the end, which would hand it on again.
-                PetrifyEffect.onDispelTriggerOnEnd = false;
+                // This is set before re-applying to the same character so that a dispel of the
+                // new copy no longer triggers the end, which would hand it on again.
+                dupeEffect.onDispelTriggerOnEnd = false;
                 character.AddOngoingEffect(dupeEffect,false);
             }
 
             };
 
           PetrifyEffect.OnDispelEffect += delegate(Character character,List<EnemyContainer> currentEnemies,List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
-              
-
+            // A copy kept on the same character skips OnEndEffect when dispelled, so its stone is
+            // taken off here without handing it on.
+            if (!effect.onDispelTriggerOnEnd) {
+                character.isStunned = false;
+                character.canBeHealed = true;
+                MonoBehaviour.Destroy(character.characterModel.gameObject.transform.Find("SpriteContainer").gameObject.GetComponent<_2dxFX_StoneFX>());
+                MonoBehaviour.Destroy(character.characterModel.gameObject.transform.Find("V3_SkillEffectsWall_Petrify(Clone)").gameObject);
+                character.characterModel.gameObject.GetComponent<Animator>().enabled = true;
+            }
             };
 
 		return PetrifyEffect;
