@@ -45,7 +45,7 @@ public partial class OtherGameDataController : MonoBehaviour {
             return 0;
         } else if (floor > 15 && floor <= 20) {
             return 50;
-        } else if (floor > 25) {
+        } else if (floor > 20) {
             return 100;
         }
         return 0;
