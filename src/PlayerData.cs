@@ -458,7 +458,7 @@ public class PlayerData
             return;
         }
 
-        if (isAscension && unspentAscensionPoint == 0)
+        if (isAscension && (unspentAscensionPoint == 0 || unspentAscensionPoint < TalentDataController.TDM.getTalentUpgrateReq(key)))
         {
             return;
         }
