@@ -577,8 +577,11 @@ public class ScreenManager : MonoBehaviour {
 
                     Transform skillSetupListContainer = loadOutContainerTran.transform.Find("ExistingContainer").Find("SkillSetupListContainer");
                     int skillListIndex = 0;
-                    // Skill icons are added to this container on every refresh, and nothing here
-                    // removes the earlier ones.
+                    // Skill icons are added to this container on every refresh, so the earlier
+                    // ones are removed first.
+                    foreach (Transform oldSkillIcon in skillSetupListContainer) {
+                        Destroy(oldSkillIcon.gameObject);
+                    }
                     foreach (string skillKey in SkillTreeLoadOutInfo.skillBindingInfo) {
                         Skill skill = SkillDataController.SDM.getSkillByKey(skillKey);
                         addSkillstoUI(skill, skillSetupListContainer, skillListIndex);
