@@ -314,8 +314,8 @@ public class SettingViewController : MonoBehaviour
     {
         // Captured before the change so a reload only happens when the reported screen size
         // actually differs.
-        var prevResolutionX = Screen.currentResolution.width;
-        var prevResolutionY = Screen.currentResolution.height;
+        var prevResolutionX = Screen.width;
+        var prevResolutionY = Screen.height;
         
         // Every object tagged ScalingCanvas that has a Canvas is switched to ScreenSpaceCamera;
         // tagged objects without a Canvas are skipped.
@@ -362,8 +362,8 @@ public class SettingViewController : MonoBehaviour
         {
             setResolution(UtilsManager.MEDIUM_RESOLUTION_X, UtilsManager.MEDIUM_RESOLUTION_Y);
         }
-        var newResolutionX = Screen.currentResolution.width;
-        var newResolutionY = Screen.currentResolution.height;
+        var newResolutionX = Screen.width;
+        var newResolutionY = Screen.height;
 
         // Reloading the active scene rebuilds everything at the new size; the lines after it still
         // run in this call.
