@@ -322,6 +322,12 @@ public class Skill{
 		SecondaryEffectMulti = _skill.SecondaryEffectMulti;
 		SecondaryEffectMultiLevelScaling = _skill.SecondaryEffectMultiLevelScaling;
 
+		ThirdEffectNumber = _skill.ThirdEffectNumber;
+		ThirdScalingWithPlayerLevel = _skill.ThirdScalingWithPlayerLevel;
+		ThirdEffectNumberLevelScaling = _skill.ThirdEffectNumberLevelScaling;
+		ThirdEffectMulti = _skill.ThirdEffectMulti;
+		ThirdEffectMultiLevelScaling = _skill.ThirdEffectMultiLevelScaling;
+
 		bonusCritChance = _skill.bonusCritChance;
 		
 		TalentSyergies  = _skill.TalentSyergies;
