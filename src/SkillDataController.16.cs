@@ -482,11 +482,12 @@ public partial class SkillDataController : MonoBehaviour
             bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_1");
         }
 
+        Character slamSource = bossContainer != null ? bossContainer.BossCharacterObj : caster;
         foreach (var target in parentSkill.targets)
         {
             var damageData1 = new DamageData();
-            damageData1.Amount = parentSkill.BaseEffectNumber + (int)(bossContainer.BossCharacterObj.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
-            damageData1.DamageSource = bossContainer.BossCharacterObj;
+            damageData1.Amount = parentSkill.BaseEffectNumber + (int)(slamSource.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
+            damageData1.DamageSource = slamSource;
             // The amount is split across 4 ticks with integer division. A total of 50 deals 12 per
             // tick, 48 in all. Unlike Lightning Nova, no element is set here.
             damageData1.Amount /= 4;
