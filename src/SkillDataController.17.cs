@@ -89,13 +89,13 @@ public partial class SkillDataController : MonoBehaviour
             float currentPercentage = character.getHPPercentage();
             // Switching modes always happens in pairs: one reduction is restored and the other is
             // applied in the same call. This keeps the multipliers balanced against OnEndEffect.
-            if (currentPercentage > 50f && prevPercentage < 50f)
+            if (currentPercentage > 50f && prevPercentage <= 50f)
             {
                 OtherGameDataController.setCurrentAttackSpdMultiByChar(character.characterType, attackspeedReduction);
 
                 OtherGameDataController.currentHealPowerMulti -= healpowerReduction;
             }
-            else if (currentPercentage < 50f && prevPercentage >= 50f)
+            else if (currentPercentage <= 50f && prevPercentage > 50f)
             {
                 OtherGameDataController.currentHealPowerMulti += healpowerReduction;
 
