@@ -140,23 +140,24 @@ public partial class SkillDataController : MonoBehaviour
 
         };
 
+        int enrageBonus = 0;
+
         enrageEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
             battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.characterModel.transform, BossDataController.BDM.GeneralEnpowerPrefab_RED, 2f)); // VFX
-            // The bonus is recomputed from the caster's current spell power at begin and again at
-            // end. If that value changes in between, the amount removed will not match the amount
-            // added.
-            character.baseDamage += parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)); // Apply Damage Bonus
-            character.baseSpellPower += parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)); // Apply Damage Bonus
+            // The bonus is computed once from the caster's spell power at begin and stored, so the
+            // end handler removes the same amount that was added.
+            enrageBonus = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti));
+            character.baseDamage += enrageBonus; // Apply Damage Bonus
+            character.baseSpellPower += enrageBonus; // Apply Damage Bonus
 
         };
 
         enrageEffect.OnEndEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
-            // Must subtract exactly what the begin handler added, so both formulas have to stay
-            // identical.
-            character.baseDamage -= parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)); // remove additional Damage Bonus
-            character.baseSpellPower -= parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)); // remove additional 
+            // Must subtract exactly what the begin handler added, so it uses the stored bonus.
+            character.baseDamage -= enrageBonus; // remove additional Damage Bonus
+            character.baseSpellPower -= enrageBonus; // remove additional 
         };
 
         // Consume

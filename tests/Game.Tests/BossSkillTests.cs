@@ -40,5 +40,36 @@ namespace Game.Tests
 
             Assert.Contains("scene: 2_battle_success", Continue(null, "wait 60"));
         }
+
+        /// <summary>
+        /// A boss that casts Enrage again while its first Enrage is on holds one Enrage's bonus: the first one's end takes
+        /// off what it added, though the boss's spell power has grown by it since.
+        /// </summary>
+        [Fact]
+        public void ABossThatEnragesTwiceHoldsOneEnragesBonus()
+        {
+            BattleManager battle = null;
+            Continue(() =>
+            {
+                Program.RegisterScenes();
+                Engine.LoadScene(Program.FIRST_SCENE);
+                Engine.Step();
+                Engine.LoadScene("0_menu");
+                Engine.Run(1f);
+                battle = UtilsManager.getCurrentSceneBattleManager();
+            });
+            EnemyContainer container = battle.allEnemiesContainers.First(enemy => enemy.BossCharacterObj != null);
+            Character boss = container.BossCharacterObj;
+            Skill enrage = SkillDataController.SDM.getSkillByKey("ENRAGE");
+
+            Continue(() => battle.skillCastFinished(enrage, boss, 0f, true, container));
+            float damage = boss.baseDamage;
+            int spellPower = boss.baseSpellPower;
+            Assert.True(boss.effectExist("ENRAGE"));
+
+            Continue(() => battle.skillCastFinished(enrage, boss, 0f, true, container));
+            Assert.Equal(damage, boss.baseDamage);
+            Assert.Equal(spellPower, boss.baseSpellPower);
+        }
     }
 }
