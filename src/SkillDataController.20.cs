@@ -605,7 +605,7 @@ public partial class SkillDataController : MonoBehaviour
             dmgData.Amount = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
             
             //Lightning Apprentice damage bonus
-            int numOfApprenticeStacks= battleManagerInput.getNumOfStacksByEffectKey("LIGHTNING_APPRENTICE");
+            int numOfApprenticeStacks= battleManagerInput.getNumOfStacksByEffectKey("LIGHTNING_APPRENTICE_ENEMY");
             if (numOfApprenticeStacks > 0)
             {
                 // For example, with 2 stacks and a per-stack bonus of 0.1, the multiplier is 1.2,
