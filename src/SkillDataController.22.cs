@@ -18,19 +18,20 @@ public partial class SkillDataController : MonoBehaviour {
         buffEffect.OnUpdate += delegate(Character character, float deltaTime, GameObject statusIcon, BattleManager battleManager, EffectData effect) {
         };
         
+        int appliedBonus = 0;
         buffEffect.OnBeginEffect += delegate(Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
-            // The bonus is recomputed from the caster's spell power at end as well as begin; if
-            // that value changes while the buff is active, the removal differs from what was
-            // added.
-            character.baseDamage += parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
-            character.baseSpellPower += parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
+            // The bonus is computed once from the caster's spell power at begin and kept, so the
+            // removal matches what was added.
+            appliedBonus = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
+            character.baseDamage += appliedBonus;
+            character.baseSpellPower += appliedBonus;
         };
 
-        // Must subtract the same formula added on begin so base stats return to their starting
+        // Must subtract the same amount added on begin so base stats return to their starting
         // value.
         buffEffect.OnEndEffect += delegate(Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
-            character.baseDamage -=  parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
-            character.baseSpellPower -= parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
+            character.baseDamage -=  appliedBonus;
+            character.baseSpellPower -= appliedBonus;
         };
 
         if (consumer) {
