@@ -665,6 +665,7 @@ public partial class SkillDataController : MonoBehaviour
         // skill's own rules rather than Incapacitate's.
         var chosenSkill = SDM.getSkillByKey(chosenSkillKey, true);
         var selectedTargets = battleManager.BossSelectTargetsBySkill(chosenSkill, bossContainer);
+        var followUpCast = false;
         foreach (var target in selectedTargets)
         {
             var stunnedEffect = OtherGameDataController.GDM.getStunnedEffect(skill.duration);
@@ -672,13 +673,18 @@ public partial class SkillDataController : MonoBehaviour
             stunnedEffect.ParentSkill.SkillName = "Incapacitated";
             stunnedEffect.ParentSkill.Key = "INCAPACITATED";
             // Every stunned target adds this handler. With several targets, the follow-up skill
-            // and the removal of STEALTH run once for each stun that ends.
+            // and the removal of STEALTH run only for the first stun that ends.
             stunnedEffect.OnEndEffect += (Character character,
                                     List<EnemyContainer> currentEnemies,
                                     List<Character> currentCharacters,
                                     BattleManager battleManagerInput,
                                     EffectData effect) =>
             {
+                if (followUpCast)
+                {
+                    return;
+                }
+                followUpCast = true;
                 caster.removeAllEffectByKey("STEALTH", true);
                 // The stun's end breaks the boss's stealth and casts the chosen skill on the same
                 // selected targets.
