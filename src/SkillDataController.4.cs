@@ -205,7 +205,7 @@ public partial class SkillDataController : MonoBehaviour
     {
         // Random.value lies in [0, 1], so 100 always passes and 50 passes about half the time.
         // Because 0 is inclusive, a value of 0 can still pass on an exact zero roll.
-        foreach(Character target in skill.targets)
+        foreach(Character target in targets)
             if(UnityEngine.Random.value <= (affectChance / 100f))
                 skill.Consume(target, caster);
     }
