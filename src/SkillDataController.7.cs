@@ -839,7 +839,8 @@ public partial class SkillDataController : MonoBehaviour {
 			return;
 		List<Character> smitedTargets = new List<Character>();
 
-		smitedTargets.Add (battleManager.getSelectedEnemyContainer ().BossCharacterObj);
+		if (battleManager.getSelectedEnemyContainer ().BossCharacterObj != null)
+			smitedTargets.Add (battleManager.getSelectedEnemyContainer ().BossCharacterObj);
 
 		OnCast_SmiteOverride (caster, smitedTargets, skill, battleManager, skillLevel,true);
 
