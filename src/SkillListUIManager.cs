@@ -98,8 +98,9 @@ public class SkillListUIManager : MonoBehaviour {
             SkillBtn.transform.Find("Container").GetComponent<Image>().sprite = skill.Icon; 
             SkillBtn.transform.Find("Container").GetComponent<Image>().color = OtherGameDataController.WhiteColor; 
 
-            // Listeners are only added, never removed, so calling this again with alreadyRendered
-            // true stacks another cast handler on the same button.
+            // Earlier cast handlers are removed first, so calling this again with alreadyRendered
+            // true leaves only the handler for the current skill on the button.
+            SkillBtn.GetComponent<Button>().onClick.RemoveAllListeners();
             SkillBtn.GetComponent<Button>().onClick.AddListener(() => { BattleManager.skillCast(skill.Key, BattleManager.Healer); });
 
             setUpToolTip(skill, SkillBtn, position);
@@ -143,7 +144,7 @@ public class SkillListUIManager : MonoBehaviour {
                     // dropped rather than carried into the next charge's timer.
                     if (updateSkill.cooldownRemaining <= 0)
                     {
-                        updateSkill.currentCharge++;
+                        updateSkill.currentCharge = Mathf.Min(updateSkill.currentCharge + 1, updateSkill.maximumCharge);
                         skill.GetComponent<Animator>().SetTrigger("offCooldown");
 
                         updateSkill.cooldownRemaining = 0;
@@ -257,7 +258,7 @@ public class SkillListUIManager : MonoBehaviour {
                     {
                         // Every other bound skill gets the global cooldown added on top of
                         // whatever it already has, including skills at zero, which then count down
-                        // and grant a charge when they reach zero.
+                        // and grant a charge when they reach zero only if below the maximum.
                         s.cooldownRemaining += InitalStatsDataController.ISM.GLOBAL_COOLDOWN;
                     }
                 }
@@ -304,8 +305,8 @@ public class SkillListUIManager : MonoBehaviour {
         foreach (Skill sp in allSpells)
         {
             // A skill counts as "casted" when its remaining time differs from a fresh full
-            // cooldown; a skill at zero also qualifies, so idle skills can be extended too.
-            if (sp.cooldownRemaining != sp.getTotalCooldownWhenUsed())
+            // cooldown; a skill at zero is idle and is not chosen.
+            if (sp.cooldownRemaining > 0 && sp.cooldownRemaining != sp.getTotalCooldownWhenUsed())
             {
                 castedSpells.Add(sp.Key);
             }
