@@ -32,9 +32,9 @@ public class SpriteScaler : MonoBehaviour {
 		transform.localScale = new Vector3(1, 1, 1);//Temp reset localScale
 
         //world-units the current sprite takes
-        //devide by 100 to reset from pixels to world-units
-        float spriteWidth = sr.sprite.bounds.size.x / 100;
-        float spriteHeight = sr.sprite.bounds.size.y / 100;
+        //sprite bounds are already in world-units
+        float spriteWidth = sr.sprite.bounds.size.x;
+        float spriteHeight = sr.sprite.bounds.size.y;
 
         //camera-units into unity scale conversions
 
@@ -52,11 +52,11 @@ public class SpriteScaler : MonoBehaviour {
             //the new scale based on the width-thing
             if (camWidth / spriteWidth > camHeight / spriteHeight){
                 sizeResult.x = camWidth / spriteWidth;
-                sizeResult.y = sizeResult.x * objectSizeRatio.y;
+                sizeResult.y = sizeResult.x;
 				
             }else{
                 sizeResult.y = camHeight / spriteHeight;
-                sizeResult.x = sizeResult.y * objectSizeRatio.x;
+                sizeResult.x = sizeResult.y;
             }
 
         }else{
