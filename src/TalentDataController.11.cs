@@ -28,7 +28,7 @@ public partial class TalentDataController : MonoBehaviour {
         // The amount is computed once, and both delegates below capture it. OnEndEffect therefore
         // gives back exactly what OnBeginEffect took, even if the talent level changes while the
         // effect is active.
-        float dmgTakenIncreaseMulti = (PlayerDataController.PDM.getTalentCurrentLevel("DECEPTION") * DECEPTION_DECREASE_BASE) + (DECEPTION_DECREASE_GROWTH * 100);
+        float dmgTakenIncreaseMulti = (DECEPTION_DECREASE_BASE + PlayerDataController.PDM.getTalentCurrentLevel("DECEPTION") * DECEPTION_DECREASE_GROWTH) * 100;
         // Like the penalty above, this is captured at creation, which keeps the add in
         // OnBeginEffect and the subtract in OnEndEffect symmetric.
         float dmgTakenReductionMulti = PlayerDataController.PDM.getTalentCurrentLevel("DECEPTION") * DECEPTION_INCREASE * 100;

@@ -62,5 +62,23 @@ namespace Game.Tests
             BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
             Assert.Contains(battle.currentCharacters, member => member.effectExist("BLOSSOM"));
         }
+
+        [Fact]
+        public void DeceptionBelowItsThresholdTakesItsBaseAndGrowthFromAllResists()
+        {
+            // Deception at level 1: +10 all resists above 60% health, -30 below it; then level 3, the tank unhealed
+            Play(FirstVictoryHome);
+            PlayerDataController.PDM.currentPlayerData.SkillTreeSaveData.Add(new SkillTreeSaveInfo { skillTreeNodekey = "DECEPTION", currentLevel = 1 });
+            Continue(null, "call PlayerDataController.updateLevelSaveData 2 0 Normal 30", "call ScreenManager.goToWorldView", "wait 5",
+                "click LevelDoor3", "click LevelStartBtn", "wait 5", "call BattleScreenUIManager.hideLevelTutEnvEffectModal", "key Space", "wait 1");
+            Character tank = UnityEngine.Object.FindObjectOfType<BattleManager>().Tank;
+            Assert.True(tank.effectExist("DECEPTION_INCREASE"));
+            float above = tank.PhysicalResist;
+
+            // Negate's unlock pauses the battle 13 seconds in; 10 seconds later the tank is under 60%
+            Continue(null, "wait 15", "call BattleScreenUIManager.hideLevelNegateUnlockModal", "wait 10");
+            Assert.True(tank.effectExist("DECEPTION_DECREASE"));
+            Assert.Equal(above - 40, tank.PhysicalResist, 3);
+        }
     }
 }
