@@ -519,8 +519,8 @@ public class PlayerData
                 
                 if (isAscension)
                 {
-                    // Ascension refund uses getTalentDowngradePoint, which may differ from the
-                    // upgrade cost; a round trip can change the pool.
+                    // Ascension refund uses getTalentDowngradePoint, the cost paid for the level
+                    // that is removed.
                     unspentAscensionPoint += TalentDataController.TDM.getTalentDowngradePoint(key);
                 }
                 

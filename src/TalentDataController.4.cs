@@ -107,9 +107,12 @@ public partial class TalentDataController : MonoBehaviour {
         var masteryExpToGain = System.Convert.ToInt64(normalExpGained * MASTERY_PERCENTAGE);
         var totalPointsInvestInMasteryClass = totalPointsDruid + totalPointsPriest + totalPointsOccult;
         // For a class other than the three above, this can be zero and earn nothing. If all three
-        // totals are zero, the float division gives NaN or infinity, and Convert.ToInt64 throws on
-        // those.
+        // totals are zero, nothing is earned.
         var totalPointsInvestInClass = PlayerDataController.PDM.getTotalPointsInvested(classType);
+        if (totalPointsInvestInMasteryClass == 0)
+        {
+            return 0;
+        }
         // Experience is split by this class's share of all points across the three mastery
         // classes. Example: Druid 6, Priest 3, Occult 1, gaining 1000 Druid experience with a
         // percentage of 0.1 gives 100 * 6/10 = 60.
@@ -160,19 +163,11 @@ public partial class TalentDataController : MonoBehaviour {
         if(currentLevelOverride != -1) { currentlevel = currentLevelOverride - 1; }
         if (theTalent.costsWillGrow && currentlevel != 0)
         {
-            // A partial step adds baseCost, not 1, so refunds can differ from what
-            // getTalentUpgrateReq charged. Example: baseCost 2, growth level 5, level 7: the
-            // refund is priced at 6, which gives 6/5 = 1 plus 2, so 3.
+            // A partial step adds 1, as in getTalentUpgrateReq. Example: baseCost 2, growth
+            // level 5, level 7: the refund is priced at 6, which gives 6/5 = 1 plus 1, so 2.
             cost = (int)Mathf.Floor((float)(currentlevel / theTalent.costsGrowthLevel));
             if (currentlevel % theTalent.costsGrowthLevel != 0)
-                cost += theTalent.baseCost;
-		}
-
-		// The refund never falls below baseCost, including at level 1 where the whole-step count
-		// is 0.
-		if(cost < theTalent.baseCost)
-		{
-            cost = theTalent.baseCost;
+                cost++;
 		}
         return cost;
     }
