@@ -291,7 +291,7 @@ public partial class TalentDataController : MonoBehaviour
             // until something else clears the list.
             if (!SkillDataController.SDM.getSkillByKey("SMITE", false).oneTimeMultiContribution.Contains("TWIST_OF_FATE"))
             {
-                SkillDataController.SDM.getSkillByKey("SMITE", false).oneTimeMulti += (TwistOfFateSmiteDmg * PlayerDataController.PDM.getTalentCurrentLevel("RAPTURE"));
+                SkillDataController.SDM.getSkillByKey("SMITE", false).oneTimeMulti += (TwistOfFateSmiteDmg * parentTalent.currentLevel);
                 SkillDataController.SDM.getSkillByKey("SMITE", false).oneTimeMultiContribution.Add("TWIST_OF_FATE");
             }
         }
