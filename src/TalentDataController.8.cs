@@ -243,8 +243,8 @@ public partial class TalentDataController : MonoBehaviour
                 // the challenger
                 if (PlayerDataController.PDM.isArtifactEquipped("THE_CHALLENGER"))
                 {
-                    battleManager.getSelectedEnemyContainer().BossCharacterObj.AddOngoingEffect(ArtifactDataController.getTheChallengerSelfEffect(), false);
-                    attackingCharacter.AddOngoingEffect(ArtifactDataController.getTheChallengerEnemyEffect(), false);
+                    battleManager.getSelectedEnemyContainer().BossCharacterObj.AddOngoingEffect(ArtifactDataController.getTheChallengerEnemyEffect(), false);
+                    character.AddOngoingEffect(ArtifactDataController.getTheChallengerSelfEffect(), false);
                 }
             }
 
