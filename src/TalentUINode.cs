@@ -131,6 +131,7 @@ public class TalentUINode : MonoBehaviour
         {
             transform.Find("CurrentQualityLevel").gameObject.SetActive(false);
         }
+        GetComponent<Button>().onClick.RemoveAllListeners();
         //if locked
         if (talent.unLockLevel > PlayerDataController.PDM.currentPlayerData.currentLevel && !GlobalConfigManager.GCM.IS_TEST_SERVER)
         {
@@ -139,8 +140,8 @@ public class TalentUINode : MonoBehaviour
             transform.Find("Icon").gameObject.SetActive(false);
             transform.Find("CurrentLevel").gameObject.SetActive(false);
             transform.Find("LockIcon").gameObject.SetActive(true);
-            // On locked nodes the click listener is added without clearing, so every refresh adds
-            // another one.
+            // On locked nodes the click listener is added after the earlier ones were cleared, so
+            // each refresh leaves only one.
             GetComponent<Button>().onClick.AddListener(() => {
                 SkillTreeViewUIManager.SelectLockedTalent(talent.Key, talent.unLockLevel);
             });
