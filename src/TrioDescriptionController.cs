@@ -74,7 +74,7 @@ public class TrioDescriptionController : MonoBehaviour
         }
 
         GameObject visitbossModal = GameObject.Instantiate(DAPrefab);
-        Vector3 gameobjectLocalPosition = LevelModalBossModelPlace.transform.position;
+        Vector3 gameobjectLocalPosition = Vector3.zero;
         visitbossModal.transform.rotation = Quaternion.identity;
         // The Rigidbody2D is removed so the display model is not moved by physics.
         if (visitbossModal.GetComponent<Rigidbody2D>())
