@@ -38,6 +38,12 @@ public class V3AchievementUIManager : MonoBehaviour
     public Text SelectedAchievementProgressText;
 
     private Color32 achievementUnlockedColor = new Color32(184, 134, 0, 255);
+    private Color selectedAchievementNameDefaultColor;
+
+    void Awake()
+    {
+        selectedAchievementNameDefaultColor = SelectedAchievementName.color;
+    }
 
     /// <summary>
     /// Row list, detail panel and filter buttons are rebuilt every time the screen is enabled, so
@@ -320,6 +326,10 @@ public class V3AchievementUIManager : MonoBehaviour
         bool AchievementRedeemed = PlayerDataController.PDM.AchievementRedeemed(currentlySelectedAchievement.Key);
 
         SelectedAchievementIcon.sprite = currentlySelectedAchievement.icon;
+        foreach (_2dxFX_ColorChange oldColor in SelectedAchievementIcon.gameObject.GetComponents<_2dxFX_ColorChange>())
+        {
+            DestroyImmediate(oldColor);
+        }
         if (AchievementUnlocked)
         {
             this.SelectedAchievementIcon.material = unlockedMaterial;
@@ -360,11 +370,14 @@ public class V3AchievementUIManager : MonoBehaviour
         }
 
         SelectedAchievementName.text = currentlySelectedAchievement.AchievementName;
-        // The colour is only set, never reset. A locked achievement selected after an unlocked one
-        // keeps the gold name.
+        // Gold while unlocked, otherwise the name's original colour.
         if (AchievementUnlocked)
         {
             SelectedAchievementName.color = achievementUnlockedColor;
+        }
+        else
+        {
+            SelectedAchievementName.color = selectedAchievementNameDefaultColor;
         }
         SelectedAchievementDescription.text = currentlySelectedAchievement.AchievementDescription;
 
