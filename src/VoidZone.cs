@@ -127,10 +127,22 @@ public class VoidZone : MonoBehaviour {
             {
                 Skill voidZoneSkill = SkillDataController.SDM.getSkillByKey("VOID_ZONE", false);
 
-                charManager.attachedCharacter.AddOngoingEffect(this.getVoidZoneEffect(voidZoneSkill, this.battleManager.Healer), false);
+                charManager.attachedCharacter.AddOngoingEffect(this.getRemainingZone(hitItem).getVoidZoneEffect(voidZoneSkill, this.battleManager.Healer), false);
                 charManager.attachedCharacter.removeEffectByKey("VOID_ZONE_QUEUE", true, 1);
             }
         }
+    }
+
+    private VoidZone getRemainingZone(Collider2D hitItem)
+    {
+        foreach (VoidZone zone in FindObjectsOfType<VoidZone>())
+        {
+            if (zone != this && zone.collider != null && zone.collider.IsTouching(hitItem))
+            {
+                return zone;
+            }
+        }
+        return this;
     }
 
     public EffectData getVoidZoneEffect(Skill parentSkill, Character caster)

@@ -25,6 +25,7 @@ namespace UnityEngine
         }
 
         public bool OverlapPoint(Vector2 point) => Physics2D.Contains(Shape(), point);
+        public bool IsTouching(Collider2D collider) => Physics2D.Touching(this, collider);
 
         private void OnDisable() => Physics2D.Leave(this);
 

@@ -164,6 +164,8 @@ namespace UnityEngine
             foreach (var (a, b) in stays) { Send(a, b, "OnTriggerStay2D"); Send(b, a, "OnTriggerStay2D"); }
         }
 
+        internal static bool Touching(Collider2D a, Collider2D b) => touching.Contains(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+
         /// <summary>A collider disabled, deactivated or destroyed: each trigger pair it was in exits now, on both sides,
         /// while their scripts are still there (Unity's Physics2D.callbacksOnDisable).</summary>
         internal static void Leave(Collider2D collider)
