@@ -630,7 +630,8 @@ public partial class ArtifactDataController : MonoBehaviour {
 		List<Character> selectedTargets = new List<Character>();
 		// Every repeat hits the currently selected enemy's boss, not the passed targets. The skill
 		// level is read once, before the loop.
-		selectedTargets.Add(battleManager.getSelectedEnemyContainer().BossCharacterObj);
+		if (battleManager.getSelectedEnemyContainer().BossCharacterObj != null)
+			selectedTargets.Add(battleManager.getSelectedEnemyContainer().BossCharacterObj);
 		// count casts are made, each followed by a wait of interval seconds. This includes a wait
 		// after the last cast.
 		for (int i = 1; i<=count; i++) {
