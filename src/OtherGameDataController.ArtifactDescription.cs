@@ -106,8 +106,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		{
 			// One branch serves both keys, and the artifact's isDivine flag picks the value, not
 			// the key. Paired-key branches below follow the same pattern.
-			float num = artifact.isDivine ? ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_BONUS_DIVINE : ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_BONUS;
-			result.Add(string.Format("SKILL_LESSER_HEAL also increases target's healing received from subsequent SKILL_LESSER_HEAL by {0}% for {1} seconds, stacking up to {2} time", num * 100f, ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_DURATION, ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_STACK));
+			float visageLesserHealBonus = artifact.isDivine ? ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_BONUS_DIVINE : ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_BONUS;
+			result.Add(string.Format("SKILL_LESSER_HEAL also increases target's healing received from subsequent SKILL_LESSER_HEAL by {0}% for {1} seconds, stacking up to {2} time", visageLesserHealBonus * 100f, ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_DURATION, ArtifactDataController.VISAGE_OF_TRUTH_LESSER_HEAL_STACK));
 		}
 		else if (artifact.Key == "HARBINGER")
 		{
@@ -121,8 +121,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "TAINTED" || artifact.Key == "TAINTED_DIVINE")
 		{
-			float num2 = artifact.isDivine ? ArtifactDataController.TAINTED_DMG_RATIO_DIVINE : ArtifactDataController.TAINTED_DMG_RATIO;
-			result.Add(string.Format("\nWhen a SKILL_SPIRIT_ORB explodes, Healer will deal {0}% of amount healed as Fire damage to all enemies", num2 * 100f));
+			float taintedDmgRatio = artifact.isDivine ? ArtifactDataController.TAINTED_DMG_RATIO_DIVINE : ArtifactDataController.TAINTED_DMG_RATIO;
+			result.Add(string.Format("\nWhen a SKILL_SPIRIT_ORB explodes, Healer will deal {0}% of amount healed as Fire damage to all enemies", taintedDmgRatio * 100f));
 		}
 		else if (artifact.Key == "THE_SENTRY")
 		{
@@ -130,8 +130,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "BURNING_SOUL" || artifact.Key == "BURNING_SOUL_DIVINE")
 		{
-			float num3 = artifact.isDivine ? ArtifactDataController.BURNING_SOUL_DMG_INCREASE_DIVINE : ArtifactDataController.BURNING_SOUL_DMG_INCREASE;
-			result.Add(string.Format("\nWhen a SKILL_SPIRIT_ORB explodes, increase all party members' base damage by {0}% for {1} seconds, stacks up to {2} times", num3 * 100f, ArtifactDataController.BURNING_SOUL_DMG_INCREASE_DURATION, ArtifactDataController.BURNING_SOUL_DMG_INCREASE_STACK));
+			float burningSoulDmgIncrease = artifact.isDivine ? ArtifactDataController.BURNING_SOUL_DMG_INCREASE_DIVINE : ArtifactDataController.BURNING_SOUL_DMG_INCREASE;
+			result.Add(string.Format("\nWhen a SKILL_SPIRIT_ORB explodes, increase all party members' base damage by {0}% for {1} seconds, stacks up to {2} times", burningSoulDmgIncrease * 100f, ArtifactDataController.BURNING_SOUL_DMG_INCREASE_DURATION, ArtifactDataController.BURNING_SOUL_DMG_INCREASE_STACK));
 		}
 		else if (artifact.Key == "ALLORA")
 		{
@@ -146,11 +146,11 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "FESTER" || artifact.Key == "FESTER_DIVINE")
 		{
-			float num4 = artifact.isDivine ? ArtifactDataController.FESTER_HEALING_DONE_DIVINE : ArtifactDataController.FESTER_HEALING_DONE;
-			int num5 = artifact.isDivine ? ArtifactDataController.FESTER_ADDITIONAL_STACK_DIVINE : ArtifactDataController.FESTER_ADDITIONAL_STACK;
+			float festerHealingDone = artifact.isDivine ? ArtifactDataController.FESTER_HEALING_DONE_DIVINE : ArtifactDataController.FESTER_HEALING_DONE;
+			int festerAdditionalStack = artifact.isDivine ? ArtifactDataController.FESTER_ADDITIONAL_STACK_DIVINE : ArtifactDataController.FESTER_ADDITIONAL_STACK;
 			// The plural "s" is added only when more than one stack is granted.
-			result.Add(string.Format("\nWhenever an enemy get a TALENT_POISON stack, they get {0} additional TALENT_POISON stack{1}", num5, (num5 > 1) ? "s" : string.Empty));
-			result.Add(string.Format("\nTALENT_POISON also increases {0}% of healing done per stack", num4 * 100f));
+			result.Add(string.Format("\nWhenever an enemy get a TALENT_POISON stack, they get {0} additional TALENT_POISON stack{1}", festerAdditionalStack, (festerAdditionalStack > 1) ? "s" : string.Empty));
+			result.Add(string.Format("\nTALENT_POISON also increases {0}% of healing done per stack", festerHealingDone * 100f));
 		}
 		else if (artifact.Key == "ZUES_WRATH")
 		{
@@ -158,8 +158,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "THE_SAINT" || artifact.Key == "THE_SAINT_DIVINE")
 		{
-			int num6 = artifact.isDivine ? ArtifactDataController.THE_SAINT_SKILL_LEVEL_DIVINE : ArtifactDataController.THE_SAINT_SKILL_LEVEL;
-			result.Add(string.Format("\n+{0} to all skill level when wearing all Staffs or Wands as weapon", num6));
+			int theSaintSkillLevel = artifact.isDivine ? ArtifactDataController.THE_SAINT_SKILL_LEVEL_DIVINE : ArtifactDataController.THE_SAINT_SKILL_LEVEL;
+			result.Add(string.Format("\n+{0} to all skill level when wearing all Staffs or Wands as weapon", theSaintSkillLevel));
 		}
 		else if (artifact.Key == "SERPANT_HUNGER")
 		{
@@ -167,13 +167,13 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "CLEMENCY" || artifact.Key == "CLEMENCY_DIVINE")
 		{
-			float num7 = artifact.isDivine ? ArtifactDataController.CLEMENCY_DIVINE_BONUS : ArtifactDataController.CLEMENCY_BONUS;
-			result.Add(string.Format("\nGrants {0} OTHER_VOID_AURA", num7));
+			float clemencyBonus = artifact.isDivine ? ArtifactDataController.CLEMENCY_DIVINE_BONUS : ArtifactDataController.CLEMENCY_BONUS;
+			result.Add(string.Format("\nGrants {0} OTHER_VOID_AURA", clemencyBonus));
 		}
 		else if (artifact.Key == "FLEETING_AID" || artifact.Key == "FLEETING_AID_DIVINE")
 		{
-			float num8 = artifact.isDivine ? ArtifactDataController.FLEETING_AID_DIVINE_BONUS : ArtifactDataController.FLEETING_AID_BONUS;
-			result.Add(string.Format("\nSKILL_LESSER_HEAL and SKILL_FLASH_HEAL heals for {0}% more when the target is below {1}% health", num8 * 100f, ArtifactDataController.FLEETING_AID_THRESHOLD));
+			float fleetingAidBonus = artifact.isDivine ? ArtifactDataController.FLEETING_AID_DIVINE_BONUS : ArtifactDataController.FLEETING_AID_BONUS;
+			result.Add(string.Format("\nSKILL_LESSER_HEAL and SKILL_FLASH_HEAL heals for {0}% more when the target is below {1}% health", fleetingAidBonus * 100f, ArtifactDataController.FLEETING_AID_THRESHOLD));
 		}
 		else if (artifact.Key == "RESONANCE")
 		{
@@ -324,10 +324,10 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "THE_HOLY_FLAME" || artifact.Key == "THE_HOLY_FLAME_DIVINE")
 		{
-			float num9 = artifact.isDivine ? ArtifactDataController.HolyFlameHealAmountDmg_DIVINE : ArtifactDataController.HolyFlameHealAmountDmg;
-			float num10 = artifact.isDivine ? ArtifactDataController.HolyFlameDuration_DIVINE : ArtifactDataController.HolyFlameDuration;
-			int num11 = artifact.isDivine ? ArtifactDataController.HolyFlameStacksize_DIVINE : ArtifactDataController.HolyFlameStacksize;
-			result.Add(string.Format("\nSKILL_FLASH_HEAL also burns the target, Healer will deal {0}% of amount healed as Fire damage every second to the target for {1} seconds, stacks up to {2} times", num9 * 100f, num10, num11));
+			float holyFlameHealAmountDmg = artifact.isDivine ? ArtifactDataController.HolyFlameHealAmountDmg_DIVINE : ArtifactDataController.HolyFlameHealAmountDmg;
+			float holyFlameDuration = artifact.isDivine ? ArtifactDataController.HolyFlameDuration_DIVINE : ArtifactDataController.HolyFlameDuration;
+			int holyFlameStackSize = artifact.isDivine ? ArtifactDataController.HolyFlameStacksize_DIVINE : ArtifactDataController.HolyFlameStacksize;
+			result.Add(string.Format("\nSKILL_FLASH_HEAL also burns the target, Healer will deal {0}% of amount healed as Fire damage every second to the target for {1} seconds, stacks up to {2} times", holyFlameHealAmountDmg * 100f, holyFlameDuration, holyFlameStackSize));
 			result.Add(string.Format("\nSKILL_FLASH_HEAL is now Offensive"));
 			// Only divine items say this damage can critically strike.
 			if (artifact.isDivine)
@@ -345,10 +345,10 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "CHAOS_SONG" || artifact.Key == "CHAOS_SONG_DIVINE")
 		{
-			float num12 = artifact.isDivine ? ArtifactDataController.ChaosSongRegenAuraEff_DIVINE : ArtifactDataController.ChaosSongRegenAuraEff;
-			float num13 = artifact.isDivine ? ArtifactDataController.ChaosSongDecayAuraEff_DIVINE : ArtifactDataController.ChaosSongDecayAuraEff;
-			result.Add(string.Format("\nSKILL_AMPLE_HEAL also increases TALENT_REGEN_AURA effect by {0}% for {1} seconds", num12 * 100f, ArtifactDataController.ChaosSongDuration));
-			result.Add(string.Format("\nSKILL_AMPLE_HEAL also increases TALENT_DECAY_AURA effect by {0}% for {1} seconds", num13 * 100f, ArtifactDataController.ChaosSongDuration));
+			float chaosSongRegenAuraEff = artifact.isDivine ? ArtifactDataController.ChaosSongRegenAuraEff_DIVINE : ArtifactDataController.ChaosSongRegenAuraEff;
+			float chaosSongDecayAuraEff = artifact.isDivine ? ArtifactDataController.ChaosSongDecayAuraEff_DIVINE : ArtifactDataController.ChaosSongDecayAuraEff;
+			result.Add(string.Format("\nSKILL_AMPLE_HEAL also increases TALENT_REGEN_AURA effect by {0}% for {1} seconds", chaosSongRegenAuraEff * 100f, ArtifactDataController.ChaosSongDuration));
+			result.Add(string.Format("\nSKILL_AMPLE_HEAL also increases TALENT_DECAY_AURA effect by {0}% for {1} seconds", chaosSongDecayAuraEff * 100f, ArtifactDataController.ChaosSongDuration));
 		}
 		else if (artifact.Key == "FLAME_RUNNER")
 		{
@@ -361,10 +361,10 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "HONOR" || artifact.Key == "HONOR_DIVINE")
 		{
-			int num14 = artifact.isDivine ? ArtifactDataController.HonorBaseHealpowerDivine : ArtifactDataController.HonorBaseHealpower;
-			int num15 = artifact.isDivine ? ArtifactDataController.HonorStackSizeDivine : ArtifactDataController.HonorStackSize;
-			float num16 = artifact.isDivine ? ArtifactDataController.HonorStackDurationDivine : ArtifactDataController.HonorStackDuration;
-			result.Add(string.Format("\nGain {0} Healpower whenever Tank blocks, stacks up to {1} times, lasts {2} seconds", num14, num15, num16));
+			int honorBaseHealpower = artifact.isDivine ? ArtifactDataController.HonorBaseHealpowerDivine : ArtifactDataController.HonorBaseHealpower;
+			int honorStackSize = artifact.isDivine ? ArtifactDataController.HonorStackSizeDivine : ArtifactDataController.HonorStackSize;
+			float honorStackDuration = artifact.isDivine ? ArtifactDataController.HonorStackDurationDivine : ArtifactDataController.HonorStackDuration;
+			result.Add(string.Format("\nGain {0} Healpower whenever Tank blocks, stacks up to {1} times, lasts {2} seconds", honorBaseHealpower, honorStackSize, honorStackDuration));
 		}
 		else if (artifact.Key == "THE_FAITHFUL" || artifact.Key == "THE_FAITHFUL_DIVINE")
 		{
@@ -432,15 +432,15 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "DEATHRAZE" || artifact.Key == "DEATHRAZE_DIVINE")
 		{
-			float num17 = artifact.isDivine ? ArtifactDataController.DeathRazeDivineBaseMulti : ArtifactDataController.DeathRazeBaseMulti;
-			result.Add(string.Format("\nAll party member's auto attacks against enemies affected by SKILL_SIPHON_LIFE will explode, dealing {0}% of the Physical damage dealt as Nemesis damage", num17 * 100f));
+			float deathRazeBaseMulti = artifact.isDivine ? ArtifactDataController.DeathRazeDivineBaseMulti : ArtifactDataController.DeathRazeBaseMulti;
+			result.Add(string.Format("\nAll party member's auto attacks against enemies affected by SKILL_SIPHON_LIFE will explode, dealing {0}% of the Physical damage dealt as Nemesis damage", deathRazeBaseMulti * 100f));
 		}
 		else if (artifact.Key == "AURAMANCER_STONE" || artifact.Key == "AURAMANCER_STONE_DIVINE")
 		{
-			float num18 = artifact.isDivine ? ArtifactDataController.AuraMancerHPBonusDivine : ArtifactDataController.AuraMancerHPBonus;
-			float num19 = artifact.isDivine ? ArtifactDataController.AuraMancerRESBonusDivine : ArtifactDataController.AuraMancerRESBonus;
-			result.Add(string.Format("\n+{0}% healpower per aura affecting the Healer", num18 * 100f));
-			result.Add(string.Format("+{0}% all Elemental resists per aura affecting the Healer", num19));
+			float auraMancerHPBonus = artifact.isDivine ? ArtifactDataController.AuraMancerHPBonusDivine : ArtifactDataController.AuraMancerHPBonus;
+			float auraMancerResBonus = artifact.isDivine ? ArtifactDataController.AuraMancerRESBonusDivine : ArtifactDataController.AuraMancerRESBonus;
+			result.Add(string.Format("\n+{0}% healpower per aura affecting the Healer", auraMancerHPBonus * 100f));
+			result.Add(string.Format("+{0}% all Elemental resists per aura affecting the Healer", auraMancerResBonus));
 			result.Add(string.Format("\nGrants OTHER_VIGOR_AURA"));
 		}
 		else if (artifact.Key == "ENIGMA")
@@ -449,8 +449,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "THE_CORRUPTED" || artifact.Key == "THE_CORRUPTED_DIVINE")
 		{
-			float num20 = artifact.isDivine ? ArtifactDataController.TheCorruptedDivineDmgBonus : ArtifactDataController.TheCorruptedDmgBonus;
-			result.Add(string.Format("\nTALENT_DECAY_AURA damage is increased by {0}% per aura affecting the Healer", num20 * 100f));
+			float theCorruptedDmgBonus = artifact.isDivine ? ArtifactDataController.TheCorruptedDivineDmgBonus : ArtifactDataController.TheCorruptedDmgBonus;
+			result.Add(string.Format("\nTALENT_DECAY_AURA damage is increased by {0}% per aura affecting the Healer", theCorruptedDmgBonus * 100f));
 			result.Add(string.Format("\nGrants OTHER_SANGUINE_AURA"));
 		}
 		else if (artifact.Key == "STARGAZER")
@@ -465,15 +465,15 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "VAMPRIC_CHEST" || artifact.Key == "VAMPRIC_CHEST_DIVINE")
 		{
-			float num21 = artifact.isDivine ? ArtifactDataController.VampricChestGuardHealDivine : ArtifactDataController.VampricChestGuardHeal;
-			result.Add(string.Format("\nSKILL_SIPHON_LIFE also restores {0} health to the attacker whenever the affected target is attacked", num21));
+			float vampricChestGuardHeal = artifact.isDivine ? ArtifactDataController.VampricChestGuardHealDivine : ArtifactDataController.VampricChestGuardHeal;
+			result.Add(string.Format("\nSKILL_SIPHON_LIFE also restores {0} health to the attacker whenever the affected target is attacked", vampricChestGuardHeal));
 		}
 		else if (artifact.Key == "ILLUMINA" || artifact.Key == "ILLUMINA_DIVINE")
 		{
-			float num22 = artifact.isDivine ? ArtifactDataController.IllumiaBaseDivine : ArtifactDataController.IllumiaBase;
-			float num23 = artifact.isDivine ? ArtifactDataController.IllumiaMultiDivine : ArtifactDataController.IllumiaMulti;
-			float num24 = artifact.isDivine ? ArtifactDataController.IllumiaDuration : ArtifactDataController.IllumiaDuration;
-			result.Add(string.Format("\nWhenever any other party member cast a spell, all party members are healed for {0} + ({1}% of healpower) health over {2} seconds", num22, num23 * 100f, num24));
+			float illumiaBase = artifact.isDivine ? ArtifactDataController.IllumiaBaseDivine : ArtifactDataController.IllumiaBase;
+			float illumiaMulti = artifact.isDivine ? ArtifactDataController.IllumiaMultiDivine : ArtifactDataController.IllumiaMulti;
+			float illumiaDuration = artifact.isDivine ? ArtifactDataController.IllumiaDuration : ArtifactDataController.IllumiaDuration;
+			result.Add(string.Format("\nWhenever any other party member cast a spell, all party members are healed for {0} + ({1}% of healpower) health over {2} seconds", illumiaBase, illumiaMulti * 100f, illumiaDuration));
 		}
 		else if (artifact.Key == "WOEFUL_SILVER")
 		{
@@ -544,8 +544,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "RIGHTEOUS_MIGHT" || artifact.Key == "RIGHTEOUS_MIGHT_DIVINE")
 		{
-			float num25 = artifact.isDivine ? ArtifactDataController.RIGHTEOUS_MIGHT_SCALING_INCREASE_DIVINE : ArtifactDataController.RIGHTEOUS_MIGHT_SCALING_INCREASE;
-			result.Add(string.Format("\nTALENT_CHAOS_STRIKE scales with healpower with {0}% of the original scaling instead", num25 * 100f));
+			float righteousMightScalingIncrease = artifact.isDivine ? ArtifactDataController.RIGHTEOUS_MIGHT_SCALING_INCREASE_DIVINE : ArtifactDataController.RIGHTEOUS_MIGHT_SCALING_INCREASE;
+			result.Add(string.Format("\nTALENT_CHAOS_STRIKE scales with healpower with {0}% of the original scaling instead", righteousMightScalingIncrease * 100f));
 		}
 		else if (artifact.Key == "LIFE_EDGE")
 		{
@@ -567,8 +567,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "DREAMSHADOW" || artifact.Key == "DREAMSHADOW_DIVINE")
 		{
-			float num26 = artifact.isDivine ? ArtifactDataController.DREAMSHADOW_DIVINE_RATIO : ArtifactDataController.DREAMSHADOW_RATIO;
-			result.Add(string.Format("\nIncreases Healer's Physical damage by 1 per {0} healpower", num26));
+			float dreamShadowRatio = artifact.isDivine ? ArtifactDataController.DREAMSHADOW_DIVINE_RATIO : ArtifactDataController.DREAMSHADOW_RATIO;
+			result.Add(string.Format("\nIncreases Healer's Physical damage by 1 per {0} healpower", dreamShadowRatio));
 		}
 		else if (artifact.Key == "INSIGHT")
 		{
@@ -988,10 +988,10 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "FALLEN_FLAMES" || artifact.Key == "FALLEN_FLAMES_DIVINE")
 		{
-			float num27 = artifact.isDivine ? ArtifactDataController.fallendFlamesDmgAllDivine : ArtifactDataController.fallendFlamesDmgAll;
-			float num28 = artifact.isDivine ? ArtifactDataController.fallendFlamesDmgSelfDivine : ArtifactDataController.fallendFlamesDmgSelf;
-			result.Add(string.Format("\nTank deals {0}% of his maximum life to all enemies as Fire damage every second", num27));
-			result.Add(string.Format("\nTank takes {0}% of his maximum life as Fire damage every second", num28));
+			float fallenFlamesDmgAll = artifact.isDivine ? ArtifactDataController.fallendFlamesDmgAllDivine : ArtifactDataController.fallendFlamesDmgAll;
+			float fallenFlamesDmgSelf = artifact.isDivine ? ArtifactDataController.fallendFlamesDmgSelfDivine : ArtifactDataController.fallendFlamesDmgSelf;
+			result.Add(string.Format("\nTank deals {0}% of his maximum life to all enemies as Fire damage every second", fallenFlamesDmgAll));
+			result.Add(string.Format("\nTank takes {0}% of his maximum life as Fire damage every second", fallenFlamesDmgSelf));
 		}
 		else if (artifact.Key == "SPELLSONG")
 		{
@@ -1025,8 +1025,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "NIGHTKISS" || artifact.Key == "NIGHTKISS_DIVINE")
 		{
-			float num29 = artifact.isDivine ? ArtifactDataController.NightKissDivineBaseDmgReduction : ArtifactDataController.NightKissBaseDmgReduction;
-			result.Add(string.Format("\nReduce the damage of TALENT_RAPID_SHOT by {0}%", num29 * 100f));
+			float nightKissDmgReduction = artifact.isDivine ? ArtifactDataController.NightKissDivineBaseDmgReduction : ArtifactDataController.NightKissBaseDmgReduction;
+			result.Add(string.Format("\nReduce the damage of TALENT_RAPID_SHOT by {0}%", nightKissDmgReduction * 100f));
 			result.Add(string.Format("\nTALENT_RAPID_SHOT deals Nemesis damage instead"));
 		}
 		else if (artifact.Key == "INSANITY")
@@ -1059,10 +1059,10 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "BOOK_OF_DREAD" || artifact.Key == "BOOK_OF_DREAD_DIVINE")
 		{
-			float num30 = artifact.isDivine ? ArtifactDataController.BookofDreadLesserHealDamageDivine : ArtifactDataController.BookofDreadLesserHealDamage;
-			float num31 = artifact.isDivine ? ArtifactDataController.BookofDreadAmpleHealDamageDivine : ArtifactDataController.BookofDreadAmpleHealDamage;
-			result.Add(string.Format("\nHealer also deals Nemesis damage to the current enemy for {0}% of amount healed on SKILL_LESSER_HEAL heals", num30));
-			result.Add(string.Format("\nHealer also deals Nemesis damage to the current enemy for {0}% of amount healed on SKILL_AMPLE_HEAL heals", num31));
+			float bookOfDreadLesserHealDamage = artifact.isDivine ? ArtifactDataController.BookofDreadLesserHealDamageDivine : ArtifactDataController.BookofDreadLesserHealDamage;
+			float bookOfDreadAmpleHealDamage = artifact.isDivine ? ArtifactDataController.BookofDreadAmpleHealDamageDivine : ArtifactDataController.BookofDreadAmpleHealDamage;
+			result.Add(string.Format("\nHealer also deals Nemesis damage to the current enemy for {0}% of amount healed on SKILL_LESSER_HEAL heals", bookOfDreadLesserHealDamage));
+			result.Add(string.Format("\nHealer also deals Nemesis damage to the current enemy for {0}% of amount healed on SKILL_AMPLE_HEAL heals", bookOfDreadAmpleHealDamage));
 		}
 		else if (artifact.Key == "ANGUISH")
 		{
@@ -1070,8 +1070,8 @@ public partial class OtherGameDataController : MonoBehaviour
 		}
 		else if (artifact.Key == "LUMINOUS_WORD" || artifact.Key == "LUMINOUS_WORD_DIVINE")
 		{
-			float num32 = artifact.isDivine ? ArtifactDataController.LuminousWordHealDivine : ArtifactDataController.LuminousWordHeal;
-			result.Add(string.Format("\nHealer's attacks heal Tank for {0}% of physical damage dealt", num32 * 100f));
+			float luminousWordHeal = artifact.isDivine ? ArtifactDataController.LuminousWordHealDivine : ArtifactDataController.LuminousWordHeal;
+			result.Add(string.Format("\nHealer's attacks heal Tank for {0}% of physical damage dealt", luminousWordHeal * 100f));
 		}
 		else if (artifact.Key == "PARTNERSHIP")
 		{
@@ -1128,8 +1128,8 @@ public partial class OtherGameDataController : MonoBehaviour
 			}
 			else
 			{
-				int num33 = ArtifactDataController.getQualityDelta(AttributesManager.ArcaneKnowledgeMinHealpowerPercent, AttributesManager.ArcaneKnowledgeMaxHealpowerPercent, quality);
-				result.Add(string.Format("\n+{0}% Healpower per Arcane Knowledge equipped", num33));
+				int arcaneKnowledgeHealpowerPercent = ArtifactDataController.getQualityDelta(AttributesManager.ArcaneKnowledgeMinHealpowerPercent, AttributesManager.ArcaneKnowledgeMaxHealpowerPercent, quality);
+				result.Add(string.Format("\n+{0}% Healpower per Arcane Knowledge equipped", arcaneKnowledgeHealpowerPercent));
 			}
 		}
 		else if (artifact.Key == "WISDOM")
@@ -1144,12 +1144,12 @@ public partial class OtherGameDataController : MonoBehaviour
 			}
 			else
 			{
-				float num34 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.WisdomMinHealthPercent, AttributesManager.WisdomMaxHealthPercent, quality);
-				float num35 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.WisdomMinDamagePercent, AttributesManager.WisdomMaxDamagePercent, quality);
-				float num36 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.WisdomMinHPPercent, AttributesManager.WisdomMaxHPPercent, quality);
-				result.Add(string.Format("\n+{0}% party health per one point invested in Occultist tree", num34));
-				result.Add(string.Format("\n+{0}% party damage per one point invested in Druid tree", num35));
-				result.Add(string.Format("\n+{0}% healpower per one point invested in Priest tree", num36));
+				float wisdomHealthPercent = ArtifactDataController.getQualityDeltaFloat(AttributesManager.WisdomMinHealthPercent, AttributesManager.WisdomMaxHealthPercent, quality);
+				float wisdomDamagePercent = ArtifactDataController.getQualityDeltaFloat(AttributesManager.WisdomMinDamagePercent, AttributesManager.WisdomMaxDamagePercent, quality);
+				float wisdomHPPercent = ArtifactDataController.getQualityDeltaFloat(AttributesManager.WisdomMinHPPercent, AttributesManager.WisdomMaxHPPercent, quality);
+				result.Add(string.Format("\n+{0}% party health per one point invested in Occultist tree", wisdomHealthPercent));
+				result.Add(string.Format("\n+{0}% party damage per one point invested in Druid tree", wisdomDamagePercent));
+				result.Add(string.Format("\n+{0}% healpower per one point invested in Priest tree", wisdomHPPercent));
 			}
 		}
 		else if (artifact.Key == "FURY_I")
@@ -1189,19 +1189,19 @@ public partial class OtherGameDataController : MonoBehaviour
 			}
 			else
 			{
-				float num37 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningHPMin, AttributesManager.MeekCunningHPMax, quality);
-				float num38 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningDamageMin, AttributesManager.MeekCunningDamageMax, quality);
-				float num39 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningAllResistMin, AttributesManager.MeekCunningAllResistMax, quality);
-				float num40 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningHealpowerMin, AttributesManager.MeekCunningHealpowerMax, quality);
-				float num41 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningExpMin, AttributesManager.MeekCunningExpMax, quality);
-				float num42 = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningGoldMin, AttributesManager.MeekCunningGoldMax, quality);
+				float meekCunningHP = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningHPMin, AttributesManager.MeekCunningHPMax, quality);
+				float meekCunningDamage = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningDamageMin, AttributesManager.MeekCunningDamageMax, quality);
+				float meekCunningAllResist = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningAllResistMin, AttributesManager.MeekCunningAllResistMax, quality);
+				float meekCunningHealpower = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningHealpowerMin, AttributesManager.MeekCunningHealpowerMax, quality);
+				float meekCunningExp = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningExpMin, AttributesManager.MeekCunningExpMax, quality);
+				float meekCunningGold = ArtifactDataController.getQualityDeltaFloat(AttributesManager.MeekCunningGoldMin, AttributesManager.MeekCunningGoldMax, quality);
 				result.Add(string.Format("For every equipped Uncommon item -"));
-				result.Add(string.Format("+{0}% party health", num37));
-				result.Add(string.Format("+{0}% party damage", num38));
-				result.Add(string.Format("+{0}% party Elemental Resists", num39));
-				result.Add(string.Format("+{0}% healpower", num40));
-				result.Add(string.Format("+{0}% EXP gain", num41));
-				result.Add(string.Format("+{0}% Gold gain", num42));
+				result.Add(string.Format("+{0}% party health", meekCunningHP));
+				result.Add(string.Format("+{0}% party damage", meekCunningDamage));
+				result.Add(string.Format("+{0}% party Elemental Resists", meekCunningAllResist));
+				result.Add(string.Format("+{0}% healpower", meekCunningHealpower));
+				result.Add(string.Format("+{0}% EXP gain", meekCunningExp));
+				result.Add(string.Format("+{0}% Gold gain", meekCunningGold));
 			}
 		}
 		else if (artifact.Key == "RAMPAGE")
