@@ -609,7 +609,6 @@ public partial class OtherGameDataController : MonoBehaviour
     /// </summary>
     public EffectData getHauntEffect(Skill parentSkill, Character caster, bool playAudio = true)
     {
-        var skill = parentSkill;
         var type = EffectData.EffectType.Debuff;
         var dict = new Dictionary<string, object>
         {
@@ -619,7 +618,7 @@ public partial class OtherGameDataController : MonoBehaviour
             {UtilsManager.OPT_EFF_SFX_BEGIN, playAudio ? "ENEMY_DEBUFF_QUICK_SMALL" : string.Empty},
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_SOUL_BLUE }
         };
-        var effect = UtilsManager.getGenericSkillEffect(skill, type, dict);
+        var effect = UtilsManager.getGenericSkillEffect(parentSkill, type, dict);
 
         effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
