@@ -197,7 +197,6 @@ public partial class OtherGameDataController : MonoBehaviour {
     }
 
     public EffectData getPetrifyEffect(Skill parentSkill,Character caster){
-        Skill skill = parentSkill;
         EffectData.EffectType type = EffectData.EffectType.Debuff;
         Dictionary<string, object> optionalArgs = new Dictionary<string, object>();
 
@@ -209,7 +208,7 @@ public partial class OtherGameDataController : MonoBehaviour {
         optionalArgs.Add(UtilsManager.OPT_EFF_ONDISPEL_TRIGGER_ONEND,true);
         optionalArgs.Add(UtilsManager.OPT_EFF_SFX_BEGIN,"ENEMY_DEBUFF_PETRIFY");
 
-        EffectData PetrifyEffect = UtilsManager.getGenericSkillEffect(skill,type,optionalArgs);
+        EffectData PetrifyEffect = UtilsManager.getGenericSkillEffect(parentSkill,type,optionalArgs);
 
         PetrifyEffect.OnTick += delegate(Character character, EffectData effect, BattleManager battleManager) {
             // Tick damage is read from the caster's spell power at each tick, not once when the
