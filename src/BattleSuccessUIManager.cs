@@ -172,7 +172,7 @@ public class BattleSuccessUIManager : MonoBehaviour
         }
 
         //Assume it's the first monster
-        if(!isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && (int)LevelDataController.LDM.getCurrentDifficulty() == 0 && MaterialDataController.MATDM.getMaterialOwnedByKey("MAP_FRAGMENT_HAVEN") == 0) {
+        if(!isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && LevelDataController.LDM.getCurrentDifficulty() == Level.DifficultyData.Normal && MaterialDataController.MATDM.getMaterialOwnedByKey("MAP_FRAGMENT_HAVEN") == 0) {
             scene = "z_battle_hidden_haven";
             zone = Zone.ZoneType.HOME;
         }
@@ -797,7 +797,7 @@ public class BattleSuccessUIManager : MonoBehaviour
         BackToHomeButton.SetActive(true);
 
         // The home button stays hidden after the first stage at difficulty 0.
-        if(!isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && (int)LevelDataController.LDM.getCurrentDifficulty() == 0) {
+        if(!isDungeon && LevelDataController.LDM.CurrentLevel.Id == 1 && LevelDataController.LDM.getCurrentDifficulty() == Level.DifficultyData.Normal) {
             BackToHomeButton.SetActive(false);
         }
         
@@ -805,7 +805,7 @@ public class BattleSuccessUIManager : MonoBehaviour
             Restartbutton.SetActive(false);
             AutoRestartbutton.SetActive(false);
         }
-        else if(LevelDataController.LDM.CurrentLevel != null && LevelDataController.LDM.CurrentLevel.Id == 1 && (int)LevelDataController.LDM.currentSelectedDifficulty == 0) 
+        else if(LevelDataController.LDM.CurrentLevel != null && LevelDataController.LDM.CurrentLevel.Id == 1 && LevelDataController.LDM.currentSelectedDifficulty == Level.DifficultyData.Normal) 
         {
             Restartbutton.SetActive(false);
             AutoRestartbutton.SetActive(false);
@@ -912,7 +912,7 @@ public class BattleSuccessUIManager : MonoBehaviour
     {
         // The first stage at difficulty 0 never grants crystals. That also leaves the count at 0,
         // so the chest shows none.
-        if(LevelDataController.LDM.CurrentLevel.Id == 1 && (int)LevelDataController.LDM.getCurrentDifficulty() == 0) {return;}
+        if(LevelDataController.LDM.CurrentLevel.Id == 1 && LevelDataController.LDM.getCurrentDifficulty() == Level.DifficultyData.Normal) {return;}
         
         M_CrystalAcquired          = OtherGameDataController.crystalAcquired;
         if (M_CrystalAcquired > 0)
@@ -929,7 +929,7 @@ public class BattleSuccessUIManager : MonoBehaviour
 
     private void calculateChaosCrystalReward()
     {
-        if(LevelDataController.LDM.CurrentLevel.Id == 1 && (int)LevelDataController.LDM.getCurrentDifficulty() == 0) {return;}
+        if(LevelDataController.LDM.CurrentLevel.Id == 1 && LevelDataController.LDM.getCurrentDifficulty() == Level.DifficultyData.Normal) {return;}
         
         C_CrystalAcquired        = OtherGameDataController.chaosCrystalAcquired;
         // Negative counts also add a bag entry and are granted.
