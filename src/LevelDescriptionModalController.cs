@@ -1089,7 +1089,7 @@ public class LevelDescriptionModalController : MonoBehaviour
             // The format depends on the millisecond preference flag, which is 1 when enabled.
             string formatString = PlayerPrefs.GetInt(OtherGameDataController.MILISECOND_KEY) == 1 ? "0:00.00" : "#00:00";
             // Zones always show Normal stats, whatever difficulty is selected.
-            if (isDungeon || (int)currentDifficulty == 0) 
+            if (isDungeon || currentDifficulty == Level.DifficultyData.Normal) 
             {
                 LevelDescriptionModalBestTime.text = OtherGameDataController.convertFloatToTime(levelSaveInfo.normalBestTime, formatString);
                 LevelDescriptionModalKillCount.text = levelSaveInfo.numOfNormalKills.ToString();
