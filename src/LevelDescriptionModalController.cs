@@ -150,7 +150,6 @@ public class LevelDescriptionModalController : MonoBehaviour
         bool isChaosViewUnlocked = UtilsManager.isChaosViewUnlocked(true, dungeon.Id);
         this.ChaosBtn.isLocked = !isChaosViewUnlocked;
         LevelModalDescription.text = string.Empty;
-        Vector3 bossPosition = LevelModalBossModelPlace.transform.position;
         LevelDifficultyStepControl.SetActive(false);
 
 
