@@ -116,14 +116,14 @@ public class IdleManager : MonoBehaviour
 
         if (numChaosCrystal > maxOfflineCC)
         {
-            numChaosCrystal = (int)maxOfflineCC;
+            numChaosCrystal = maxOfflineCC;
         }
 
         if (numChaosCrystal > 0)
         {
             // No reset here, so the countdown keeps its value and is only reduced below by the
             // leftover seconds.
-            giveChaosCrystal((int)numChaosCrystal, false);
+            giveChaosCrystal(numChaosCrystal, false);
 
             // pop the fugging message
             Scene scene = SceneManager.GetActiveScene();
