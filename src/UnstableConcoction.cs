@@ -136,7 +136,7 @@ public class UnstableConcoction : TriggerZone
 
                     // Scales with caster spell power, e.g. spell power 200 and BaseEffectMulti 0.5
                     // give 100 damage that can be neither blocked nor dodged.
-                    damageData.Amount = (int)Mathf.RoundToInt(this.caster.getPlayerSpellPowerValue() * this.skill.BaseEffectMulti);
+                    damageData.Amount = Mathf.RoundToInt(this.caster.getPlayerSpellPowerValue() * this.skill.BaseEffectMulti);
 
                     hitCharacter.damage(damageData, true);
                 }
@@ -144,7 +144,7 @@ public class UnstableConcoction : TriggerZone
                 {
                     // Heals a fraction of the enemy's max health, e.g. 1000 max health and
                     // SecondaryEffectMulti 0.25 heal 250.
-                    int healAmount = (int)Mathf.RoundToInt(hitCharacter.maxHealth * this.skill.SecondaryEffectMulti);
+                    int healAmount = Mathf.RoundToInt(hitCharacter.maxHealth * this.skill.SecondaryEffectMulti);
                     hitCharacter.heal(healAmount, false, true, string.Empty, false, null);
                 }
             }
