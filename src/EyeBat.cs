@@ -32,7 +32,7 @@ public class EyeBat : MonoBehaviour
             {
                 // do some calcs
                 float healAmount = skill.BaseEffectNumber + (caster.getPlayerSpellPowerValue() * skill.BaseEffectMulti);
-                caster.heal((int)Mathf.RoundToInt(healAmount), false);
+                caster.heal(Mathf.RoundToInt(healAmount), false);
                 AudioManager.PlayOneShotAudio("ENEMY_HEAL_SHORT", 1f);
                 // The bat is removed from the item list before it is destroyed, so no destroyed
                 // object stays in that list.
