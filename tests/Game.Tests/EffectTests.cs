@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 5: effects begin, tick, stack, are dispelled and end on a battle's character.</summary>
+    /// <summary>Effects begin, tick, stack, are dispelled and end on a battle's character.</summary>
     public class EffectTests : TestScene
     {
         /// <summary>The start's lasting managers (talents, player data), then the menu, which sends a new player into level 1's battle: its tank.</summary>
