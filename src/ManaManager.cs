@@ -78,12 +78,12 @@ public class ManaManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float currentHealth = (float)this.healerCurrentMana;
-        float maxHealth = (float)this.healerMaxMana;
+        float currentMana = (float)this.healerCurrentMana;
+        float maxMana = (float)this.healerMaxMana;
         // A max of zero divides by zero here and yields a non-finite fill.
-        float healthPercent = currentHealth / maxHealth;
+        float manaPercent = currentMana / maxMana;
 
-        float fillAmount = this.minFill + (this.maxFill - this.minFill) * healthPercent;
+        float fillAmount = this.minFill + (this.maxFill - this.minFill) * manaPercent;
 
         
         this.currentMPSlider.GetComponent<Image>().fillAmount = fillAmount;
