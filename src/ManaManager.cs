@@ -78,8 +78,8 @@ public class ManaManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float currentMana = (float)this.healerCurrentMana;
-        float maxMana = (float)this.healerMaxMana;
+        float currentMana = this.healerCurrentMana;
+        float maxMana = this.healerMaxMana;
         // A max of zero divides by zero here and yields a non-finite fill.
         float manaPercent = currentMana / maxMana;
 
