@@ -101,7 +101,7 @@ public class TalentUINode : MonoBehaviour
         //Reset
 
         transform.Find("CurrentLevel").gameObject.transform.Find("Text").GetComponent<TextMeshProUGUI>().color = OtherGameDataController.WhiteColor;
-        transform.Find("CurrentLevel").gameObject.GetComponent<Image>().color = new Color32((byte)165, (byte)113, (byte)81, (byte)255);
+        transform.Find("CurrentLevel").gameObject.GetComponent<Image>().color = new Color32(165, 113, 81, 255);
         transform.Find("Border").gameObject.GetComponent<Image>().color = OtherGameDataController.WhiteColor;
 
         if (talent.currentBaseLevel == talent.maxLevel)
