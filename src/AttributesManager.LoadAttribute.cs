@@ -424,7 +424,7 @@ public partial class AttributesManager : MonoBehaviour {
 		// and integer tier, the product is already whole.
 		TrioCraftRequirement goldTrioCraftReq = new TrioCraftRequirement("GOLD", Convert.ToInt64(goldRequirement * tier));
 
-		float O_SOURCRequirement = (float)2;
+		float O_SOURCRequirement = 2;
 		TrioCraftRequirement O_SOURCTrioCraftReq = new TrioCraftRequirement("O_SOURC", Convert.ToInt64(O_SOURCRequirement * tier));
 
 		// List order sets the order of checking and deduction. Gold is always first in these cost
@@ -443,13 +443,13 @@ public partial class AttributesManager : MonoBehaviour {
 	public static List<TrioCraftRequirement> OnGetTrioCraftReq_E_MANA_FLAT(ArtifactAttribute baseAttribute, int tier)
 	{
 
-		float goldRequirement = (float)3000;
+		float goldRequirement = 3000;
 		TrioCraftRequirement goldTrioCraftReq = new TrioCraftRequirement("GOLD", Convert.ToInt64(goldRequirement * tier));
 
-		float O_TOUGHRequirement = (float)1;
+		float O_TOUGHRequirement = 1;
 		TrioCraftRequirement O_TOUGHTrioCraftReq = new TrioCraftRequirement("O_TOUGH", Convert.ToInt64(O_TOUGHRequirement * tier));
 
-		float O_SOURCRequirement = (float)2;
+		float O_SOURCRequirement = 2;
 		TrioCraftRequirement O_SOURCTrioCraftReq = new TrioCraftRequirement("O_SOURC", Convert.ToInt64(O_SOURCRequirement * tier));
 
 		List<TrioCraftRequirement> list = new List<TrioCraftRequirement>();
@@ -468,16 +468,16 @@ public partial class AttributesManager : MonoBehaviour {
 	public static List<TrioCraftRequirement> OnGetTrioCraftReq_E_SHIELDPOWER(ArtifactAttribute baseAttribute, int tier)
 	{
 
-		float goldRequirement = (float)4900;
+		float goldRequirement = 4900;
 		TrioCraftRequirement goldTrioCraftReq = new TrioCraftRequirement("GOLD", Convert.ToInt64(goldRequirement * tier));
 
-		float MUTATION_CRYSTALRequirement = (float)1;
+		float MUTATION_CRYSTALRequirement = 1;
 		// The "MUTATION_CRYSTAL" key must match the string checked in
 		// checkAndDeductTrioCraftReqByAttrType exactly. Otherwise the crystal cost is treated as
 		// an ordinary material.
 		TrioCraftRequirement MUTATION_CRYSTALTrioCraftReq = new TrioCraftRequirement("MUTATION_CRYSTAL", Convert.ToInt64(MUTATION_CRYSTALRequirement * tier));
 
-		float O_SOURCRequirement = (float)2;
+		float O_SOURCRequirement = 2;
 		TrioCraftRequirement O_SOURCTrioCraftReq = new TrioCraftRequirement("O_SOURC", Convert.ToInt64(O_SOURCRequirement * tier));
 
 		List<TrioCraftRequirement> list = new List<TrioCraftRequirement>();
@@ -495,10 +495,10 @@ public partial class AttributesManager : MonoBehaviour {
 	public static List<TrioCraftRequirement> OnGetTrioCraftReq_E_LESSER_HEAL(ArtifactAttribute baseAttribute, int tier)
 	{
 
-		float goldRequirement = (float)6700;
+		float goldRequirement = 6700;
 		TrioCraftRequirement goldTrioCraftReq = new TrioCraftRequirement("GOLD", Convert.ToInt64(goldRequirement * tier));
 
-		float O_SOURCRequirement = (float)2;
+		float O_SOURCRequirement = 2;
 		TrioCraftRequirement O_SOURCTrioCraftReq = new TrioCraftRequirement("O_SOURC", Convert.ToInt64(O_SOURCRequirement * tier));
 
 		List<TrioCraftRequirement> list = new List<TrioCraftRequirement>();
