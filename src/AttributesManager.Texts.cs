@@ -457,7 +457,7 @@ public partial class AttributesManager : MonoBehaviour
         {
             // Rounding happens after the prefix and suffix text are built and before formatting.
             // Non-integer values keep one decimal: 3.46 shows as 3.5.
-            minmaxDelta = (int)Mathf.RoundToInt(minmaxDelta);
+            minmaxDelta = Mathf.RoundToInt(minmaxDelta);
         }
         else
         {
@@ -492,12 +492,12 @@ public partial class AttributesManager : MonoBehaviour
                 }
                 else
                 {
-                    return string.Format("{0}{1}{2}{3}{4} {5}", colorText, symbol, baseAttribute.intOnly ? (int)Mathf.RoundToInt(min) : min, attributeText, endText, upgradeString);
+                    return string.Format("{0}{1}{2}{3}{4} {5}", colorText, symbol, baseAttribute.intOnly ? Mathf.RoundToInt(min) : min, attributeText, endText, upgradeString);
                 }
             }
             else
             {
-                return string.Format("{0}{1}{2} to {3}{4}{5}{6}", colorText, symbol, baseAttribute.intOnly ? (int)Mathf.RoundToInt(min) : (Mathf.Round(min * 10)) / 10, symbol, baseAttribute.intOnly ? (int)Mathf.RoundToInt(max) : (Mathf.Round(max * 10)) / 10, attributeText, endText);
+                return string.Format("{0}{1}{2} to {3}{4}{5}{6}", colorText, symbol, baseAttribute.intOnly ? Mathf.RoundToInt(min) : (Mathf.Round(min * 10)) / 10, symbol, baseAttribute.intOnly ? Mathf.RoundToInt(max) : (Mathf.Round(max * 10)) / 10, attributeText, endText);
             }
         }
         else
