@@ -276,7 +276,7 @@ public class LevelDescriptionBossInfoViewController : MonoBehaviour
             float item_offset_count = 0;
             foreach (ArtifactSaveInfo ldata in LevelDataController.LDM.CurrentLevel.enemyArtifacts)
             {
-                GameObject newItemObj = (GameObject)Instantiate(LevelEnemyItemPrefab, LevelEnemyItemsContainer.transform);
+                GameObject newItemObj = Instantiate(LevelEnemyItemPrefab, LevelEnemyItemsContainer.transform);
                 Artifact artifact = ArtifactDataController.ADM.getArtifactByKey(ldata.ArtifactKey);
                 // Each item is shown with a count of 1, built from the artifact found by the save
                 // entry's key.
@@ -407,13 +407,13 @@ public class LevelDescriptionBossInfoViewController : MonoBehaviour
             }
 
             // ---------- spawn boss icon
-            GameObject BossBtn = (GameObject)Instantiate(AtlasBossButtonIndexPrefab, boss_btn_offset, Quaternion.identity);
+            GameObject BossBtn = Instantiate(AtlasBossButtonIndexPrefab, boss_btn_offset, Quaternion.identity);
             BossBtn.transform.SetParent(AtlasBossButtonIndexContent.transform, false);
             BossBtn.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 
             if (boss.BossHeadPrefab)
             {
-                GameObject BossModelForView = (GameObject)Instantiate(boss.BossHeadPrefab, new Vector3(0, 0, 0), Quaternion.identity);
+                GameObject BossModelForView = Instantiate(boss.BossHeadPrefab, new Vector3(0, 0, 0), Quaternion.identity);
                 BossModelForView.transform.SetParent(BossBtn.gameObject.transform.Find("UnlockContainer").transform, false);
 
                 // -1 on any axis means no custom head scale is set, and the prefab's own scale is
@@ -630,7 +630,7 @@ public class LevelDescriptionBossInfoViewController : MonoBehaviour
             // might be null
             if (envEffect == null) { continue; }
 
-            GameObject newSkillIndexBtn = (GameObject)Instantiate(AtlasSkillIndexPrefab, env_btn_offset, Quaternion.identity);
+            GameObject newSkillIndexBtn = Instantiate(AtlasSkillIndexPrefab, env_btn_offset, Quaternion.identity);
             newSkillIndexBtn.transform.Find("Icon").GetComponent<Image>().sprite = envEffect.ParentSkill.Icon;
             // The position is set before parenting with worldPositionStays false, so this value is
             // used as the local position.
@@ -680,7 +680,7 @@ public class LevelDescriptionBossInfoViewController : MonoBehaviour
 
         foreach (Skill skill in diffData.SkillListObj)
         {
-            GameObject newSkillIndexBtn = (GameObject)Instantiate(AtlasSkillIndexPrefab, skill_btn_offset, Quaternion.identity);
+            GameObject newSkillIndexBtn = Instantiate(AtlasSkillIndexPrefab, skill_btn_offset, Quaternion.identity);
             newSkillIndexBtn.transform.Find("Icon").GetComponent<Image>().sprite = skill.Icon;
             newSkillIndexBtn.transform.position = skill_btn_offset;
             newSkillIndexBtn.transform.SetParent(AtlasSkillIndexContent.transform, false);
@@ -740,7 +740,7 @@ public class LevelDescriptionBossInfoViewController : MonoBehaviour
         // spawn all skill tag
         foreach (Skill.Tag newSkillTag in skill.tags)
         {
-            GameObject newSkillTagObj = (GameObject)Instantiate(SkillTagsPrefab, skill_btn_offset, Quaternion.identity);
+            GameObject newSkillTagObj = Instantiate(SkillTagsPrefab, skill_btn_offset, Quaternion.identity);
             SkillTagUI newSkillTagUI = newSkillTagObj.GetComponent<SkillTagUI>();
 
             newSkillTagUI.skillTag = newSkillTag;
