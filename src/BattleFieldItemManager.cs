@@ -38,7 +38,7 @@ public class BattleFieldItemManager : MonoBehaviour {
 		RectTransform SpawnAreaTransform = BossSpawnArea.transform.GetComponent<RectTransform>();
 		float minX = -SpawnAreaTransform.rect.width / 2;
 		float maxX = SpawnAreaTransform.rect.width / 2;
-		GameObject newTyphoon = (GameObject)Instantiate(SpriteManager.SPM.VFX_COMMON_ENEMY_TYPHOON);
+		GameObject newTyphoon = Instantiate(SpriteManager.SPM.VFX_COMMON_ENEMY_TYPHOON);
 		newTyphoon.transform.SetParent(BossSpawnArea.transform, false);
 		// The X range is built and applied as local position inside the spawn
 		// area.
