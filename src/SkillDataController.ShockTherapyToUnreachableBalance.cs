@@ -615,22 +615,21 @@ public partial class SkillDataController : MonoBehaviour
     {
         bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_2");
 
-        int countHeal = 0;
+        int countDamage = 0;
         foreach (var target in parentSkill.targets)
         {
             // Each target has a 50% chance to roll damage instead of healing, before the cap of
             // two applies.
             bool isDebuff = Random.value < 0.5f;
-            // Despite its name, countHeal counts damage rolls. Once two targets have rolled
-            // damage, every later target is forced to heal, so at most two are damaged however
-            // many targets there are.
-            if (isDebuff && countHeal == 2)
+            // Once two targets have rolled damage, every later target is forced to heal, so at
+            // most two are damaged however many targets there are.
+            if (isDebuff && countDamage == 2)
             {
                 isDebuff = false;
             }
             if (isDebuff)
             {
-                countHeal++;
+                countDamage++;
             }
             target.AddOngoingEffect(SDM.getUnholyMagicEffect(parentSkill, caster,isDebuff), false);
 
