@@ -152,9 +152,7 @@ public partial class SkillDataController : MonoBehaviour
             {
                 skill.Icon = SpiritRitualIcon;
 
-                // The sixth parameter is named castThreshold here, but it has the same position as
-                // castTimeSpent elsewhere. It is ignored.
-                skill.OnCast += (caster, targets, usedSkill, battleManager, bossContainer, castThreshold)
+                skill.OnCast += (caster, targets, usedSkill, battleManager, bossContainer, castTimeSpent)
                     => OnCast_SpiritRitual(caster, targets, usedSkill, battleManager, bossContainer);
                 skill.OnGetDetailedDesc += (skillInput, caster, displayUpgrades) => OnGetDetailedDesc_SpiritRitual(skillInput, caster, displayUpgrades);
             }
