@@ -772,7 +772,7 @@ public partial class SkillDataController : MonoBehaviour
             dmgData.element = DamageData.DamageElement.Physical;
             // The total is split into four equal ticks with integer truncation, so up to 3 points
             // can be lost. For example, 103 becomes four hits of 25.
-            dmgData.Amount = (int)(dmgData.Amount / 4); // hit 4 times
+            dmgData.Amount = dmgData.Amount / 4; // hit 4 times
             battleManager.StartCoroutine(target.animateMultiDamageTick(dmgData, 4, 0.09f, "ENEMY_IMPACT_PUNCH_TWO_SMALL", SpriteManager.SPM.VFX_COMMON_PHYSICAL_IMPACT_SLASH));
         }
     }

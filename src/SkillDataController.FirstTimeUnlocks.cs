@@ -90,7 +90,7 @@ public partial class SkillDataController : MonoBehaviour
                 {
                     isBlockable = false,
                     isDodgeable = false,
-                    Amount = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti))
+                    Amount = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)
                 };
 
                 // The single amount is split across the skill's element composition before it is
@@ -147,7 +147,7 @@ public partial class SkillDataController : MonoBehaviour
             battleManager.StartCoroutine(SpriteManager.SpawnVFX(character.characterModel.transform, BossDataController.BDM.GeneralEnpowerPrefab_RED, 2f)); // VFX
             // The bonus is computed once from the caster's spell power at begin and stored, so the
             // end handler removes the same amount that was added.
-            enrageBonus = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti));
+            enrageBonus = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
             character.baseDamage += enrageBonus; // Apply Damage Bonus
             character.baseSpellPower += enrageBonus; // Apply Damage Bonus
 
@@ -196,7 +196,7 @@ public partial class SkillDataController : MonoBehaviour
                 isBlockable = false,
                 isDodgeable = false,
                 element = DamageData.DamageElement.Nemesis,
-                Amount = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti * effect.currentStack))
+                Amount = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti * effect.currentStack)
             };
             character.damage(decayWindDamage, false);
         };
@@ -383,7 +383,7 @@ public partial class SkillDataController : MonoBehaviour
 
                 DamageData iceTombDamage = new DamageData()
                 {
-                    Amount = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)),
+                    Amount = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti),
                     element = DamageData.DamageElement.Ice,
                     isDodgeable = false,
                     isBlockable = false,
@@ -533,7 +533,7 @@ public partial class SkillDataController : MonoBehaviour
                 isNoticeableType = true,
                 causeShake = true,
                 element = element,
-                Amount = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti))
+                Amount = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)
             };
 
             SpriteManager.SPM.SpawnVFXInterface(character, VFXEnd, 2f);
@@ -592,7 +592,7 @@ public partial class SkillDataController : MonoBehaviour
 
         flameEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager){
             // Apply damage per second
-            var damagePerSec = parentSkill.BaseEffectNumber + (int)(Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti)); // Affected by Sphinx SPELLPOWER
+            var damagePerSec = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti); // Affected by Sphinx SPELLPOWER
 
             DamageData eLDamage = new DamageData()
             {

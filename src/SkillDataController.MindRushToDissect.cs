@@ -500,7 +500,7 @@ public partial class SkillDataController : MonoBehaviour
             damageTemp.element = DamageData.DamageElement.Physical;
             // The total is split across the 4 ticks passed below. Integer division drops the
             // remainder: 103 becomes 25 per tick, 100 in all.
-            damageTemp.Amount = (int)(damageTemp.Amount / 4);
+            damageTemp.Amount = damageTemp.Amount / 4;
             battleManager.StartCoroutine(target.animateMultiDamageTick(damageTemp, 4, 0.09f, "ENEMY_IMPACT_PUNCH_TWO_SMALL", SpriteManager.SPM.VFX_COMMON_PHYSICAL_IMPACT_SLASH));
         }
         BEHAVIOUR_affectTargetsWithEffects(caster, targets, parentSkill, battleManager, 100f);

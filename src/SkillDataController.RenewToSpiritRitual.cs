@@ -705,11 +705,11 @@ public partial class SkillDataController : MonoBehaviour
 		if (PlayerDataController.PDM.isArtifactEquipped("INNER_PEACE"))
 		{
 			// Inner Peace doubles the duration; for example, 6 becomes 12.
-			return (float)skill.duration * 2;
+			return skill.duration * 2;
 		}
 		else
 		{
-			return (float)skill.duration;
+			return skill.duration;
 		}
 	}
 }

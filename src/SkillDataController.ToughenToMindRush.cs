@@ -484,7 +484,7 @@ public partial class SkillDataController : MonoBehaviour
 
             currentDuration -= deltaTime;
             // Remaining time is exposed on the effect for readers outside this closure.
-            BanishEffect.leftOverDuration = (float)currentDuration;
+            BanishEffect.leftOverDuration = currentDuration;
             if (statusIcon)
             {
                 Image timerImage = statusIcon.transform.Find("RemainingTimeOverlay").gameObject.GetComponent<Image>();
@@ -610,7 +610,7 @@ public partial class SkillDataController : MonoBehaviour
         {
             // The whole-second value is taken before subtracting, so mana is granted once each
             // time the countdown crosses an integer boundary.
-            int tempCurrentDuration = Mathf.CeilToInt((float)currentDuration);
+            int tempCurrentDuration = Mathf.CeilToInt(currentDuration);
             currentDuration -= deltaTime;
             if (statusIcon)
             {
@@ -618,7 +618,7 @@ public partial class SkillDataController : MonoBehaviour
                 timerImage.fillAmount = Mathf.Abs(currentDuration / maxDuration - 1f);
             }
 
-            if (Mathf.CeilToInt((float)currentDuration) < tempCurrentDuration)
+            if (Mathf.CeilToInt(currentDuration) < tempCurrentDuration)
             {
                 // Rounding on each payout means the total can differ from the intended amount when
                 // the rate has a fraction.

@@ -248,7 +248,7 @@ public partial class SkillDataController : MonoBehaviour
             // The base tick is BaseEffectNumber plus the caster's spell power times
             // BaseEffectMulti. It is recomputed on every tick, so changes to spell power apply
             // right away.
-            damage.Amount = parentSkill.BaseEffectNumber + (int)Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
+            damage.Amount = parentSkill.BaseEffectNumber + Mathf.RoundToInt(caster.getPlayerSpellPowerValue() * parentSkill.BaseEffectMulti);
 
             //MANA AMOUNT MULTIPLIER
             //get missing left mana amount
