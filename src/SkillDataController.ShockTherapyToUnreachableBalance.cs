@@ -151,11 +151,6 @@ public partial class SkillDataController : MonoBehaviour
     {
         bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_2");
 
-        var invoker = caster;
-        var damagedTargets = targets;
-        var skilldata = parentSkill;
-        var btlMNGR = battleManager;
-
         Dictionary<string, object> options = new Dictionary<string, object>
         {
             { OPT_DMG_ISNOTICIBALE, false },
@@ -164,7 +159,7 @@ public partial class SkillDataController : MonoBehaviour
             { OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_PUNCH_FOUR"},
             { OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_IMPACT_HIT_EXPLOSION_NEMESIS},
         };
-        BEHAVIOUR_damageTargetBasedOnDamage(invoker, damagedTargets, skilldata, btlMNGR, options);
+        BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, options);
     }
     public static void OnCast_StealEssence(Character caster, List<Character> targets, Skill parentSkill, BattleManager battleManager, EnemyContainer bossContainer)
     {
@@ -588,11 +583,6 @@ public partial class SkillDataController : MonoBehaviour
     {
         bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_1");
 
-        var invoker = caster;
-        var damagedTargets = targets;
-        var skilldata = parentSkill;
-        var btlMNGR = battleManager;
-
         Dictionary<string, object> options = new Dictionary<string, object>
         {
             { OPT_DMG_CHARACTERSHAKE, true },
@@ -601,7 +591,7 @@ public partial class SkillDataController : MonoBehaviour
             { OPT_DMG_SFX_ONHIT, "ENEMY_HEAL_FIVE"},
             { OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_CHARACTER_HEAL_PURPLE_BURST},
         };
-        BEHAVIOUR_damageTargetBasedOnDamage(invoker,damagedTargets,skilldata, btlMNGR, options);
+        BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, options);
     }    
     /// <summary>
     ///     Each target randomly gets damage or healing over time; at most two targets get the damage.
