@@ -397,17 +397,13 @@ public partial class SkillDataController : MonoBehaviour
 		{
 			bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("attack");
 
-			Character Caster = caster;
-			List<Character> Targets = targets;
-			Skill ParentSkill = parentSkill;
-			BattleManager BattleManager = battleManager;
 			Dictionary<String, Object> DmgSkillOption = new Dictionary<string, object>()
 			{
 				{SkillDataController.OPT_DMG_CHARACTERSHAKE, true},
 				{SkillDataController.OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_FIRE_LONG_TWO"},
 				{SkillDataController.OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_HEAVY_IMPACT_FIRE},
 			};
-			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(Caster, Targets, ParentSkill, BattleManager, DmgSkillOption);
+			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, DmgSkillOption);
 
 			// This shuffles the skill's own target list in place, then walks it to pick the
 			// members to bleed.
@@ -431,10 +427,6 @@ public partial class SkillDataController : MonoBehaviour
 		{
 			bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("attack");
 
-			Character Caster = caster;
-			List<Character> Targets = targets;
-			Skill ParentSkill = parentSkill;
-			BattleManager BattleManager = battleManager;
 			Dictionary<String, Object> DmgSkillOption = new Dictionary<string, object>()
 			{
 				{SkillDataController.OPT_DMG_CHARACTERSHAKE, true},
@@ -443,7 +435,7 @@ public partial class SkillDataController : MonoBehaviour
 				{SkillDataController.OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_PHYSICAL_TWO"},
 				{SkillDataController.OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_PHYSICAL_IMPACT},
 			};
-			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(Caster, Targets, ParentSkill, BattleManager, DmgSkillOption);
+			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, DmgSkillOption);
 		}
 
 		// FREEZE MOUNTAIN BOSS
@@ -485,10 +477,6 @@ public partial class SkillDataController : MonoBehaviour
 			hammerTargets.Add(battleManager.getEnemyContaineByBossKey("ORRA_HAMMERSTONE").BossCharacterObj);
 
 
-			Character Caster = caster;
-			List<Character> Targets = hammerTargets;
-			Skill ParentSkill = parentSkill;
-			BattleManager BattleManager = battleManager;
 			Dictionary<String, Object> DmgSkillOption = new Dictionary<string, object>()
 			{
 				{SkillDataController.OPT_DMG_CHARACTERSHAKE, true},
@@ -497,7 +485,7 @@ public partial class SkillDataController : MonoBehaviour
 				{SkillDataController.OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_ICE_TWO"},
 				{SkillDataController.OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_HEAVY_IMPACT_ICE},
 			};
-			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(Caster, Targets, ParentSkill, BattleManager, DmgSkillOption);
+			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(caster, hammerTargets, parentSkill, battleManager, DmgSkillOption);
 		}
 
 		// FREEZE MOUNTAIN BOSS
