@@ -245,8 +245,6 @@ public partial class SkillDataController : MonoBehaviour
 	private EffectData getSpiritOrbEffect(Skill skill, Character caster)
 	{
 		// Spirit Orb Proc
-		Skill parentSkill = skill;
-		int effType = (int)EffectData.EffectType.Buff;
 		Dictionary<string, object> optKeys = new Dictionary<string, object>();
 		optKeys.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
 		optKeys.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, false);
@@ -255,7 +253,7 @@ public partial class SkillDataController : MonoBehaviour
 		optKeys.Add(UtilsManager.OPT_EFF_MAXSTACK, OtherGameDataController.MAX_SPIRIT_ORB_STACK);
 		optKeys.Add(UtilsManager.OPT_EFF_DURATIONOVERRIDE, OtherGameDataController.SPIRIT_ORB_DURATION);
 		// Create Effect
-		EffectData SpiritOrbEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effType, optKeys);
+		EffectData SpiritOrbEffect = UtilsManager.getGenericSkillEffect(skill, EffectData.EffectType.Buff, optKeys);
 
 
 		// Both bonuses are sampled from equipment when the orb is created. OnEndEffect subtracts
@@ -409,8 +407,6 @@ public partial class SkillDataController : MonoBehaviour
 	public EffectData getRejuvenateEffect(Skill parentSkill, bool isPermanent = false, bool onTick = true)
 	{
 		// REJUVENATE is permanent so that the effect doesnt get cleared after duration ends, but before the channel ends.
-		Skill parentSkill2 = parentSkill;
-		int effType = (int)EffectData.EffectType.Buff;
 		
 		Dictionary<string, object> optKeys = new Dictionary<string, object>();
 		// A permanent effect does not expire when its duration runs out, so only channel end
@@ -419,7 +415,7 @@ public partial class SkillDataController : MonoBehaviour
 		optKeys.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, false);
 		optKeys.Add(UtilsManager.OPT_EFF_ISDISPELABLE, true);
 		optKeys.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
-		EffectData effRejuvenate = UtilsManager.getGenericSkillEffect(parentSkill2, (EffectData.EffectType)effType, optKeys);
+		EffectData effRejuvenate = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Buff, optKeys);
 		if (onTick == true)
 		{
 			effRejuvenate.OnTick += (Character character, EffectData effect, BattleManager battleManager) =>
@@ -639,8 +635,6 @@ public partial class SkillDataController : MonoBehaviour
 		float healingReceiveIncrease = PlayerDataController.PDM.getTalentCurrentLevel("SPIRIT_RITUAL") * TalentDataController.SpiritConnectionSpiritRitualHealingTakenIncrease / 100.0f;
 		float spiritRitualDuration = getSpiritRitualDuration();
 		// Create Generic Data
-		Skill parentSkill2 = parentSkill;
-		int effType = (int)EffectData.EffectType.Buff;
 		Dictionary<string, object> optKeys = new Dictionary<string, object>();
 		optKeys.Add(UtilsManager.OPT_EFF_ISDISPELABLE, false);
 		optKeys.Add(UtilsManager.OPT_EFF_ISTACKABLE, true);
@@ -650,7 +644,7 @@ public partial class SkillDataController : MonoBehaviour
 		optKeys.Add(UtilsManager.OPT_EFF_VFX_END, SpriteManager.SPM.VFX_SPIRIT_RITUAL_END);
 		optKeys.Add(UtilsManager.OPT_EFF_SFX_END, "CHARACTER_SPIRIT_RITUAL_END");
 		// Create Effect
-		EffectData spiritRitualEffect = UtilsManager.getGenericSkillEffect(parentSkill2, (EffectData.EffectType)effType, optKeys);
+		EffectData spiritRitualEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Buff, optKeys);
 		// Skill Custom Effect
 		spiritRitualEffect.OnTick += (Character character, EffectData effect, BattleManager battleManager) =>
 		{
