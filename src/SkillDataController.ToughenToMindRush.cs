@@ -242,7 +242,6 @@ public partial class SkillDataController : MonoBehaviour
     public static EffectData getEnemySiphonLifeEffct(Skill parentSkill, Character caster)
     {
 
-        Skill skill = parentSkill;
 
         var options = new Dictionary<string, object>() {
                             { UtilsManager.OPT_EFF_ISPERMANENT, false},
@@ -251,7 +250,7 @@ public partial class SkillDataController : MonoBehaviour
                             { UtilsManager.OPT_EFF_ISTACKABLE, false}
         };
 
-        EffectData SiphonLifeEffect = UtilsManager.getGenericSkillEffect(skill, EffectData.EffectType.Debuff, options);
+        EffectData SiphonLifeEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Debuff, options);
 
         SiphonLifeEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
@@ -309,7 +308,6 @@ public partial class SkillDataController : MonoBehaviour
 
     public static void OnConsume_SiphonLife(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
     {
-        Skill skill = parentSkill;
 
         var options = new Dictionary<string, object>() {
                             { UtilsManager.OPT_EFF_ISPERMANENT, false},
@@ -318,7 +316,7 @@ public partial class SkillDataController : MonoBehaviour
                             { UtilsManager.OPT_EFF_VFX_BEGIN, SDM.SiphonLifeVFXPrefab}
         };
 
-        EffectData SiphonLifeEffect = UtilsManager.getGenericSkillEffect(skill, EffectData.EffectType.Debuff, options);
+        EffectData SiphonLifeEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Debuff, options);
 
         SiphonLifeEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
@@ -404,7 +402,6 @@ public partial class SkillDataController : MonoBehaviour
     public static EffectData getEnemyBanishEffect(Skill parentSkill, bool isPermanent)
     {
 
-        Skill skill = parentSkill;
 
         var options = new Dictionary<string, object>() {
                             { UtilsManager.OPT_EFF_ISPERMANENT, isPermanent},
@@ -414,7 +411,7 @@ public partial class SkillDataController : MonoBehaviour
                             { UtilsManager.OPT_EFF_VFX_BEGIN, SDM.BanishEffectPrefab }
         };
 
-        EffectData BanishEffect = UtilsManager.getGenericSkillEffect(skill, EffectData.EffectType.Debuff, options);
+        EffectData BanishEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Debuff, options);
 
         // The enemy version uses the raw multiplier with no artifact or talent scaling; being
         // stackable, each stack lowers damageMulti again.
