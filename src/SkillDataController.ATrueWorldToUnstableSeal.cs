@@ -234,7 +234,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_WeakenMuscle(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -243,7 +242,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_CHARACTER_SKULLCLOUD_PURPLE);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_SEVEN");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				character.isStunned = true;
@@ -286,7 +285,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_WeakenSpirit(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -295,7 +293,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_VIRUS_GREEN);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_EIGHT");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				// This changes a shared heal power multiplier rather than one on the character, so
@@ -337,7 +335,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public EffectData getRockSolidEffect(Skill parentSkill, Character caster)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 0;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -346,7 +343,7 @@ public partial class SkillDataController : MonoBehaviour
 			EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 			EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_EMPOWER_BROWN);
 			EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_EARTH_TWO");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				// Block and dodge rise by BaseEffectMulti as a fraction while resists rise by the
@@ -497,7 +494,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_ChilltoBone(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -506,7 +502,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_CHARACTER_MIST_BLUE);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_IMPACT_ICE_THREE");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			// While a member holds this debuff, each tick hits any container whose boss is named
 			// "Orra Hammerstone" with ice damage, so several holders multiply that damage.
 			Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
@@ -566,7 +562,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_GazeIntoTheAbyss(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -577,7 +572,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_DISPEL, SpriteManager.SPM.VFX_COMMON_NEM_IMPACT);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_DISPEL, "ENEMY_IMPACT_NEM_MEDIUM");
 
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				OtherGameDataController.currentHealPowerMulti -= parentSkill.BaseEffectMulti;
