@@ -15,8 +15,6 @@ public partial class SkillDataController : MonoBehaviour {
     public EffectData getLycanCurseEffect(Character caster){
 
         Skill ParentSkill = SDM.getSkillByKey("LYCAN_CURSE");
-        Skill LycanCurseSkill = ParentSkill;
-        int LycanCurseEffectType = (int)EffectData.EffectType.NeutralDebuff;
 
         Dictionary<string, object> LycanCurseOptions = new Dictionary<string, object>();
         LycanCurseOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, true);
@@ -26,7 +24,7 @@ public partial class SkillDataController : MonoBehaviour {
 		LycanCurseOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_IMPACT_NEGATIVE_SHORT");
         LycanCurseOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_CLAW_YELLOW);
 
-        EffectData LycanCurseEffect = UtilsManager.getGenericSkillEffect(LycanCurseSkill, (EffectData.EffectType)LycanCurseEffectType, LycanCurseOptions);
+        EffectData LycanCurseEffect = UtilsManager.getGenericSkillEffect(ParentSkill, EffectData.EffectType.NeutralDebuff, LycanCurseOptions);
 
 		float duration = SDM.getSkillByKey("LYCAN_CURSE").duration;
         float durationTime = duration;
@@ -173,8 +171,6 @@ public partial class SkillDataController : MonoBehaviour {
     /// damage multipliers of the target by 0.1.
     /// </summary>
     public EffectData getIntimidatingHowlEffect(Skill parentSkill, Character caster){
-        Skill HowlSkill = parentSkill;
-        int HowlSkillEffectType = (int)EffectData.EffectType.NeutralDebuff;
 
         Dictionary<String, object> HowlOptions = new Dictionary<String, object>();
         HowlOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, true);
@@ -184,7 +180,7 @@ public partial class SkillDataController : MonoBehaviour {
         HowlOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_HOWL");
         HowlOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_DOWNWARD_STAR_PURPLE);
 
-        EffectData HowlEffect = UtilsManager.getGenericSkillEffect(HowlSkill, (EffectData.EffectType)HowlSkillEffectType, HowlOptions);
+        EffectData HowlEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.NeutralDebuff, HowlOptions);
 
         float dmgReduction = 0.1f;
 
@@ -229,8 +225,6 @@ public partial class SkillDataController : MonoBehaviour {
     /// damage to the freed hero.
     /// </summary>
     public EffectData getStringedPuppetEffect(Skill parentSkill, Character caster){
-        Skill PuppetSkill = parentSkill;
-		int PuppetEffectType = (int)EffectData.EffectType.NeutralDebuff;
 
         Dictionary<String, object> PuppetOptions = new Dictionary<String, object>();
         PuppetOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -242,7 +236,7 @@ public partial class SkillDataController : MonoBehaviour {
         PuppetOptions.Add(UtilsManager.OPT_EFF_SFX_DISPEL, "ENEMY_IMPACT_ICE_TWO");
         PuppetOptions.Add(UtilsManager.OPT_EFF_VFX_DISPEL, SpriteManager.SPM.VFX_COMMON_HEAVY_IMPACT_ICE);
 
-		EffectData PuppetEffect = UtilsManager.getGenericSkillEffect(PuppetSkill, (EffectData.EffectType)PuppetEffectType, PuppetOptions);
+		EffectData PuppetEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.NeutralDebuff, PuppetOptions);
 
         //Added Ongoing effect to be stunned
         PuppetEffect.OnBeginEffect += (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) => {
@@ -281,8 +275,6 @@ public partial class SkillDataController : MonoBehaviour {
     /// </summary>
     public EffectData getEmboldenEffect(Skill parentSkill, Character caster)
     {
-        Skill EmboldenSkill = parentSkill;
-        int EmboldenEffectType = (int)EffectData.EffectType.Neutral;
 
         Dictionary<String, object> EmboldenOptions = new Dictionary<String, object>();
         EmboldenOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -293,7 +285,7 @@ public partial class SkillDataController : MonoBehaviour {
         EmboldenOptions.Add(UtilsManager.OPT_EFF_SFX_TICK, "ENEMY_HEAL_THREE");
         EmboldenOptions.Add(UtilsManager.OPT_EFF_VFX_TICK, SpriteManager.SPM.VFX_COMMON_ENEMY_HEAL_PURPLE_BURST);
 
-        EffectData EmboldenEffect = UtilsManager.getGenericSkillEffect(EmboldenSkill, (EffectData.EffectType)EmboldenEffectType, EmboldenOptions);
+        EffectData EmboldenEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Neutral, EmboldenOptions);
 
         //Added Ongoing effect to gain block chance
         EmboldenEffect.OnBeginEffect += (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) => {
@@ -354,8 +346,6 @@ public partial class SkillDataController : MonoBehaviour {
 
     public EffectData getBlackBrewEffect(Skill parentSkill, Character caster)
     {
-        Skill EmboldenSkill = parentSkill;
-        int EmboldenEffectType = (int)EffectData.EffectType.Neutral;
 
         Dictionary<String, object> EmboldenOptions = new Dictionary<String, object>();
         EmboldenOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -363,7 +353,7 @@ public partial class SkillDataController : MonoBehaviour {
         EmboldenOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         EmboldenOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF_SEVEN");
 
-        EffectData EmboldenEffect = UtilsManager.getGenericSkillEffect(EmboldenSkill, (EffectData.EffectType)EmboldenEffectType, EmboldenOptions);
+        EffectData EmboldenEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Neutral, EmboldenOptions);
 
         //Added Ongoing effect to lower cast speed and gain attack speed
         EmboldenEffect.OnBeginEffect += (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) => {
@@ -520,8 +510,6 @@ public partial class SkillDataController : MonoBehaviour {
     /// the shared flat heal power.
     /// </summary>
     public EffectData getSufferingEffect(Skill parentSkill, Character caster){
-        Skill SufferingSkill = parentSkill;
-        int SufferingEffectType = (int)EffectData.EffectType.NeutralDebuff;
 
         Dictionary<String, object> SufferingOptions = new Dictionary<String, object>();
         SufferingOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, true);
@@ -531,7 +519,7 @@ public partial class SkillDataController : MonoBehaviour {
         SufferingOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_NEGATIVE_DEBUFF_SHORT");
         SufferingOptions.Add(UtilsManager.OPT_EFF_VFX_TICK, SpriteManager.SPM.VFX_COMMON_DEBUFF_DOWNWARD_CIRCLE_PURPLE);
 
-        EffectData SufferingEffect = UtilsManager.getGenericSkillEffect(SufferingSkill, (EffectData.EffectType)SufferingEffectType, SufferingOptions);
+        EffectData SufferingEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.NeutralDebuff, SufferingOptions);
 
         SufferingEffect.OnTick += (Character character, EffectData effect, BattleManager battleManager) => {
             
@@ -665,8 +653,6 @@ public partial class SkillDataController : MonoBehaviour {
     }
 
     public EffectData getBulkworkEffect(Skill parentSkill, Character caster){
-        Skill BulkworkSkill = parentSkill;
-		int BulkworkEffectType = (int)EffectData.EffectType.Neutral;
 		
         Dictionary<String, object> BulkworkOptions = new Dictionary<String, object>();
         BulkworkOptions.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -674,7 +660,7 @@ public partial class SkillDataController : MonoBehaviour {
         BulkworkOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 		BulkworkOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEFENSE_YELLOW);
 		BulkworkOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF_DEFENSE_TWO");
-		EffectData BulkworkEffect = UtilsManager.getGenericSkillEffect(BulkworkSkill, (EffectData.EffectType)BulkworkEffectType, BulkworkOptions);
+		EffectData BulkworkEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Neutral, BulkworkOptions);
 
 		float duration = parentSkill.duration;
 		float durationTime = duration;
