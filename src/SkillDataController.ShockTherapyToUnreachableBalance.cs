@@ -12,8 +12,6 @@ public partial class SkillDataController : MonoBehaviour
     /// </returns>
     public EffectData getShockTherapyEffect(Skill parentSkill, Character caster)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -28,7 +26,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_END, "ENEMY_LIGHTNING_FOUR"},
 
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
 
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
@@ -63,7 +61,6 @@ public partial class SkillDataController : MonoBehaviour
             Icon = parentSkill.Icon,
             duration = parentSkill.SecondaryEffectNumber
         };
-        int type = (int)EffectData.EffectType.Positive;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -73,7 +70,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISDISPELABLE, true},
             { UtilsManager.OPT_EFF_ISTACKABLE, false},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, EffectData.EffectType.Positive, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
             character.movementSpdMulti += parentSkill.SecondaryEffectMulti;
@@ -117,8 +114,6 @@ public partial class SkillDataController : MonoBehaviour
     /// </summary>
     public static EffectData getBerzerkPotionEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Positive;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -128,7 +123,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISDISPELABLE, false},
             { UtilsManager.OPT_EFF_ISTACKABLE, false},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Positive, opts);
 
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
@@ -217,8 +212,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getTimeLockEffect(Character caster, Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -231,7 +224,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_TICK, "ENEMY_ICE_DOT_SHORT"},
             { UtilsManager.OPT_EFF_VFX_TICK, SpriteManager.SPM.VFX_COMMON_ICE_IMPACT},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
 
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
@@ -275,8 +268,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getLightningNovaEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -286,7 +277,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISDISPELABLE, true},
             { UtilsManager.OPT_EFF_ISTACKABLE, false},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
             // Crit chance is lowered by BaseEffectMulti, and the same amount is restored at end.
@@ -356,8 +347,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getFreezingChargeEffect(Skill parentSkill, Character caster)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -370,7 +359,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_CHARACTER_LIGHTNING_CHARGE_ICE},
             { UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_ICE_TWO"},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
             // Each tick deals spell power times BaseEffectMulti as lightning damage. The ice burst
@@ -511,8 +500,6 @@ public partial class SkillDataController : MonoBehaviour
     }  
     public EffectData getNoMagicEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -524,7 +511,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_SILENCE_TWO"},
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_DANGER_BROWN},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
         };
@@ -553,8 +540,6 @@ public partial class SkillDataController : MonoBehaviour
     /// </summary>
     public EffectData getHyperDriveEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -566,7 +551,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF_DAMAGE_TWO"},
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_BUFF_SWORD_PURPLE},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
             character.attackSpeed -= 0.4f;
@@ -634,8 +619,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getUnholyMagicEffect(Skill parentSkill, Character caster,bool isDebuff)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -647,7 +630,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_TICK, isDebuff ? "ENEMY_IMPACT_NEM_SMALL" : "ENEMY_HEAL_SHORT"},
             { UtilsManager.OPT_EFF_VFX_TICK, isDebuff? SpriteManager.SPM.VFX_COMMON_NEM_IMPACT : SpriteManager.SPM.VFX_COMMON_LIFE_IMPACT},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
 
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
