@@ -10,7 +10,6 @@ public partial class SkillDataController : MonoBehaviour {
 
     public static void OnConsume_Flare(Character consumer,Character caster, Skill parentSkill, int currentHealPower = 0) {
         
-        Skill mySkill = parentSkill;
         int mType = 1;
 
         OPT_EFF_DICTIONARY opt = new OPT_EFF_DICTIONARY();
@@ -21,7 +20,7 @@ public partial class SkillDataController : MonoBehaviour {
         // The debuff is dispellable and does not stack, so reapplying it does not add another 0.2.
         opt.Add(UtilsManager.OPT_EFF_SFX_BEGIN,"ENEMY_DEBUFF_FIRE_ONE");
 
-        EffectData FlareEffect = UtilsManager.getGenericSkillEffect(mySkill, (EffectData.EffectType) mType,opt);
+        EffectData FlareEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) mType,opt);
 
         FlareEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies,
             List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
@@ -53,7 +52,6 @@ public partial class SkillDataController : MonoBehaviour {
 
     public static void OnConsume_OrbofNight(Character consumer, Character caster, Skill parentSkill,
         int currentHealPower = 0) {
-        Skill mySkill = parentSkill;
         int mType = 1;
         OPT_EFF_DICTIONARY opt = new OPT_EFF_DICTIONARY();
         opt.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -62,7 +60,7 @@ public partial class SkillDataController : MonoBehaviour {
         opt.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         opt.Add(UtilsManager.OPT_EFF_SFX_TICK, "ENEMY_IMPACT_NEM_SMALL");
         EffectData OrbOfNightEffect =
-            UtilsManager.getGenericSkillEffect(mySkill, (EffectData.EffectType) mType,opt);
+            UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) mType,opt);
         OrbOfNightEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager) {
             SpriteManager.SPM.SpawnVFXInterface(character, SpriteManager.SPM.VFX_COMMON_NEM_IMPACT, 0.7f, effect);
             // Each tick recomputes damage from the caster's current spell power, BaseEffectNumber
@@ -127,7 +125,6 @@ public partial class SkillDataController : MonoBehaviour {
 
     public static void OnConsume_MirrorOfTheMoon(Character consumer, Character caster, Skill parentSkill,
         int currentHealPower = 0) {
-        Skill mySkill = parentSkill;
         int mType = 0;
         OPT_EFF_DICTIONARY opt = new OPT_EFF_DICTIONARY();
         opt.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -136,7 +133,7 @@ public partial class SkillDataController : MonoBehaviour {
         opt.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         opt.Add(UtilsManager.OPT_EFF_SFX_BEGIN,"ENEMY_SHIELD_TWO");
         EffectData effect =
-            UtilsManager.getGenericSkillEffect(mySkill, (EffectData.EffectType)mType,opt);
+            UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)mType,opt);
         consumer.AddOngoingEffect(effect);
 
 
@@ -270,7 +267,6 @@ public partial class SkillDataController : MonoBehaviour {
     }
 
     public EffectData getInvigorateEffect(Skill parentSkill, Character caster) {
-        Skill mySkill = parentSkill;
         int mType = 0;
         OPT_EFF_DICTIONARY opt = new OPT_EFF_DICTIONARY();
         opt.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
@@ -282,7 +278,7 @@ public partial class SkillDataController : MonoBehaviour {
         
         
         EffectData InvigorateEffect =
-            UtilsManager.getGenericSkillEffect(mySkill, (EffectData.EffectType) mType,opt);
+            UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) mType,opt);
 
         InvigorateEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies,
             List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
@@ -314,7 +310,6 @@ public partial class SkillDataController : MonoBehaviour {
 
     public static void OnConsume_Crystalize(Character consumer, Character caster, Skill parentSkill,
         int currentHealPower = 0) {
-        Skill mySkill = parentSkill;
         int mType = 0;
         OPT_EFF_DICTIONARY opt = new OPT_EFF_DICTIONARY();
         // Permanent and stackable, so every consume adds the stat gain again and the buff never
@@ -325,7 +320,7 @@ public partial class SkillDataController : MonoBehaviour {
         opt.Add(UtilsManager.OPT_EFF_ISTACKABLE, true);
         opt.Add(UtilsManager.OPT_EFF_SFX_BEGIN,"ENEMY_BUFF");
         EffectData CrystalizeEffect =
-            UtilsManager.getGenericSkillEffect(mySkill, (EffectData.EffectType) mType,opt);
+            UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) mType,opt);
 
         CrystalizeEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies,
             List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
@@ -420,7 +415,6 @@ public partial class SkillDataController : MonoBehaviour {
 
     public static void OnConsume_Drought(Character consumer, Character caster, Skill parentSkill,
         int currentHealPower = 0) {
-        Skill mySkill = parentSkill;
         int mType = 1;
 
         OPT_EFF_DICTIONARY opt = new OPT_EFF_DICTIONARY();
@@ -431,7 +425,7 @@ public partial class SkillDataController : MonoBehaviour {
         opt.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_FOUR");
 
         EffectData DroughtEffect =
-            UtilsManager.getGenericSkillEffect(mySkill, (EffectData.EffectType) mType,opt);
+            UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) mType,opt);
 
         DroughtEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies,
             List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
