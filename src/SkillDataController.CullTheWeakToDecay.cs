@@ -12,7 +12,6 @@ public partial class SkillDataController : MonoBehaviour {
 
 	/*CULL THE WEAK SKILLS*/
 	public static void OnConsume_CULL_THE_WEAK(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0){
-		Skill skill = parentSkill;
 		int effectTypeInt = 1; /*DEBUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, false }, /*Permanent*/
@@ -24,7 +23,7 @@ public partial class SkillDataController : MonoBehaviour {
 			{ UtilsManager.OPT_EFF_VFX_EXPIRE, SpriteManager.SPM.VFX_BLACK_SPHERE_EXPLOSION },
 			{ UtilsManager.OPT_EFF_SFX_EXPIRE, "ENEMY_IMPACT_SHADOW_SHORT_TWO" }
 		};
-		EffectData CulltheWeakEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData CulltheWeakEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		CulltheWeakEffect.OnExpire += delegate (Character character, EffectData effect, BattleManager battleManager) {
             DamageData damageData = new DamageData();
 			damageData.element = DamageData.DamageElement.Nemesis;
@@ -105,7 +104,6 @@ public partial class SkillDataController : MonoBehaviour {
 	}
 
 	public static EffectData getSuffocationArrowEffect(Skill parentSkill){
-		Skill skill = parentSkill;
 		int effectTypeInt = 1; /*DEBUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, false }, /*Permanent*/
@@ -113,7 +111,7 @@ public partial class SkillDataController : MonoBehaviour {
 			{ UtilsManager.OPT_EFF_ISDISPELABLE, true },
 			{ UtilsManager.OPT_EFF_ISTACKABLE, false },
 		};
-		EffectData SuffocationArrowEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData SuffocationArrowEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		SuffocationArrowEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
 			// This stun also turns on canBeHealed, and OnEndEffect turns it back off. Ending the
 			// effect therefore sets canBeHealed to false, whatever its value was before.
@@ -240,7 +238,6 @@ public partial class SkillDataController : MonoBehaviour {
 
 	/*IMPAIR SKILLS*/
 	public static void OnConsume_Impair(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0){
-		Skill skill = parentSkill;
 		int effectTypeInt = 1; /*DEBUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, true }, /*Permanent*/
@@ -251,7 +248,7 @@ public partial class SkillDataController : MonoBehaviour {
 			{ UtilsManager.OPT_EFF_SFX_TICK, "ENEMY_HEAL_THREE" },
 			{ UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_DANGER_GREEN }
 		};
-		EffectData ImpairEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData ImpairEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		ImpairEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager) {
 			foreach(EnemyContainer enemyContainer in battleManager.allEnemiesContainers){
 				// Only the boss that cast this effect is healed. The heal is BaseEffectMulti times
@@ -299,7 +296,6 @@ public partial class SkillDataController : MonoBehaviour {
 
 	/*HEMORRHAGE SKILLS*/
 	public static void OnConsume_Hemorrhage(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0){
-		Skill skill = parentSkill;
 		int effectTypeInt = 1; /*DEBUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, false }, /*Permanent*/
@@ -309,7 +305,7 @@ public partial class SkillDataController : MonoBehaviour {
 			{ UtilsManager.OPT_EFF_SFX_TICK, "ENEMY_BLOOD_SPLAT" },
 			{ UtilsManager.OPT_EFF_VFX_TICK, SpriteManager.SPM.VFX_COMMON_BLEED_TICK }
 		};
-		EffectData HemorrhageEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData HemorrhageEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		HemorrhageEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager) {
             DamageData damageData = new DamageData();
 			damageData.element = DamageData.DamageElement.Nemesis;
@@ -334,7 +330,6 @@ public partial class SkillDataController : MonoBehaviour {
 
 	/*INFECTION SKILLS*/
 	public static void OnConsume_Infection(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0){
-		Skill skill = parentSkill;
 		int effectTypeInt = 1; /*DEBUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, false }, /*Permanent*/
@@ -344,7 +339,7 @@ public partial class SkillDataController : MonoBehaviour {
 			{ UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_POISON_TWO" },
 			{ UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_CHARACTER_POISON_GREEN },
 		};
-		EffectData InfectionEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData InfectionEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		InfectionEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
 			// This lowers a static, shared healing multiplier rather than anything on the
 			// consumer. Because the effect is stackable, each stack subtracts BaseEffectMulti
@@ -447,7 +442,6 @@ public partial class SkillDataController : MonoBehaviour {
 
 	/*CHANNEL HEAL SKILLS*/
 	public static void OnConsume_ChannelHeal(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0){
-		Skill skill = parentSkill;
 		int effectTypeInt = 1; /*DEBUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, true }, /*Permanent*/
@@ -457,7 +451,7 @@ public partial class SkillDataController : MonoBehaviour {
 			{ UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_IMPACT_LIGHTNING" },
 			{ UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_DISRUPTIVE_FORCE }
 		};
-		EffectData ChannelHealEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData ChannelHealEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		ChannelHealEffect.OnCharacterHeal += delegate (Character character, int amount, BattleManager battleManager) {
 			if(caster){
 				caster.heal(Mathf.RoundToInt(amount * parentSkill.BaseEffectMulti));
@@ -484,7 +478,6 @@ public partial class SkillDataController : MonoBehaviour {
 
 	/*DECAY SKILLS*/
 	public static void OnConsume_Decay(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0){
-		Skill skill = parentSkill;
 		int effectTypeInt = 0; /*BUFF*/
 		Dictionary<string, object> effectOpts = new Dictionary<string, object>{
 			{ UtilsManager.OPT_EFF_ISPERMANENT, true }, /*Permanent*/
@@ -496,7 +489,7 @@ public partial class SkillDataController : MonoBehaviour {
 		};
 		// The effect is typed as a BUFF and placed on the boss itself. Each tick damages the
 		// character that carries it, scaled by the tracked stack count.
-		EffectData DecayEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectTypeInt, effectOpts);
+		EffectData DecayEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		DecayEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager) {
 			// The per-stack value is a flat number plus spell power times the multiplier. It is
 			// then multiplied by currentStack, so damage grows in a straight line with the stacks.
