@@ -147,7 +147,6 @@ public class VoidZone : MonoBehaviour {
 
     public EffectData getVoidZoneEffect(Skill parentSkill, Character caster)
     {
-        Skill returnSkill = parentSkill;
 
         EffectData returnEffect;
 
@@ -156,7 +155,7 @@ public class VoidZone : MonoBehaviour {
         options.Add(UtilsManager.OPT_EFF_ISDISPELABLE, true);
         options.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 
-        returnEffect = UtilsManager.getGenericSkillEffect(returnSkill, EffectData.EffectType.Buff, options);
+        returnEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Buff, options);
 
         // Both values are percentages from the skill and are turned into fractions, e.g. 20
         // becomes 0.2.
