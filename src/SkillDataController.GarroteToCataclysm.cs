@@ -390,10 +390,6 @@ public partial class SkillDataController : MonoBehaviour
 
     public static void OnConsume_NightMare(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
     {
-        Skill skill = parentSkill;
-        // The enum is stored as an int and cast back below. The generic builder takes the
-        // EffectType.
-        int effectType = (int)EffectData.EffectType.Debuff;
         Dictionary<string, System.Object> options = new Dictionary<string, System.Object>();
         options.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
         options.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, false);
@@ -401,7 +397,7 @@ public partial class SkillDataController : MonoBehaviour
         options.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         options.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_FEAR");
         options.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_SLEEP);
-        EffectData NightMareEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectType, options);
+        EffectData NightMareEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Debuff, options);
         NightMareEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
             // The stun lasts exactly as long as the effect. Ending or removing it clears the flag,
@@ -437,8 +433,6 @@ public partial class SkillDataController : MonoBehaviour
     #region Buff
     public EffectData getArmorUpEffect(Skill parentSkill, Character caster)
     {
-        Skill skill = parentSkill;
-        int effectType = (int)EffectData.EffectType.Buff;
         Dictionary<string, System.Object> options = new Dictionary<string, System.Object>();
         // Being permanent, ArmorUp ends only through removal or dispel, and each end hands over to
         // Berzerk.
@@ -448,7 +442,7 @@ public partial class SkillDataController : MonoBehaviour
         options.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         options.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF_SHIELD");
         options.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_BUFF_SHIELD);
-        EffectData ArmorUpEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectType, options);
+        EffectData ArmorUpEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Buff, options);
         ArmorUpEffect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
 
@@ -474,8 +468,6 @@ public partial class SkillDataController : MonoBehaviour
 
     public EffectData getBerzerkEffect(Skill parentSkill, Character caster)
     {
-        Skill skill = parentSkill;
-        int effectType = (int)EffectData.EffectType.Buff;
         Dictionary<string, System.Object> options = new Dictionary<string, System.Object>();
         options.Add(UtilsManager.OPT_EFF_ISPERMANENT, true);
         options.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, true);
@@ -483,7 +475,7 @@ public partial class SkillDataController : MonoBehaviour
         options.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         options.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF");
         options.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_BUFF_SWORD_PURPLE);
-        EffectData BerzerkEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectType, options);
+        EffectData BerzerkEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Buff, options);
         // The damage and spell-power gains come with the resistance penalties below, and the end
         // handler reverses every one of them by the same amounts.
         float damageIncrease = 0.45f;
@@ -570,8 +562,6 @@ public partial class SkillDataController : MonoBehaviour
 
     public static void OnConsume_Shackle(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
     {
-        Skill skill = parentSkill;
-        int effectType = (int)EffectData.EffectType.Debuff;
         Dictionary<string, System.Object> options = new Dictionary<string, System.Object>();
         options.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
         options.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, false);
@@ -579,7 +569,7 @@ public partial class SkillDataController : MonoBehaviour
         options.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         options.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_FEAR_TWO");
         options.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_SOUL_FLOATY);
-        EffectData ShackleEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectType, options);
+        EffectData ShackleEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Debuff, options);
         ShackleEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
             // BaseEffectMulti is read live from the skill on both begin and end, and the shared
@@ -607,8 +597,6 @@ public partial class SkillDataController : MonoBehaviour
 
     public static void OnConsume_Empower(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
     {
-        Skill skill = parentSkill;
-        int effectType = (int)EffectData.EffectType.Buff;
         Dictionary<string, System.Object> options = new Dictionary<string, System.Object>();
         options.Add(UtilsManager.OPT_EFF_ISPERMANENT, true);
         options.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, false);
@@ -616,7 +604,7 @@ public partial class SkillDataController : MonoBehaviour
         options.Add(UtilsManager.OPT_EFF_ISTACKABLE, true);
         options.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF_DAMAGE");
         options.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_BUFF_SWORD_RED);
-        EffectData EmpowerEffect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType)effectType, options);
+        EffectData EmpowerEffect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Buff, options);
         EmpowerEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
             // Lowering attackSpeed here is treated as a buff. Empower is stackable, so each stack
