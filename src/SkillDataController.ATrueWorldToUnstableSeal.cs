@@ -234,7 +234,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_WeakenMuscle(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -243,7 +242,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_CHARACTER_SKULLCLOUD_PURPLE);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_SEVEN");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				character.isStunned = true;
@@ -286,7 +285,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_WeakenSpirit(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -295,7 +293,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_VIRUS_GREEN);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_EIGHT");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				// This changes a shared heal power multiplier rather than one on the character, so
@@ -337,7 +335,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public EffectData getRockSolidEffect(Skill parentSkill, Character caster)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 0;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -346,7 +343,7 @@ public partial class SkillDataController : MonoBehaviour
 			EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 			EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_EMPOWER_BROWN);
 			EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_EARTH_TWO");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				// Block and dodge rise by BaseEffectMulti as a fraction while resists rise by the
@@ -397,17 +394,13 @@ public partial class SkillDataController : MonoBehaviour
 		{
 			bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("attack");
 
-			Character Caster = caster;
-			List<Character> Targets = targets;
-			Skill ParentSkill = parentSkill;
-			BattleManager BattleManager = battleManager;
 			Dictionary<String, Object> DmgSkillOption = new Dictionary<string, object>()
 			{
 				{SkillDataController.OPT_DMG_CHARACTERSHAKE, true},
 				{SkillDataController.OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_FIRE_LONG_TWO"},
 				{SkillDataController.OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_HEAVY_IMPACT_FIRE},
 			};
-			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(Caster, Targets, ParentSkill, BattleManager, DmgSkillOption);
+			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, DmgSkillOption);
 
 			// This shuffles the skill's own target list in place, then walks it to pick the
 			// members to bleed.
@@ -431,10 +424,6 @@ public partial class SkillDataController : MonoBehaviour
 		{
 			bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("attack");
 
-			Character Caster = caster;
-			List<Character> Targets = targets;
-			Skill ParentSkill = parentSkill;
-			BattleManager BattleManager = battleManager;
 			Dictionary<String, Object> DmgSkillOption = new Dictionary<string, object>()
 			{
 				{SkillDataController.OPT_DMG_CHARACTERSHAKE, true},
@@ -443,7 +432,7 @@ public partial class SkillDataController : MonoBehaviour
 				{SkillDataController.OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_PHYSICAL_TWO"},
 				{SkillDataController.OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_PHYSICAL_IMPACT},
 			};
-			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(Caster, Targets, ParentSkill, BattleManager, DmgSkillOption);
+			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, DmgSkillOption);
 		}
 
 		// FREEZE MOUNTAIN BOSS
@@ -485,10 +474,6 @@ public partial class SkillDataController : MonoBehaviour
 			hammerTargets.Add(battleManager.getEnemyContaineByBossKey("ORRA_HAMMERSTONE").BossCharacterObj);
 
 
-			Character Caster = caster;
-			List<Character> Targets = hammerTargets;
-			Skill ParentSkill = parentSkill;
-			BattleManager BattleManager = battleManager;
 			Dictionary<String, Object> DmgSkillOption = new Dictionary<string, object>()
 			{
 				{SkillDataController.OPT_DMG_CHARACTERSHAKE, true},
@@ -497,7 +482,7 @@ public partial class SkillDataController : MonoBehaviour
 				{SkillDataController.OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_ICE_TWO"},
 				{SkillDataController.OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_HEAVY_IMPACT_ICE},
 			};
-			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(Caster, Targets, ParentSkill, BattleManager, DmgSkillOption);
+			SkillDataController.BEHAVIOUR_damageTargetBasedOnDamage(caster, hammerTargets, parentSkill, battleManager, DmgSkillOption);
 		}
 
 		// FREEZE MOUNTAIN BOSS
@@ -509,7 +494,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_ChilltoBone(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -518,7 +502,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_CHARACTER_MIST_BLUE);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_IMPACT_ICE_THREE");
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			// While a member holds this debuff, each tick hits any container whose boss is named
 			// "Orra Hammerstone" with ice damage, so several holders multiply that damage.
 			Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
@@ -578,7 +562,6 @@ public partial class SkillDataController : MonoBehaviour
 
 		public static void OnConsume_GazeIntoTheAbyss(Character consumer, Character caster, Skill parentSkill, int currentHealPower = 0)
 		{
-			Skill Skill = parentSkill;
 			int EFFECT_TYPE = 1;
 
 			Dictionary<String, Object> EffectOptions = new Dictionary<String, Object>();
@@ -589,7 +572,7 @@ public partial class SkillDataController : MonoBehaviour
 				EffectOptions.Add(UtilsManager.OPT_EFF_VFX_DISPEL, SpriteManager.SPM.VFX_COMMON_NEM_IMPACT);
 				EffectOptions.Add(UtilsManager.OPT_EFF_SFX_DISPEL, "ENEMY_IMPACT_NEM_MEDIUM");
 
-			EffectData Effect = UtilsManager.getGenericSkillEffect(Skill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
+			EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType) EFFECT_TYPE, EffectOptions);
 			Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
 			{
 				OtherGameDataController.currentHealPowerMulti -= parentSkill.BaseEffectMulti;

@@ -12,8 +12,6 @@ public partial class SkillDataController : MonoBehaviour
     /// </returns>
     public EffectData getShockTherapyEffect(Skill parentSkill, Character caster)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -28,7 +26,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_END, "ENEMY_LIGHTNING_FOUR"},
 
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
 
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
@@ -63,7 +61,6 @@ public partial class SkillDataController : MonoBehaviour
             Icon = parentSkill.Icon,
             duration = parentSkill.SecondaryEffectNumber
         };
-        int type = (int)EffectData.EffectType.Positive;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -73,7 +70,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISDISPELABLE, true},
             { UtilsManager.OPT_EFF_ISTACKABLE, false},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, EffectData.EffectType.Positive, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
             character.movementSpdMulti += parentSkill.SecondaryEffectMulti;
@@ -117,8 +114,6 @@ public partial class SkillDataController : MonoBehaviour
     /// </summary>
     public static EffectData getBerzerkPotionEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Positive;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -128,7 +123,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISDISPELABLE, false},
             { UtilsManager.OPT_EFF_ISTACKABLE, false},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Positive, opts);
 
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
@@ -151,11 +146,6 @@ public partial class SkillDataController : MonoBehaviour
     {
         bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_2");
 
-        var invoker = caster;
-        var damagedTargets = targets;
-        var skilldata = parentSkill;
-        var btlMNGR = battleManager;
-
         Dictionary<string, object> options = new Dictionary<string, object>
         {
             { OPT_DMG_ISNOTICIBALE, false },
@@ -164,7 +154,7 @@ public partial class SkillDataController : MonoBehaviour
             { OPT_DMG_SFX_ONHIT, "ENEMY_IMPACT_PUNCH_FOUR"},
             { OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_IMPACT_HIT_EXPLOSION_NEMESIS},
         };
-        BEHAVIOUR_damageTargetBasedOnDamage(invoker, damagedTargets, skilldata, btlMNGR, options);
+        BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, options);
     }
     public static void OnCast_StealEssence(Character caster, List<Character> targets, Skill parentSkill, BattleManager battleManager, EnemyContainer bossContainer)
     {
@@ -222,8 +212,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getTimeLockEffect(Character caster, Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -236,7 +224,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_TICK, "ENEMY_ICE_DOT_SHORT"},
             { UtilsManager.OPT_EFF_VFX_TICK, SpriteManager.SPM.VFX_COMMON_ICE_IMPACT},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
 
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
@@ -280,8 +268,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getLightningNovaEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -291,7 +277,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISDISPELABLE, true},
             { UtilsManager.OPT_EFF_ISTACKABLE, false},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
             // Crit chance is lowered by BaseEffectMulti, and the same amount is restored at end.
@@ -361,8 +347,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getFreezingChargeEffect(Skill parentSkill, Character caster)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -375,7 +359,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_CHARACTER_LIGHTNING_CHARGE_ICE},
             { UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_DEBUFF_ICE_TWO"},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
             // Each tick deals spell power times BaseEffectMulti as lightning damage. The ice burst
@@ -516,8 +500,6 @@ public partial class SkillDataController : MonoBehaviour
     }  
     public EffectData getNoMagicEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -529,7 +511,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_SILENCE_TWO"},
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_DEBUFF_DANGER_BROWN},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
         };
@@ -558,8 +540,6 @@ public partial class SkillDataController : MonoBehaviour
     /// </summary>
     public EffectData getHyperDriveEffect(Skill parentSkill)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -571,7 +551,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_BEGIN, "ENEMY_BUFF_DAMAGE_TWO"},
             { UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_BUFF_SWORD_PURPLE},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
         Effect.OnBeginEffect += delegate (Character character, List<EnemyContainer> enemies, List<Character> characters, BattleManager battleManager, EffectData effect)
         {
             character.attackSpeed -= 0.4f;
@@ -588,11 +568,6 @@ public partial class SkillDataController : MonoBehaviour
     {
         bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_1");
 
-        var invoker = caster;
-        var damagedTargets = targets;
-        var skilldata = parentSkill;
-        var btlMNGR = battleManager;
-
         Dictionary<string, object> options = new Dictionary<string, object>
         {
             { OPT_DMG_CHARACTERSHAKE, true },
@@ -601,7 +576,7 @@ public partial class SkillDataController : MonoBehaviour
             { OPT_DMG_SFX_ONHIT, "ENEMY_HEAL_FIVE"},
             { OPT_DMG_VFX_ONHIT, SpriteManager.SPM.VFX_COMMON_CHARACTER_HEAL_PURPLE_BURST},
         };
-        BEHAVIOUR_damageTargetBasedOnDamage(invoker,damagedTargets,skilldata, btlMNGR, options);
+        BEHAVIOUR_damageTargetBasedOnDamage(caster, targets, parentSkill, battleManager, options);
     }    
     /// <summary>
     ///     Each target randomly gets damage or healing over time; at most two targets get the damage.
@@ -615,22 +590,21 @@ public partial class SkillDataController : MonoBehaviour
     {
         bossContainer.ModelCreated.GetComponent<Animator>().SetTrigger("skill_2");
 
-        int countHeal = 0;
+        int countDamage = 0;
         foreach (var target in parentSkill.targets)
         {
             // Each target has a 50% chance to roll damage instead of healing, before the cap of
             // two applies.
             bool isDebuff = Random.value < 0.5f;
-            // Despite its name, countHeal counts damage rolls. Once two targets have rolled
-            // damage, every later target is forced to heal, so at most two are damaged however
-            // many targets there are.
-            if (isDebuff && countHeal == 2)
+            // Once two targets have rolled damage, every later target is forced to heal, so at
+            // most two are damaged however many targets there are.
+            if (isDebuff && countDamage == 2)
             {
                 isDebuff = false;
             }
             if (isDebuff)
             {
-                countHeal++;
+                countDamage++;
             }
             target.AddOngoingEffect(SDM.getUnholyMagicEffect(parentSkill, caster,isDebuff), false);
 
@@ -645,8 +619,6 @@ public partial class SkillDataController : MonoBehaviour
     }
     public EffectData getUnholyMagicEffect(Skill parentSkill, Character caster,bool isDebuff)
     {
-        Skill skillData = parentSkill;
-        int type = (int)EffectData.EffectType.Negative;
 
         //COnstruct effect dictionary
         Dictionary<string, object> opts = new Dictionary<string, object>
@@ -658,7 +630,7 @@ public partial class SkillDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_SFX_TICK, isDebuff ? "ENEMY_IMPACT_NEM_SMALL" : "ENEMY_HEAL_SHORT"},
             { UtilsManager.OPT_EFF_VFX_TICK, isDebuff? SpriteManager.SPM.VFX_COMMON_NEM_IMPACT : SpriteManager.SPM.VFX_COMMON_LIFE_IMPACT},
         };
-        EffectData Effect = UtilsManager.getGenericSkillEffect(skillData, (EffectData.EffectType)type, opts);
+        EffectData Effect = UtilsManager.getGenericSkillEffect(parentSkill, EffectData.EffectType.Negative, opts);
 
         Effect.OnTick += delegate (Character character, EffectData effect, BattleManager battleManager)
         {
