@@ -10,12 +10,8 @@ using UnityEngine.UI;
 public class CastBar : MonoBehaviour
 {
     public float progress;
-    /// <summary>
-    /// Despite its name, this accumulates elapsed seconds. timeLeftInverse holds the remaining
-    /// seconds, rounded to 0.1 to match the F1 display.
-    /// </summary>
-    float timeLeft;
-    float timeLeftInverse;
+    float timeElapsed;
+    float timeRemaining;
 
     public Text timeLeftText;
     public Text interruptText;
@@ -108,7 +104,7 @@ public class CastBar : MonoBehaviour
         else
         {
             SkillFillbar.fillAmount = progress;
-            timeLeftText.text = string.Format("{0:F1}", timeLeftInverse);
+            timeLeftText.text = string.Format("{0:F1}", timeRemaining);
         }
     }
 
@@ -153,8 +149,8 @@ public class CastBar : MonoBehaviour
         SkillImage.sprite = skill.Icon;
 
         // Starting at one frame's deltaTime puts the countdown one frame ahead.
-        timeLeft = Time.deltaTime;
-        timeLeftInverse = castTime;
+        timeElapsed = Time.deltaTime;
+        timeRemaining = castTime;
         // Example: a 2 s cast gives a rate of 0.5 per second. A castTime of 0 gives an infinite
         // rate, so the loop ends after its first frame.
         float rate = 1f / castTime;
@@ -166,7 +162,7 @@ public class CastBar : MonoBehaviour
             BattleManager.BattlePartyPositionManager.MoveCharacter(attachedCharacter, 0, false);
         }
 
-        while (progress <= 1 && timeLeftInverse >= 0)
+        while (progress <= 1 && timeRemaining >= 0)
         {
             // check if any other boss is casting conflicting skill
             bool shouldWait = false;
@@ -192,9 +188,9 @@ public class CastBar : MonoBehaviour
             {
                 // Nothing advances while waiting, so each pause lengthens the real cast time.
                 progress += rate * Time.deltaTime;
-                timeLeft += Time.deltaTime;
-                timeLeftInverse = castTime - timeLeft;
-                timeLeftInverse = Mathf.Round(timeLeftInverse * 10.0f) / 10.0f;
+                timeElapsed += Time.deltaTime;
+                timeRemaining = castTime - timeElapsed;
+                timeRemaining = Mathf.Round(timeRemaining * 10.0f) / 10.0f;
             }
             yield return null;
         }
@@ -303,8 +299,8 @@ public class CastBar : MonoBehaviour
         skillName.text = skill.SkillName;
         SkillImage.sprite = skill.Icon;
 
-        timeLeft = Time.deltaTime;
-        timeLeftInverse = castTime;
+        timeElapsed = Time.deltaTime;
+        timeRemaining = castTime;
         float rate = 1f / castTime;
         progress = 1;
         if (isVisible) CanvasGroup.alpha = 1;
@@ -319,9 +315,9 @@ public class CastBar : MonoBehaviour
             // below 0.
             int numTicksLeft = Mathf.FloorToInt(progress * castTime);
             progress -= rate * Time.deltaTime;
-            timeLeft += Time.deltaTime;
-            timeLeftInverse = castTime - timeLeft;
-            timeLeftInverse = Mathf.Round(timeLeftInverse * 10.0f) / 10.0f;
+            timeElapsed += Time.deltaTime;
+            timeRemaining = castTime - timeElapsed;
+            timeRemaining = Mathf.Round(timeRemaining * 10.0f) / 10.0f;
             if (Mathf.FloorToInt(progress * castTime) < numTicksLeft)
             {
                 // out of mana interrupt
@@ -355,9 +351,9 @@ public class CastBar : MonoBehaviour
     /// </summary>
     public IEnumerator attack(Character character)
     {
-        timeLeft = Time.deltaTime;
+        timeElapsed = Time.deltaTime;
         var attackSpeed = character.getTotalAttackSpeed();
-        timeLeftInverse = attackSpeed;
+        timeRemaining = attackSpeed;
         float rate = 1f / attackSpeed;
         progress = 0;
 
@@ -395,10 +391,10 @@ public class CastBar : MonoBehaviour
             if (!character.isStunned && !character.isFeared && character.canAttack && !character.isCasting)
             {
                 progress += rate * Time.deltaTime;
-                timeLeft += Time.deltaTime;
+                timeElapsed += Time.deltaTime;
             }
-            timeLeftInverse = attackSpeed - timeLeft;
-            timeLeftInverse = Mathf.Round(timeLeftInverse * 10.0f) / 10.0f;
+            timeRemaining = attackSpeed - timeElapsed;
+            timeRemaining = Mathf.Round(timeRemaining * 10.0f) / 10.0f;
             yield return null;
         }
         // Reports one hit per attackTimes, and only the last passes true. An attackTimes of 0
