@@ -2867,20 +2867,18 @@ public class BattleManager : MonoBehaviour
             }
         }
 
-        // Despite its name, disallowed is true when no disabled phase is active. Any active
-        // disabled phase blocks the skill.
-        bool disallowed = true;
+        bool notDisabled = true;
 
         foreach (string disallowedPhaseKey in skill.disabledPhase)
         {
             if (bossDifficultyData.phaseExists(disallowedPhaseKey))
             {
-                disallowed = false;
+                notDisabled = false;
                 break;
             }
 
         }
-        return (allowed && disallowed);
+        return (allowed && notDisabled);
     }
 
     //Enemy AI target selection
