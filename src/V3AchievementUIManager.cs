@@ -347,11 +347,10 @@ public class V3AchievementUIManager : MonoBehaviour
 
         // Tags render as "( Perfect, Chaos )". Nothing is shown when the list is empty.
         SelectedAchievementMicroCopy.text = string.Empty;
-        // Despite its name, true means at least one tag has already been written.
-        bool isFirstCopy = false;
+        bool hasWrittenCopy = false;
         foreach (Achievement.AchievementMicroCopy copy in currentlySelectedAchievement.microCopy)
         {
-            if (isFirstCopy == true)
+            if (hasWrittenCopy == true)
             {
                 this.SelectedAchievementMicroCopy.text += ", ";
             }
@@ -361,10 +360,10 @@ public class V3AchievementUIManager : MonoBehaviour
             }
 
             this.SelectedAchievementMicroCopy.text += String.Format("{0}", getAchievementMicroCopyByTag(copy));
-            isFirstCopy = true;
+            hasWrittenCopy = true;
         }
 
-        if (isFirstCopy == true)
+        if (hasWrittenCopy == true)
         {
             this.SelectedAchievementMicroCopy.text += " )";
         }
