@@ -406,7 +406,7 @@ public class V3AchievementUIManager : MonoBehaviour
             {
                 // The base attribute is deep-cloned so setting per-achievement texts and refId
                 // does not alter the shared base.
-                ArtifactAttribute Attribute = (ArtifactAttribute)PlayerDataController.DeepClone(
+                ArtifactAttribute Attribute = PlayerDataController.DeepClone(
                         AttributesManager.ATRM.getBaseAttributByType(attr.attriubteType)
                     );
                 Attribute.preText = attr.preText;
