@@ -585,9 +585,8 @@ public class DepthDataManager : MonoBehaviour
     private static float DEPTH_EFFFECT_DROP_RATE = 0.05f;
     public static void OnBossModification_DepthLevel(EffectData effect, BattleManager battleManager, Character BossCharacterObj, Boss BossObj)
     {
-        // Despite its name, modHealth scales damage by the damage rate, not by health.
-        var modHealth = 1f + effect.currentStack * DEPTH_BOSS_BASE_DAMAGE_PER_LEVEL;
-        BossCharacterObj.baseDamage = BossCharacterObj.baseDamage * modHealth;
+        var modDamage = 1f + effect.currentStack * DEPTH_BOSS_BASE_DAMAGE_PER_LEVEL;
+        BossCharacterObj.baseDamage = BossCharacterObj.baseDamage * modDamage;
 
         var modSpellPower = 1f + effect.currentStack * DEPTH_BOSS_BASE_SPELLPOWER_PER_LEVEL;
         BossCharacterObj.baseSpellPower = Mathf.RoundToInt(BossCharacterObj.baseSpellPower * modSpellPower);
