@@ -808,20 +808,18 @@ public class TrioPortal : MonoBehaviour
                 portalDifficulty.suggestedLevel = GlobalConfigManager.TRIO_QUEST_1_LEVEL;
                 generatedLevel.Difficulties = new LevelDifficultyData[] { portalDifficulty };
 
-                // The variable name is reused from the other portals. The boss loaded is the one
-                // given by the key.
-                Boss SkeletonKing = getTrioPortalMonster("TOLMON");
-                SkeletonKing.Difficulties[0].BaseHealth = 340000;
-                SkeletonKing.Difficulties[0].PhysicalDmg = 600;
-                SkeletonKing.Difficulties[0].BaseSpellPower = 2285;
-                SkeletonKing.Difficulties[0].PhysicalResist = 0;
-                SkeletonKing.Difficulties[0].FireResist = 5;
-                SkeletonKing.Difficulties[0].IceResist = 5;
-                SkeletonKing.Difficulties[0].LightningResist = 5;
-                SkeletonKing.Difficulties[0].NemesisResist = 0;
-                SkeletonKing.Difficulties[0].BaseDodgeChance = 0;
-                SkeletonKing.Difficulties[0].BaseBlockhance = 0.02f;
-                portalBosses.Add(SkeletonKing);
+                Boss Tolmon = getTrioPortalMonster("TOLMON");
+                Tolmon.Difficulties[0].BaseHealth = 340000;
+                Tolmon.Difficulties[0].PhysicalDmg = 600;
+                Tolmon.Difficulties[0].BaseSpellPower = 2285;
+                Tolmon.Difficulties[0].PhysicalResist = 0;
+                Tolmon.Difficulties[0].FireResist = 5;
+                Tolmon.Difficulties[0].IceResist = 5;
+                Tolmon.Difficulties[0].LightningResist = 5;
+                Tolmon.Difficulties[0].NemesisResist = 0;
+                Tolmon.Difficulties[0].BaseDodgeChance = 0;
+                Tolmon.Difficulties[0].BaseBlockhance = 0.02f;
+                portalBosses.Add(Tolmon);
 
                 generatedLevel.OnAcquireMaterialEvent += delegate (Level.DifficultyData difficulty)
                 {
@@ -840,22 +838,22 @@ public class TrioPortal : MonoBehaviour
                 portalDifficulty.suggestedLevel = GlobalConfigManager.TRIO_QUEST_2_LEVEL;
                 generatedLevel.Difficulties = new LevelDifficultyData[] { portalDifficulty };
 
-                Boss rogueTank = getTrioPortalMonster("MIRROR_BERZERKER");
-                rogueTank.characterType = OtherGameDataController.CharacterType.ROGUE_BERZERKER;
-                rogueTank.Difficulties[0].BaseHealth = 320100;
-                rogueTank.Difficulties[0].PhysicalDmg = 360;
-                rogueTank.Difficulties[0].BaseSpellPower = 2085;
-                rogueTank.Difficulties[0].PhysicalResist = 0;
-                rogueTank.Difficulties[0].FireResist = 0;
-                rogueTank.Difficulties[0].IceResist = 0;
-                rogueTank.Difficulties[0].LightningResist = 0;
-                rogueTank.Difficulties[0].NemesisResist = 0;
-                rogueTank.Difficulties[0].BaseDodgeChance = 0;
-                rogueTank.Difficulties[0].BaseBlockhance = 0;
-                rogueTank.Difficulties[0].SkillList = new List<string>() { "MIRRORED_CHAOS_STRIKE", "HEMORRHAGE" };
+                Boss rogueBerzerker = getTrioPortalMonster("MIRROR_BERZERKER");
+                rogueBerzerker.characterType = OtherGameDataController.CharacterType.ROGUE_BERZERKER;
+                rogueBerzerker.Difficulties[0].BaseHealth = 320100;
+                rogueBerzerker.Difficulties[0].PhysicalDmg = 360;
+                rogueBerzerker.Difficulties[0].BaseSpellPower = 2085;
+                rogueBerzerker.Difficulties[0].PhysicalResist = 0;
+                rogueBerzerker.Difficulties[0].FireResist = 0;
+                rogueBerzerker.Difficulties[0].IceResist = 0;
+                rogueBerzerker.Difficulties[0].LightningResist = 0;
+                rogueBerzerker.Difficulties[0].NemesisResist = 0;
+                rogueBerzerker.Difficulties[0].BaseDodgeChance = 0;
+                rogueBerzerker.Difficulties[0].BaseBlockhance = 0;
+                rogueBerzerker.Difficulties[0].SkillList = new List<string>() { "MIRRORED_CHAOS_STRIKE", "HEMORRHAGE" };
                 Skill MIRRORED_CHAOS_STRIKE = SkillDataController.SDM.getSkillByKey("MIRRORED_CHAOS_STRIKE");
                 Skill HEMORRHAGE = SkillDataController.SDM.getSkillByKey("HEMORRHAGE");
-                rogueTank.Difficulties[0].SkillListObj = new List<Skill>() { MIRRORED_CHAOS_STRIKE, HEMORRHAGE };
+                rogueBerzerker.Difficulties[0].SkillListObj = new List<Skill>() { MIRRORED_CHAOS_STRIKE, HEMORRHAGE };
 
                 Boss rogueHealer = getTrioPortalMonster("MIRROR_HEALER");
                 rogueHealer.characterType = OtherGameDataController.CharacterType.ROGUE_HEALER;
@@ -925,7 +923,7 @@ public class TrioPortal : MonoBehaviour
                     }
                 };
 
-                portalBosses.Add(rogueTank);
+                portalBosses.Add(rogueBerzerker);
                 portalBosses.Add(rogueHealer);
 
                 //artifacts
@@ -1032,21 +1030,21 @@ public class TrioPortal : MonoBehaviour
                 portalDifficulty.suggestedLevel = GlobalConfigManager.TRIO_QUEST_4_LEVEL;
                 generatedLevel.Difficulties = new LevelDifficultyData[] { portalDifficulty };
 
-                Boss rogueTank = getTrioPortalMonster("MIRROR_BERZERKER");
-                rogueTank.characterType = OtherGameDataController.CharacterType.ROGUE_BERZERKER;
-                rogueTank.Difficulties[0].BaseHealth = 441000;
-                rogueTank.Difficulties[0].PhysicalDmg = 360;
-                rogueTank.Difficulties[0].BaseSpellPower = 2085;
-                rogueTank.Difficulties[0].PhysicalResist = 0;
-                rogueTank.Difficulties[0].FireResist = 0;
-                rogueTank.Difficulties[0].IceResist = 0;
-                rogueTank.Difficulties[0].LightningResist = 0;
-                rogueTank.Difficulties[0].NemesisResist = 0;
-                rogueTank.Difficulties[0].BaseDodgeChance = 0;
-                rogueTank.Difficulties[0].BaseBlockhance = 0;
-                rogueTank.Difficulties[0].SkillList = new List<string>() { "DEMORALIZING_SHOUT" };
+                Boss rogueBerzerker = getTrioPortalMonster("MIRROR_BERZERKER");
+                rogueBerzerker.characterType = OtherGameDataController.CharacterType.ROGUE_BERZERKER;
+                rogueBerzerker.Difficulties[0].BaseHealth = 441000;
+                rogueBerzerker.Difficulties[0].PhysicalDmg = 360;
+                rogueBerzerker.Difficulties[0].BaseSpellPower = 2085;
+                rogueBerzerker.Difficulties[0].PhysicalResist = 0;
+                rogueBerzerker.Difficulties[0].FireResist = 0;
+                rogueBerzerker.Difficulties[0].IceResist = 0;
+                rogueBerzerker.Difficulties[0].LightningResist = 0;
+                rogueBerzerker.Difficulties[0].NemesisResist = 0;
+                rogueBerzerker.Difficulties[0].BaseDodgeChance = 0;
+                rogueBerzerker.Difficulties[0].BaseBlockhance = 0;
+                rogueBerzerker.Difficulties[0].SkillList = new List<string>() { "DEMORALIZING_SHOUT" };
                 Skill DEMORALIZING_SHOUT = SkillDataController.SDM.getSkillByKey("DEMORALIZING_SHOUT");
-                rogueTank.Difficulties[0].SkillListObj = new List<Skill>() { DEMORALIZING_SHOUT};
+                rogueBerzerker.Difficulties[0].SkillListObj = new List<Skill>() { DEMORALIZING_SHOUT};
 
                 Boss rogueHealer = getTrioPortalMonster("MIRROR_HEALER");
                 rogueHealer.characterType = OtherGameDataController.CharacterType.ROGUE_HEALER;
@@ -1091,7 +1089,7 @@ public class TrioPortal : MonoBehaviour
 
                 };
 
-                portalBosses.Add(rogueTank);
+                portalBosses.Add(rogueBerzerker);
                 portalBosses.Add(rogueHealer);
 
                 //artifacts
@@ -1200,18 +1198,18 @@ public class TrioPortal : MonoBehaviour
                portalDifficulty.suggestedLevel = GlobalConfigManager.TRIO_QUEST_1_LEVEL;
                generatedLevel.Difficulties = new LevelDifficultyData[] { portalDifficulty };
 
-               Boss SkeletonKing = getTrioPortalMonster("CASSANDRA");
-               SkeletonKing.Difficulties[0].BaseHealth = 340000;
-               SkeletonKing.Difficulties[0].PhysicalDmg = 600;
-               SkeletonKing.Difficulties[0].BaseSpellPower = 2285;
-               SkeletonKing.Difficulties[0].PhysicalResist = 0;
-               SkeletonKing.Difficulties[0].FireResist = 5;
-               SkeletonKing.Difficulties[0].IceResist = 5;
-               SkeletonKing.Difficulties[0].LightningResist = 5;
-               SkeletonKing.Difficulties[0].NemesisResist = 0;
-               SkeletonKing.Difficulties[0].BaseDodgeChance = 0;
-               SkeletonKing.Difficulties[0].BaseBlockhance = 0.02f;
-               portalBosses.Add(SkeletonKing);
+               Boss Cassandra = getTrioPortalMonster("CASSANDRA");
+               Cassandra.Difficulties[0].BaseHealth = 340000;
+               Cassandra.Difficulties[0].PhysicalDmg = 600;
+               Cassandra.Difficulties[0].BaseSpellPower = 2285;
+               Cassandra.Difficulties[0].PhysicalResist = 0;
+               Cassandra.Difficulties[0].FireResist = 5;
+               Cassandra.Difficulties[0].IceResist = 5;
+               Cassandra.Difficulties[0].LightningResist = 5;
+               Cassandra.Difficulties[0].NemesisResist = 0;
+               Cassandra.Difficulties[0].BaseDodgeChance = 0;
+               Cassandra.Difficulties[0].BaseBlockhance = 0.02f;
+               portalBosses.Add(Cassandra);
 
                generatedLevel.OnAcquireMaterialEvent += delegate (Level.DifficultyData difficulty)
                {
@@ -1697,35 +1695,33 @@ public class TrioPortal : MonoBehaviour
                 };
                 portalBosses.Add(MINDLESS_GOLEM);
 
-               // Despite the variable name, this is the second golem, built from MINDLESS_GOLEM
-               // with hue shift 100.
-               Boss WARDEN_2 = getTrioPortalMonster("MINDLESS_GOLEM", 100, false);
-               WARDEN_2.BossName = "Edwin's Golem";
-               WARDEN_2.enemyPosition = Boss.Position.Right;
-               WARDEN_2.Difficulties[0].BaseHealth = 580400;
-               WARDEN_2.Difficulties[0].PhysicalDmg = 1;
+               Boss MINDLESS_GOLEM_2 = getTrioPortalMonster("MINDLESS_GOLEM", 100, false);
+               MINDLESS_GOLEM_2.BossName = "Edwin's Golem";
+               MINDLESS_GOLEM_2.enemyPosition = Boss.Position.Right;
+               MINDLESS_GOLEM_2.Difficulties[0].BaseHealth = 580400;
+               MINDLESS_GOLEM_2.Difficulties[0].PhysicalDmg = 1;
                // doesAttack is false, so this golem never auto-attacks. PhysicalDmg 1 has no use
                // without attacks.
-               WARDEN_2.doesAttack = false;
-               WARDEN_2.Difficulties[0].BaseSpellPower = 2085;
-               WARDEN_2.Difficulties[0].PhysicalResist = 5;
-               WARDEN_2.Difficulties[0].FireResist = 0;
-               WARDEN_2.Difficulties[0].IceResist = 0;
-               WARDEN_2.Difficulties[0].LightningResist = 0;
-               WARDEN_2.Difficulties[0].NemesisResist = 0;
-               WARDEN_2.Difficulties[0].BaseDodgeChance = 0;
-               WARDEN_2.Difficulties[0].BaseBlockhance = 0.01f;
+               MINDLESS_GOLEM_2.doesAttack = false;
+               MINDLESS_GOLEM_2.Difficulties[0].BaseSpellPower = 2085;
+               MINDLESS_GOLEM_2.Difficulties[0].PhysicalResist = 5;
+               MINDLESS_GOLEM_2.Difficulties[0].FireResist = 0;
+               MINDLESS_GOLEM_2.Difficulties[0].IceResist = 0;
+               MINDLESS_GOLEM_2.Difficulties[0].LightningResist = 0;
+               MINDLESS_GOLEM_2.Difficulties[0].NemesisResist = 0;
+               MINDLESS_GOLEM_2.Difficulties[0].BaseDodgeChance = 0;
+               MINDLESS_GOLEM_2.Difficulties[0].BaseBlockhance = 0.01f;
                Skill BREAK_WEAPONS = SkillDataController.SDM.getSkillByKey("BREAK_WEAPONS");
                Skill SILENT = SkillDataController.SDM.getSkillByKey("SILENT");
-               WARDEN_2.Difficulties[0].SkillList = new List<string>() { "BREAK_WEAPONS", "SILENT"};
-               WARDEN_2.Difficulties[0].SkillListObj = new List<Skill>() { BREAK_WEAPONS, SILENT };
-               WARDEN_2.Difficulties[0].OnPreEngage += delegate (Character character, BattleManager battleManager, MonsterModSaveAttribute modSaveAttribute)
+               MINDLESS_GOLEM_2.Difficulties[0].SkillList = new List<string>() { "BREAK_WEAPONS", "SILENT"};
+               MINDLESS_GOLEM_2.Difficulties[0].SkillListObj = new List<Skill>() { BREAK_WEAPONS, SILENT };
+               MINDLESS_GOLEM_2.Difficulties[0].OnPreEngage += delegate (Character character, BattleManager battleManager, MonsterModSaveAttribute modSaveAttribute)
                {
                 };
 
                // Same rule as the first golem's death handler, so the two golems can die in either
                // order.
-               WARDEN_2.Difficulties[0].OnDeath += delegate (Character character, BattleManager battleManager, MonsterModSaveAttribute modSaveAttribute)
+               MINDLESS_GOLEM_2.Difficulties[0].OnDeath += delegate (Character character, BattleManager battleManager, MonsterModSaveAttribute modSaveAttribute)
                 {
                    bool removeDivineProtection = true;
 
@@ -1752,7 +1748,7 @@ public class TrioPortal : MonoBehaviour
 
                     }
                 };
-                portalBosses.Add(WARDEN_2);
+                portalBosses.Add(MINDLESS_GOLEM_2);
 
                // The environmental list is replaced with HEALTH_LINK before the shared loop adds
                // the Mindlessness curse.
