@@ -48,7 +48,6 @@ public class SpriteScaler : MonoBehaviour {
 
         // keeping aspect ratio of the sprite to not stretch it
         if (keepAspect){
-            Vector2 objectSizeRatio = new Vector2(spriteWidth / spriteHeight, spriteHeight / spriteWidth);
             //the new scale based on the width-thing
             if (camWidth / spriteWidth > camHeight / spriteHeight){
                 sizeResult.x = camWidth / spriteWidth;
