@@ -292,8 +292,8 @@ public partial class ArtifactDataController : MonoBehaviour
 
 
         OtherGameDataController.currentHealPowerMulti +=         ((MeekCunningHealpowerDelta / 100f) * numOfUncommonEquipped);
-        OtherGameDataController.expMulti +=                      (((float)(MeekCunningExpDelta) / 100f) * numOfUncommonEquipped);
-        OtherGameDataController.goldMulti +=                     (((float)(MeekCunningGoldDelta) / 100f) * numOfUncommonEquipped);
+        OtherGameDataController.expMulti +=                      ((MeekCunningExpDelta / 100f) * numOfUncommonEquipped);
+        OtherGameDataController.goldMulti +=                     ((MeekCunningGoldDelta / 100f) * numOfUncommonEquipped);
 
         // Resistances are added in their raw units, not divided by 100 like the multipliers above.
         InitalStatsDataController.ISM.TankFireResistance += MeekCunningAllResistDelta;
