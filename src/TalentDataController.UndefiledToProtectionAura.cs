@@ -41,7 +41,7 @@ public partial class TalentDataController : MonoBehaviour
     {
         // The quality bonus is a percentage. For example, 5% at quality 2 adds 0.1 to the
         // multiplier.
-        OtherGameDataController.currentHealPowerMulti += ((float)StrengthenQualityIncrease / 100f) * (float)parentTalent.quality;
+        OtherGameDataController.currentHealPowerMulti += (StrengthenQualityIncrease / 100f) * (float)parentTalent.quality;
     }
 
     // ==============================================================================
@@ -58,7 +58,7 @@ public partial class TalentDataController : MonoBehaviour
 
     public static void OnQualityLearnPathOfLight(List<Character> characters, Talent parentTalent, int totallevel, int totalMasteryLevel)
     {
-        SkillDataController.SDM.getSkillByKey("LESSER_HEAL", false).EffectNumberMulit += (float)PathOfLightQualityIncrease / 100f * (float)parentTalent.quality;
+        SkillDataController.SDM.getSkillByKey("LESSER_HEAL", false).EffectNumberMulit += PathOfLightQualityIncrease / 100f * (float)parentTalent.quality;
     }
 
     // ==============================================================================
