@@ -16,14 +16,12 @@ public partial class TalentDataController : MonoBehaviour
     //returns a portion of the damage back to the character with the aura
     public static EffectData getEnemyDecayAuraEffect(Skill skill, Character caster)
     {
-        Skill tSkill = skill;
-        int val = (int)EffectData.EffectType.Debuff;
         EffectData effect;
         var flagSettingDictionary = new Dictionary<string, object> { { UtilsManager.OPT_EFF_ISPERMANENT, true }, { UtilsManager.OPT_EFF_TRACKSTACKSTGT, false }
             , { UtilsManager.OPT_EFF_ISDISPELABLE, false }, { UtilsManager.OPT_EFF_ISTACKABLE, false } };
 
 
-        effect = UtilsManager.getGenericSkillEffect(tSkill, (EffectData.EffectType)val, flagSettingDictionary);
+        effect = UtilsManager.getGenericSkillEffect(skill, EffectData.EffectType.Debuff, flagSettingDictionary);
         effect.OnTick += (character, activeEffect, battleManager) =>
         {
             DamageData damageData = new DamageData();
@@ -512,7 +510,6 @@ public partial class TalentDataController : MonoBehaviour
             Key = "VOODOO_MAGIC",
             Icon = effectIcon
         };
-        int effectType = (int)EffectData.EffectType.Buff;
 
         EffectData effect;
 
@@ -520,7 +517,7 @@ public partial class TalentDataController : MonoBehaviour
             { UtilsManager.OPT_EFF_ISTACKABLE, false }, { UtilsManager.OPT_EFF_SFX_END, "CHARACTER_VOODOO_MAGIC" },
             { UtilsManager.OPT_EFF_VFX_END, SpriteManager.SPM.VFX_CHARACTER_VOODOO_MAGIC } };
 
-        effect = UtilsManager.getGenericSkillEffect(skill, (EffectData.EffectType) effectType, flagSettingDictionary);
+        effect = UtilsManager.getGenericSkillEffect(skill, EffectData.EffectType.Buff, flagSettingDictionary);
         return effect;
 
     }
