@@ -175,9 +175,6 @@ public partial class TalentDataController : MonoBehaviour {
             useImgResourcePath = true
         };
 
-        // The enum is cast to int and then back to EffectType. The resulting value is still Buff.
-        int effType = (int)EffectData.EffectType.Buff;
-
         Dictionary<string, object> optionalEffect = new Dictionary<string, object>
             {
                 {UtilsManager.OPT_EFF_ISPERMANENT, true },
@@ -186,7 +183,7 @@ public partial class TalentDataController : MonoBehaviour {
                 {UtilsManager.OPT_EFF_ISTACKABLE, false }
             };
 
-        EffectData onGoingEffect = UtilsManager.getGenericSkillEffect(effectParentSkill, (EffectData.EffectType)effType, optionalEffect);
+        EffectData onGoingEffect = UtilsManager.getGenericSkillEffect(effectParentSkill, EffectData.EffectType.Buff, optionalEffect);
 
         Skill baseSkill = SkillDataController.SDM.getSkillByKey("CLEANSING_RAY");
         float effectIncrease = baseSkill.EffectNumberMulit;
