@@ -190,8 +190,7 @@ public partial class TalentDataController : MonoBehaviour
         // This throwaway skill carries the talent's key, so the effect can later be found and
         // removed by that key when the channel ends.
         Skill ParentSkill = new Skill() { SkillName = parentTalent.TalentName, Key = parentTalent.Key, useImgResourcePath = true };
-        int effType = (int)EffectData.EffectType.Buff;
-        EffectData playThroughEffect = UtilsManager.getGenericSkillEffect(ParentSkill, (EffectData.EffectType)effType,
+        EffectData playThroughEffect = UtilsManager.getGenericSkillEffect(ParentSkill, EffectData.EffectType.Buff,
                                      new Dictionary<string, object>() {
         { UtilsManager.OPT_EFF_ISPERMANENT, true },
         { UtilsManager.OPT_EFF_TRACKSTACKSTGT, false },
