@@ -153,9 +153,8 @@ public partial class ArtifactDataController : MonoBehaviour{
 
         Skill curSkill = new Skill { SkillName = "Fallen Flames", Key = "FALLEN_FLAMES", Icon = artifact.Icon };
 
-        int effectTypeInt = (int)EffectData.EffectType.DamageOverTime;
         // Permanent DoT placed on the tank; each tick burns the tank and every boss.
-        EffectData fallenFlamesEffect = UtilsManager.getGenericSkillEffect(curSkill, (EffectData.EffectType)effectTypeInt, new Dictionary<string, System.Object>
+        EffectData fallenFlamesEffect = UtilsManager.getGenericSkillEffect(curSkill, EffectData.EffectType.DamageOverTime, new Dictionary<string, System.Object>
         {
             { UtilsManager.OPT_EFF_ISPERMANENT, true },
             { UtilsManager.OPT_EFF_TRACKSTACKSTGT, true },
@@ -215,8 +214,7 @@ public partial class ArtifactDataController : MonoBehaviour{
 
         Skill curSkill = new Skill { SkillName = "Fallen Flames", Key = "FALLEN_FLAMES", Icon = artifact.Icon };
 
-        int effectTypeInt = (int)EffectData.EffectType.DamageOverTime;
-        EffectData fallenFlamesEffect = UtilsManager.getGenericSkillEffect(curSkill, (EffectData.EffectType)effectTypeInt, new Dictionary<string, System.Object>
+        EffectData fallenFlamesEffect = UtilsManager.getGenericSkillEffect(curSkill, EffectData.EffectType.DamageOverTime, new Dictionary<string, System.Object>
         {
             { UtilsManager.OPT_EFF_ISPERMANENT, true },
             { UtilsManager.OPT_EFF_TRACKSTACKSTGT, true },
@@ -521,14 +519,13 @@ public partial class ArtifactDataController : MonoBehaviour{
     public static EffectData getCraveEffect(Artifact artifact)
     {
         Skill crave = new Skill { SkillName = "Crave", Key = "CRAVE", Icon = artifact.Icon, duration = LEECH_DURATION };
-        int effectTypeInt = (int)EffectData.EffectType.StatusEffect;
 
         Dictionary<string, System.Object> optionalValues = new Dictionary<string, System.Object>();
         optionalValues.Add(UtilsManager.OPT_EFF_ISPERMANENT, true);
         optionalValues.Add(UtilsManager.OPT_EFF_ISDISPELABLE, false);
         optionalValues.Add(UtilsManager.OPT_EFF_ISTACKABLE, true);
         optionalValues.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, true);
-        EffectData craveEffect = UtilsManager.getGenericSkillEffect(crave, (EffectData.EffectType)effectTypeInt, optionalValues);
+        EffectData craveEffect = UtilsManager.getGenericSkillEffect(crave, EffectData.EffectType.StatusEffect, optionalValues);
       
         craveEffect.OnStackChanged += delegate (EffectData effect, Character character, BattleManager battleManager, int oldNumOfStacks)
         {
@@ -552,13 +549,12 @@ public partial class ArtifactDataController : MonoBehaviour{
         // multiplier by the same amount.
         Skill crave = new Skill { SkillName = "Blood Lust", Key = "BLOOD_LUST", Icon = ADM.BloodLustIcon, duration = LEECH_DURATION };
 
-        int effectTypeInt = (int)EffectData.EffectType.StatusEffect;
         Dictionary<string, System.Object> optionalValues = new Dictionary<string, System.Object>();
         optionalValues.Add(UtilsManager.OPT_EFF_ISPERMANENT, false);
         optionalValues.Add(UtilsManager.OPT_EFF_ISDISPELABLE, false);
         optionalValues.Add(UtilsManager.OPT_EFF_ISTACKABLE, false);
         optionalValues.Add(UtilsManager.OPT_EFF_TRACKSTACKSTGT, false);
-        EffectData bloodLustEffect = UtilsManager.getGenericSkillEffect(crave, (EffectData.EffectType)effectTypeInt, optionalValues);
+        EffectData bloodLustEffect = UtilsManager.getGenericSkillEffect(crave, EffectData.EffectType.StatusEffect, optionalValues);
 
         bloodLustEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
         {
