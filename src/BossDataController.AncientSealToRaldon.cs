@@ -77,8 +77,6 @@ public partial class BossDataController : MonoBehaviour
             Icon = this.AncientSealIcon
         };
 
-        int effectType = (int)EffectData.EffectType.Debuff;
-
         EffectData effectData;
 
         Dictionary<string, object> optionalargs = new Dictionary<string, object>();
@@ -89,7 +87,7 @@ public partial class BossDataController : MonoBehaviour
         optionalargs.Add(UtilsManager.OPT_EFF_VFX_BEGIN_OFFSET_Y, 120f);
 
         effectData = UtilsManager.getGenericSkillEffect(
-            skill, (EffectData.EffectType)effectType, optionalargs
+            skill, EffectData.EffectType.Debuff, optionalargs
         );
 
         effectData.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect)
@@ -734,10 +732,6 @@ public partial class BossDataController : MonoBehaviour
         // hit at 10000, so the description text must be kept in step with it.
         dummySkill.BaseEffectMulti = 0.05f;
 
-        Skill skill = dummySkill;
-
-        int effectType = (int)EffectData.EffectType.Buff;
-
         EffectData effectData;
 
         Dictionary<string, object> optionalargs = new Dictionary<string, object>();
@@ -748,7 +742,7 @@ public partial class BossDataController : MonoBehaviour
         optionalargs.Add(UtilsManager.OPT_EFF_VFX_BEGIN, SpriteManager.SPM.VFX_COMMON_BUFF_LIFE_GREEN);
 
         effectData = UtilsManager.getGenericSkillEffect(
-            skill, (EffectData.EffectType)effectType, optionalargs
+            dummySkill, EffectData.EffectType.Buff, optionalargs
         );
 
         effectData.OnCharacterPreDamage += delegate (Character character, EffectData effect, DamageData damageData, BattleManager battleManager)
