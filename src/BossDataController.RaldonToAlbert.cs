@@ -139,9 +139,7 @@ public partial class BossDataController : MonoBehaviour
             duration = 2f
         };
 
-        int type = (int)EffectData.EffectType.Debuff;
-
-        EffectData effect1 = UtilsManager.getGenericSkillEffect(dummySkill, (EffectData.EffectType)type, new Dictionary<string, object>()
+        EffectData effect1 = UtilsManager.getGenericSkillEffect(dummySkill, EffectData.EffectType.Debuff, new Dictionary<string, object>()
         {
             { UtilsManager.OPT_EFF_ISPERMANENT, true },
             { UtilsManager.OPT_EFF_ISDISPELABLE, false },
@@ -165,9 +163,7 @@ public partial class BossDataController : MonoBehaviour
             useImgResourcePath = true
         };
 
-        int type = (int)EffectData.EffectType.Debuff;
-
-        EffectData Effect = UtilsManager.getGenericSkillEffect(dummySkill, (EffectData.EffectType)type, new Dictionary<string, object>()
+        EffectData Effect = UtilsManager.getGenericSkillEffect(dummySkill, EffectData.EffectType.Debuff, new Dictionary<string, object>()
         {
             { UtilsManager.OPT_EFF_ISPERMANENT, true },
             { UtilsManager.OPT_EFF_ISDISPELABLE, false },
@@ -225,9 +221,7 @@ public partial class BossDataController : MonoBehaviour
             useImgResourcePath = true
         };
 
-        int type = (int)EffectData.EffectType.Buff;
-
-        EffectData Effect = UtilsManager.getGenericSkillEffect(dummySkill, (EffectData.EffectType)type, new Dictionary<string, object>()
+        EffectData Effect = UtilsManager.getGenericSkillEffect(dummySkill, EffectData.EffectType.Buff, new Dictionary<string, object>()
         {
             { UtilsManager.OPT_EFF_ISPERMANENT, true },
             { UtilsManager.OPT_EFF_ISDISPELABLE, true },
@@ -280,9 +274,7 @@ public partial class BossDataController : MonoBehaviour
             
         };
 
-        int type = (int)EffectData.EffectType.Debuff;
-
-        EffectData Effect = UtilsManager.getGenericSkillEffect(dummySkill, (EffectData.EffectType)type, new Dictionary<string, object>()
+        EffectData Effect = UtilsManager.getGenericSkillEffect(dummySkill, EffectData.EffectType.Debuff, new Dictionary<string, object>()
         {
             { UtilsManager.OPT_EFF_ISPERMANENT, true },
             { UtilsManager.OPT_EFF_ISDISPELABLE, false },
