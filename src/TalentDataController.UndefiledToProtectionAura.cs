@@ -41,7 +41,7 @@ public partial class TalentDataController : MonoBehaviour
     {
         // The quality bonus is a percentage. For example, 5% at quality 2 adds 0.1 to the
         // multiplier.
-        OtherGameDataController.currentHealPowerMulti += ((float)StrengthenQualityIncrease / 100f) * (float)parentTalent.quality;
+        OtherGameDataController.currentHealPowerMulti += (StrengthenQualityIncrease / 100f) * (float)parentTalent.quality;
     }
 
     // ==============================================================================
@@ -58,7 +58,7 @@ public partial class TalentDataController : MonoBehaviour
 
     public static void OnQualityLearnPathOfLight(List<Character> characters, Talent parentTalent, int totallevel, int totalMasteryLevel)
     {
-        SkillDataController.SDM.getSkillByKey("LESSER_HEAL", false).EffectNumberMulit += (float)PathOfLightQualityIncrease / 100f * (float)parentTalent.quality;
+        SkillDataController.SDM.getSkillByKey("LESSER_HEAL", false).EffectNumberMulit += PathOfLightQualityIncrease / 100f * (float)parentTalent.quality;
     }
 
     // ==============================================================================
@@ -190,8 +190,7 @@ public partial class TalentDataController : MonoBehaviour
         // This throwaway skill carries the talent's key, so the effect can later be found and
         // removed by that key when the channel ends.
         Skill ParentSkill = new Skill() { SkillName = parentTalent.TalentName, Key = parentTalent.Key, useImgResourcePath = true };
-        int effType = (int)EffectData.EffectType.Buff;
-        EffectData playThroughEffect = UtilsManager.getGenericSkillEffect(ParentSkill, (EffectData.EffectType)effType,
+        EffectData playThroughEffect = UtilsManager.getGenericSkillEffect(ParentSkill, EffectData.EffectType.Buff,
                                      new Dictionary<string, object>() {
         { UtilsManager.OPT_EFF_ISPERMANENT, true },
         { UtilsManager.OPT_EFF_TRACKSTACKSTGT, false },
