@@ -213,12 +213,12 @@ public partial class OtherGameDataController : MonoBehaviour
         {
             // Resist at or below zero adds nothing. For example, an average resist of 50 adds 50 *
             // 0.2 / 100 = 0.1 to the crit chance.
-            float fireResist = currentBattle.getAverageResistByElement(DamageData.DamageElement.Ice);
-            if (fireResist <= 0)
+            float iceResist = currentBattle.getAverageResistByElement(DamageData.DamageElement.Ice);
+            if (iceResist <= 0)
             {
-                fireResist = 0f;
+                iceResist = 0f;
             }
-            extra += (fireResist * 0.2f/100f);
+            extra += (iceResist * 0.2f/100f);
         }
         
         float hsc = healSpellCritChance + extra;
