@@ -66,27 +66,25 @@ public class ArtifactSaveInfo
     }
 
     /// <summary>
-    /// Returns the running total for the key. With alsoLogCount false the lookup is skipped and a
-    /// new entry is always appended, so a key can then appear more than once.
+    /// Returns the running total for the key, kept in one entry a key. With alsoLogCount false the
+    /// amount is added but the use count is left as it is (0 for a new entry).
     /// </summary>
     public long logUseMaterial(string materialKey, long numberUsed = 1L, bool alsoLogCount = true)
     {
-        if (alsoLogCount)
+        foreach (ArtifactMaterialUsed artifactMaterialUsed in this.ArtifactMaterialUsed)
         {
-            foreach (ArtifactMaterialUsed artifactMaterialUsed in this.ArtifactMaterialUsed)
+            if (artifactMaterialUsed.key == materialKey)
             {
-                if (artifactMaterialUsed.key == materialKey)
-                {
-                    artifactMaterialUsed.amountUsed += numberUsed;
+                artifactMaterialUsed.amountUsed += numberUsed;
+                if (alsoLogCount)
                     artifactMaterialUsed.timeUsed++;
-                    return artifactMaterialUsed.amountUsed;
-                }
+                return artifactMaterialUsed.amountUsed;
             }
         }
         ArtifactMaterialUsed artifactMaterialUsed2 = new ArtifactMaterialUsed();
         artifactMaterialUsed2.key = materialKey;
         artifactMaterialUsed2.amountUsed = numberUsed;
-        artifactMaterialUsed2.timeUsed = 1;
+        artifactMaterialUsed2.timeUsed = alsoLogCount ? 1 : 0;
         this.ArtifactMaterialUsed.Add(artifactMaterialUsed2);
         return numberUsed;
     }

@@ -40,5 +40,23 @@ namespace Game.Tests
             Assert.Equal(gold - 100000, MaterialDataController.MATDM.getMaterialOwnedByKey("GOLD"));
             Assert.Equal(0, MaterialDataController.MATDM.getMaterialOwnedByKey("CHAOS_CRYSTAL") + MaterialDataController.MATDM.getMaterialOwnedByKey("THE_MAKER"));
         }
+
+        /// <summary>A sword trio-crafted twice by Mevor: the overview shows the gold and ore of both crafts, and neither counts as a use.</summary>
+        [Fact]
+        public void TheOverviewShowsWhatEachTrioCraftSpent()
+        {
+            Play(FirstVictoryHome);
+            int id = PlayerDataController.PDM.acquireAritfact(new ArtifactSaveInfo { ArtifactKey = "SIMPLE_SWORD" }).savedArtifactId;
+            MaterialDataController.MATDM.acquireMaterial("GOLD", 20000);
+            MaterialDataController.MATDM.acquireMaterial("O_HOSTI", 10);
+            long gold = MaterialDataController.MATDM.getMaterialOwnedByKey("GOLD"), ore = MaterialDataController.MATDM.getMaterialOwnedByKey("O_HOSTI");
+            string screen = Continue(null, "call QuestDataManager.acquireQuest QUEST_MEVOR_1", "call QuestDataManager.finishQuest QUEST_MEVOR_1",
+                "call MenuUIManager.showArmoryView", "wait 1", "call Inventory.SelectItemBySaveId " + id, "call Inventory.showCraftView", "click TrioBtn",
+                "click TrioCraftingAttributeRowPrefab(Clone)#1", "click TrioCraftingAttributeRowPrefab(Clone)#1", "click CraftingManager/OverviewBtn", "screen");
+
+            Assert.Contains("MatsUsedContainer/GOLD/text: " + (gold - MaterialDataController.MATDM.getMaterialOwnedByKey("GOLD")).ToString("n0"), screen);
+            Assert.Contains("MatsUsedContainer/O_HOSTI/text: " + (ore - MaterialDataController.MATDM.getMaterialOwnedByKey("O_HOSTI")), screen);
+            Assert.Equal(0, PlayerDataController.PDM.getArtifactSaveInfoById(id).getMatTimeUsedByKey("GOLD"));
+        }
     }
 }
