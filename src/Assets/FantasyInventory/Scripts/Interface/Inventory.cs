@@ -485,7 +485,8 @@ namespace Assets.FantasyInventory.Scripts.Interface
                 }
 
                 // The init button shows only while the item has no augmentation at all, and the
-                // reroll button only after it has one. At most one of the two is ever visible.
+                // reroll button only after it has one, not all three locked. At most one of the two
+                // is ever visible.
                 InitAugmentButton.gameObject.SetActive(AttributesManager.ATRM.getNumberofAugmentationBySaveInfo(item.ArtifactSaveInfo) == 0);
                 int initAugmentcost = OtherGameDataController.getInitAugmentCostByArtifact(item.ArtifactObject, item.ArtifactSaveInfo) ;
                 InitAugmentButton.transform.Find("CoinContainer").Find("Text").GetComponent<Text>().text = initAugmentcost.ToString();
@@ -497,7 +498,7 @@ namespace Assets.FantasyInventory.Scripts.Interface
                 {
                     InitAugmentButton.GetComponent<Button>().interactable = true;
                 }
-                AugmentButton.gameObject.SetActive(AttributesManager.ATRM.getNumberofAugmentationBySaveInfo(item.ArtifactSaveInfo) > 0);
+                AugmentButton.gameObject.SetActive(AttributesManager.ATRM.getNumberofAugmentationBySaveInfo(item.ArtifactSaveInfo) > 0 && AttributesManager.ATRM.getNumberofLockedAugmentationBySaveInfo(item.ArtifactSaveInfo) != 3);
                 int reAugmentcost = OtherGameDataController.getREAugmentCostByArtifact(item.ArtifactObject, item.ArtifactSaveInfo);
                 AugmentButton.transform.Find("CoinContainer").Find("Text").GetComponent<Text>().text = reAugmentcost.ToString();
                 if(PlayerDataController.PDM.currentPlayerData.gold < reAugmentcost) 
