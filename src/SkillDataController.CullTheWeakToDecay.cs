@@ -113,14 +113,14 @@ public partial class SkillDataController : MonoBehaviour {
 		};
 		EffectData SuffocationArrowEffect = UtilsManager.getGenericSkillEffect(parentSkill, (EffectData.EffectType)effectTypeInt, effectOpts);
 		SuffocationArrowEffect.OnBeginEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
-			// This stun also turns on canBeHealed, and OnEndEffect turns it back off. Ending the
-			// effect therefore sets canBeHealed to false, whatever its value was before.
+			// This stun also blocks healing, and OnEndEffect (which a dispel runs too) allows it
+			// again.
 			character.isStunned = true;
-			character.canBeHealed = true;
+			character.canBeHealed = false;
 		};
 		SuffocationArrowEffect.OnEndEffect += delegate (Character character, List<EnemyContainer> currentEnemies, List<Character> currentCharacters, BattleManager battleManager, EffectData effect) {
             character.isStunned = false;
-			character.canBeHealed = false;
+			character.canBeHealed = true;
 		};
 		return SuffocationArrowEffect;
 	}

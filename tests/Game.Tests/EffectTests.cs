@@ -75,6 +75,24 @@ namespace Game.Tests
             Assert.Equal(2, first.currentStack);
             Assert.Equal(2, tank.getNumOfStacksByEffectKey("TEST"));
         }
+
+        [Fact]
+        public void SuffocationArrowBlocksHealingUntilItEndsOrIsDispelled()
+        {
+            Character tank = BattleTank();
+            Skill arrow = SkillDataController.SDM.getSkillByKey("SUFFOCATION_ARROW");
+            tank.AddOngoingEffect(SkillDataController.getSuffocationArrowEffect(arrow));
+            Assert.True(tank.isStunned);
+            Assert.False(tank.canBeHealed);
+            tank.RemoveOneEffectByType(EffectData.EffectType.Debuff);
+            Assert.False(tank.isStunned);
+            Assert.True(tank.canBeHealed);
+
+            tank.AddOngoingEffect(SkillDataController.getSuffocationArrowEffect(arrow));
+            Engine.Run(arrow.duration + 1f);
+            Assert.False(tank.effectExist("SUFFOCATION_ARROW"));
+            Assert.True(tank.canBeHealed);
+        }
     }
 }
 
