@@ -90,7 +90,7 @@ public partial class SkillDataController : MonoBehaviour
     {
         for(int k = 0; k < 2; k++)
         {
-            GameObject obj = Instantiate(SDM.FrozenGravePrefab, battleManager.BattlePartyPositionManager.PartyGroundSpawnArea);
+            GameObject obj = Instantiate(SDM.LightningArrowPrefab, battleManager.BattlePartyPositionManager.PartyGroundSpawnArea);
             obj.transform.localPosition = new Vector3(battleManager.BattlePartyPositionManager.getRandomLocalXfromArea(battleManager.BattlePartyPositionManager.PartyGroundSpawnArea, false), obj.transform.localPosition.y, obj.transform.localPosition.z);
             // The object is disabled while caster and skill are assigned and re-enabled
             // afterwards, so its activation code sees both fields set.

@@ -209,6 +209,7 @@ public partial class SkillDataController : MonoBehaviour
     /// </summary>
     [Header("Edwin Skills")]
     public GameObject HolyJusticePrefab;
+    public GameObject LightningArrowPrefab;
 
     /// <summary>
     /// Unity does not serialize static fields, so this never shows in the Inspector and has to be
