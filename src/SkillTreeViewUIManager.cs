@@ -1514,7 +1514,7 @@ public class SkillTreeViewUIManager : MonoBehaviour
         else if (key == "FORTIFICATION_AURA")
         {
             lines.Add("Gain an aura that\n\n");
-            lines.Add(string.Format("Reduces all damage taken by {0}%\n", getImportantText((level * TalentDataController.LightsGuidance_LS_EFF * 100f).ToString(), currentLevel)));
+            lines.Add(string.Format("Reduces all damage taken by {0}%\n", getImportantText((level * TalentDataController.FORTIFICATION_AURA_DMG_REDUCTION * 100f).ToString(), currentLevel)));
             lines.Add(string.Format("Increases all party members' Elemental Resists by {0}%\n", getImportantText((level * TalentDataController.FORTIFICATION_AURA_ALL_ELE_RES * 100f).ToString(), currentLevel)));
             lines.Add(string.Format("Increases all party members' Nemesis Resist by {0}%\n", getImportantText((level * TalentDataController.FORTIFICATION_AURA_ALL_NEM_RES * 100f).ToString(), currentLevel)));
             lines.Add(string.Format("\nReduce maximum mana by {0}%\n", getImportantText((level * TalentDataController.FORTIFICATION_AURA_MANA_PERCENT * 100f).ToString(), currentLevel)));

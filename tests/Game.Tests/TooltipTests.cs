@@ -15,5 +15,15 @@ namespace Game.Tests
 
             Assert.Contains("Increase the effect of <link=\"SKILL_NATURE_GIFT\">Nature Gift</link> by 7%", output);
         }
+
+        /// <summary>Fortification Aura's description shows the damage reduction its aura applies, 2% a level.</summary>
+        [Fact]
+        public void FortificationAuraShowsItsOwnDamageReduction()
+        {
+            string output = Play(FirstVictoryHome.Concat(new[] {
+                "call MenuUIManager.showSkillTreeView", "wait 1", "click PriestClassBtn", "call SkillTreeViewUIManager.SelectTalent FORTIFICATION_AURA false", "screen" }).ToArray());
+
+            Assert.Contains("Reduces all damage taken by 2%", output);
+        }
     }
 }
