@@ -333,9 +333,10 @@ public partial class BossDataController : MonoBehaviour
             useImgResourcePath = true,
             duration = 5
         };
-        // The character is both caster and target, so the shield is self-owned; the duration of 5
-        // comes from the skill set above.
+        // The character is both caster and target, so the shield is self-owned. The shield is
+        // permanent, as the curse describes it, so the duration of 5 set above never removes it.
         EffectData Effect = UtilsManager.UTILM.getGenericShieldEffect(caster, caster, skill.SkillName, skill.Key, skill.Icon, skill.duration);
+        Effect.isPermanent = true;
         Effect.OnCharacterPreHeal += delegate (Character character, int amount, string associatedSkillKey, BattleManager battleManager)
         {
             // Healing is added to the shield before the cap is checked, so a large heal first

@@ -60,6 +60,19 @@ namespace Game.Tests
             Assert.DoesNotContain(iqsior.getOngoingEffects(), effect => effect.ParentSkill.Key == "ICE_ARMOR");
         }
 
+        /// <summary>Edwin's first portal fight: the Curse of the Mindless gives each member a permanent Mindless Shield, still held well after five seconds.</summary>
+        [Fact]
+        public void TheMindlessShieldOutlastsFiveSeconds()
+        {
+            Play(FirstVictoryHome.Concat(new[] { "call PlayerDataController.rewardExperience 900000000", "call ScreenManager.goToWorldView", "wait 5",
+                "click Edwin", "call DialogManager.nextDialog", "call DialogManager.nextDialog", "call DialogManager.nextDialog",
+                "click MindlessnessPortal", "click LevelStartBtn", "wait 5", "key Space", "wait 10" }).ToArray());
+            BattleManager battle = UnityEngine.Object.FindObjectOfType<BattleManager>();
+
+            Assert.Equal(4, battle.currentCharacters.Count);
+            Assert.All(battle.currentCharacters, member => Assert.True(member.effectExist("CURSE_OF_THE_MINDLESS")));
+        }
+
         /// <summary>Level 5 unhealed: the party dies, the defeat modal pauses the game; leaving for the world, the next door starts a battle.</summary>
         [Fact]
         public void AfterADefeatThePlayerLeavesForTheWorldAndStartsALevelAgain()
