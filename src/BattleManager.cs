@@ -4004,12 +4004,17 @@ public class BattleManager : MonoBehaviour
     {
         int bossDifficulty = (int)LevelDataController.LDM.getCurrentDifficulty();
         // Bosses are deep-copied with their own context lists, so state changes in battle do not
-        // alter the shared Boss data.
+        // alter the shared Boss data. A minion also gets its own skill objects (with their own
+        // target lists), so two minions of one kind keep their own cooldowns and targets.
         Boss bossCopy = new Boss(boss, true);
 
         for (int i = 0; i < boss.Difficulties.Length; i++)
         {
             bossCopy.Difficulties[i].context = new List<string>(boss.Difficulties[i].context);
+            if (boss.Type == Boss.BossType.Minion)
+            {
+                bossCopy.Difficulties[i].SkillListObj = boss.Difficulties[i].SkillListObj.ConvertAll(skill => new Skill(skill) { targets = new List<Character>(), randomCooldownModifier = skill.randomCooldownModifier });
+            }
         }
         float bossScale = 1.3f;
 
@@ -4104,12 +4109,12 @@ public class BattleManager : MonoBehaviour
                 container.BossCharacterObj.characterParticleContainer = container.Model.transform.Find("Particles").gameObject;
                 container.castBar = container.UI.transform.Find("CastBar").gameObject.GetComponent<CastBar>();
                 container.castBar.attachedCharacter = character;
-                container.BossSkillList = boss.Difficulties[bossDifficulty].SkillListObj;
+                container.BossSkillList = bossCopy.Difficulties[bossDifficulty].SkillListObj;
 
                 foreach (Skill skill in container.BossSkillList)
                 {
-                    // Cooldowns are reset on the shared skill list, so two containers using the
-                    // same boss data share cooldown state.
+                    // A boss's skill objects are the shared skill data, so two bosses listing the
+                    // same skill share its cooldown state; a minion's are its own copies.
                     skill.cooldownRemaining = skill.initalCooldown;
                 }
 

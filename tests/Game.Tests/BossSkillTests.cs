@@ -42,6 +42,28 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Level 2: two of Gump's Lumps summoned two seconds apart each keep their own Corrupting Strike: the second's
+        /// arrival does not set the first one's cooldown back.
+        /// </summary>
+        [Fact]
+        public void TwoLumpsKeepTheirOwnCooldowns()
+        {
+            Play(FirstVictoryHome);
+            LevelDataController.LDM.CurrentLevel = LevelDataController.LDM.getLevelbyId(2);
+            Continue(() => Engine.LoadScene("1_battle"), "wait 3", "key Space", "wait 1", "call BattleManager.spawnMinion", "wait 2");
+            BattleManager battle = Object.FindObjectOfType<BattleManager>();
+            EnemyContainer first = battle.allEnemiesContainers.Single(enemy => enemy.BossObj?.Key == "LUMP");
+
+            Continue(null, "call BattleManager.spawnMinion");
+            EnemyContainer second = battle.allEnemiesContainers.Single(enemy => enemy.BossObj?.Key == "LUMP" && enemy != first);
+
+            Skill firstStrike = first.BossSkillList.Single(skill => skill.Key == "CORRUPTING_STRIKE");
+            Skill secondStrike = second.BossSkillList.Single(skill => skill.Key == "CORRUPTING_STRIKE");
+            Assert.Equal(secondStrike.initalCooldown, secondStrike.cooldownRemaining);
+            Assert.True(firstStrike.cooldownRemaining < firstStrike.initalCooldown);
+        }
+
+        /// <summary>
         /// A boss that casts Enrage again while its first Enrage is on holds one Enrage's bonus: the first one's end takes
         /// off what it added, though the boss's spell power has grown by it since.
         /// </summary>
